@@ -1,0 +1,12 @@
+namespace Draterio.Windows.Forms.v1.NavigationLib
+{
+  internal enum DropDownAnimationEffect
+  {
+    None,
+    BottomToTop,
+    TopToBottom,
+    LeftToRight,
+    RightToLeft,
+    Fade
+  }
+}

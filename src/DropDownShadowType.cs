@@ -1,0 +1,10 @@
+namespace Draterio.Windows.Forms.v1.NavigationLib
+{
+  internal enum DropDownShadowType
+  {
+    None,
+    System,
+    Path,
+    Rectangle
+  }
+}

@@ -1,0 +1,10 @@
+namespace Draterio.Windows.Forms.v1.NavigationLib
+{
+  internal enum ItemPaintTypes
+  {
+    Normal,
+    Clicked,
+    FullHovered,
+    PartiallyHovered
+  }
+}

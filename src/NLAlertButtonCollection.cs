@@ -1,0 +1,78 @@
+namespace Draterio.Windows.Forms.v1.NavigationLib {
+    using System;
+    using System.Collections;
+    using System.Drawing;
+    using Draterio.Windows.Forms.v1.Common;
+
+    [Serializable()]
+    public class NLAlertButtonCollection : System.Collections.CollectionBase, IRefreshable {
+
+        internal IRefreshable Parent;
+
+        public void DoRefresh() {
+            if(Parent != null){
+                Parent.DoRefresh();
+            }
+        }
+
+        public void DoRefresh(Rectangle RefreshRactangle) {
+            if (Parent != null) {
+                Parent.DoRefresh(RefreshRactangle);
+            }
+        }
+
+        public void Add(NLAlertButton NLAlertButton) {
+
+            List.Add(NLAlertButton);
+
+        }
+
+        public void Remove(NLAlertButton NLAlertButton) {
+
+            List.Remove(NLAlertButton);
+
+        }
+
+        public NLAlertButton this[int index] {
+
+            get {
+
+                return ((NLAlertButton)List[index]);
+
+            }
+
+        }
+
+        public NLAlertButton this[string name] {
+
+            get {
+                foreach (NLAlertButton MyAlert in List) { 
+                    if(MyAlert.Name== name){
+                        return MyAlert;
+                    }
+                }
+                  return null;
+            }
+        }
+            public bool Contains(NLAlertButton NLAlertButton) {
+
+                return List.Contains(NLAlertButton);
+
+            }
+
+            protected override void OnInsertComplete(int index, Object value) {
+
+                ((NLAlertButton)value).Parent = this;
+                DoRefresh();
+            }
+
+            protected override void OnRemoveComplete(int index, Object value) {
+                DoRefresh();
+            }
+
+            protected override void OnSetComplete(int index, Object oldValue, Object newValue) {
+                ((NLAlertButton)newValue).Parent = this;
+                DoRefresh();
+            }
+    }
+}

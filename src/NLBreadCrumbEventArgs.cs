@@ -1,0 +1,48 @@
+using System;
+namespace Draterio.Windows.Forms.v1.NavigationLib
+{
+    /// <summary>
+    /// Represents the method that handles events that do not need additional information.
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    public delegate void NLBreadCrumbEventHandler(object sender, NLBreadCrumbEventArgs e);
+
+    /// <summary>
+    /// Represents an NLBreadCrumb Event
+    /// </summary>
+    public class NLBreadCrumbEventArgs : EventArgs
+    {
+        /// <summary>
+        /// Constructor of class NLBreadCrumbEventArgs
+        /// </summary>
+        public NLBreadCrumbEventArgs()
+        {
+
+        }
+        /// <summary>
+        /// Constructor of class NLBreadCrumbEventArgs
+        /// </summary>
+        /// <param name="item"></param>
+        public NLBreadCrumbEventArgs(NLBreadCrumbItem item)
+        {
+            PItem = item;
+        }
+
+        #region "Fields"
+
+        protected NLBreadCrumbItem PItem;
+        /// <summary>
+        /// The NLBreadCrumbItem
+        /// </summary>
+        public NLBreadCrumbItem Item
+        {
+            get
+            {
+                return PItem;
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,180 @@
+namespace Draterio.Windows.Forms.v1.NavigationLib {
+    using System;
+    using System.Windows.Forms;
+
+    public class NLListBarRenderer : NLNavigationListBaseRenderer {
+        internal NLListBarRenderer(NLNavigationList Owner) : base(Owner) {
+
+        }
+
+        internal override void UpdateBarInfo() {
+            NLNavigationList myNavigationList = POwnerNLNavigationList;
+            if (myNavigationList != null) {
+                myNavigationList.SelectedGroupHeight = System.Math.Max(40, myNavigationList.ClientRectangle.Height - myNavigationList.Groups.Count * myNavigationList.GroupStyle.CaptionHeight);
+            }
+        }
+
+        internal override void RecalculateLayout() {
+            NLNavigationList myNavigationList = POwnerNLNavigationList;
+            if (myNavigationList != null) {
+                NLNavigationListGroupCollection myGroups = myNavigationList.Groups;
+                if (myGroups != null) {
+                    int myY = 0;
+                    NLNavigationListGroup CurrentGroup;
+                    System.Collections.IEnumerator myEnum = myGroups.GetEnumerator();
+                    while (myEnum.MoveNext()) {
+                        CurrentGroup = (NLNavigationListGroup)myEnum.Current;
+                        CurrentGroup.CaptionRectangle = new System.Drawing.Rectangle(0, myY, myNavigationList.ClientSize.Width, myNavigationList.GroupStyle.CaptionHeight);
+                        int myLastItemBottom = 0;
+                        //recalculate Item Rectangle
+                        if (OwnerListBar.SelectedIndexGroup == CurrentGroup.OwnerCollection.IndexOf(CurrentGroup)) {
+                            foreach (NLNavigationListBaseItem CurrentItem in CurrentGroup.Items) {
+                                if (CurrentItem is NLNavigationListButtonItem) {
+                                    CurrentItem.Bounds = new System.Drawing.Rectangle(0, myLastItemBottom + CurrentGroup.CaptionRectangle.Bottom, OwnerListBar.ClientSize.Width, OwnerListBar.ItemStyle.ButtonItemStyle.Height);
+                                    myLastItemBottom += OwnerListBar.ItemStyle.ButtonItemStyle.Height;
+                                } else if (CurrentItem is NLNavigationListSeparatorItem) { 
+                                    CurrentItem.Bounds = new System.Drawing.Rectangle(0, myLastItemBottom + CurrentGroup.CaptionRectangle.Bottom, OwnerListBar.ClientSize.Width, OwnerListBar.ItemStyle.SeparatorItemStyle.Height);
+                                    myLastItemBottom += OwnerListBar.ItemStyle.SeparatorItemStyle.Height;
+                                }
+                            }
+
+                            CurrentGroup.ClientRectangle = new System.Drawing.Rectangle(0, CurrentGroup.CaptionRectangle.Bottom, CurrentGroup.CaptionRectangle.Width,  OwnerListBar.ClientRectangle.Height - OwnerListBar.Groups.Count * OwnerListBar.GroupStyle.CaptionHeight);
+                            CurrentGroup.Bounds = new System.Drawing.Rectangle(0, CurrentGroup.CaptionRectangle.Top, CurrentGroup.CaptionRectangle.Width, CurrentGroup.CaptionRectangle.Height + CurrentGroup.ClientRectangle.Height);
+                            CurrentGroup.ItemsHeight = myLastItemBottom;
+                        } else {
+                            CurrentGroup.Bounds = CurrentGroup.CaptionRectangle;
+                            CurrentGroup.ClientRectangle = new System.Drawing.Rectangle(0, CurrentGroup.Bounds.Bottom, CurrentGroup.Bounds.Width, 0);
+                        }
+                        myY += CurrentGroup.Bounds.Height;
+                    }
+                }
+            }
+        }
+
+        internal override void DrawGroup(System.Drawing.Graphics MyGraphics, NLNavigationListGroup group) {
+            NLNavigationList myOwner = OwnerListBar;
+            if (myOwner != null) {
+                Draterio.Windows.Forms.v1.Common.ControlStates myControlState;
+                if (myOwner.MouseDownGroup == group) {
+                    myControlState = Draterio.Windows.Forms.v1.Common.ControlStates.Pressed;
+                } else if (myOwner.MouseMoveGroup == group) {
+                    myControlState = Draterio.Windows.Forms.v1.Common.ControlStates.Hover;
+                } else if (myOwner.SelectedIndexGroup == group.GroupTagInfo.Index) {
+                    myControlState = Draterio.Windows.Forms.v1.Common.ControlStates.Selected;
+                } else {
+                    myControlState = Common.ControlStates.Normal;
+                }
+
+                Draterio.Windows.Forms.v1.Common.PaintStyle myCaptionBackgroundStyle = (Draterio.Windows.Forms.v1.Common.PaintStyle)myOwner.GroupStyle.CaptionBackgroundStyle.Clone();
+                Draterio.Windows.Forms.v1.Common.BorderStyle myBorderStyle = (Draterio.Windows.Forms.v1.Common.BorderStyle)myOwner.GroupStyle.CaptionBorderStyle.Clone();
+                Draterio.Windows.Forms.v1.Common.TextStyle myCaptionTextStyle = (Draterio.Windows.Forms.v1.Common.TextStyle)myOwner.GroupStyle.CaptionTextStyle.Clone();
+                Draterio.Windows.Forms.v1.Common.ForegroundImageStyle myCaptionImageStyle = (Draterio.Windows.Forms.v1.Common.ForegroundImageStyle)myOwner.GroupStyle.CaptionImageStyle.Clone();
+                myCaptionImageStyle.Image = group.Image;
+
+                //get controlstype items
+                switch (myControlState) {
+                    case Draterio.Windows.Forms.v1.Common.ControlStates.Hover:
+                        myOwner.GroupStyle.StateStyles.HoverStyle.UpdateBorderStyle(myBorderStyle);
+                        myOwner.GroupStyle.StateStyles.HoverStyle.UpdateCaptionTextStyle(myCaptionTextStyle);
+                        myOwner.GroupStyle.StateStyles.HoverStyle.UpdateForegroundImageStyle(myCaptionImageStyle);
+                        myOwner.GroupStyle.StateStyles.HoverStyle.UpdatePaintStyle(myCaptionBackgroundStyle);
+                        break;
+                    case Draterio.Windows.Forms.v1.Common.ControlStates.Selected:
+                        myOwner.GroupStyle.StateStyles.SelectedStyle.UpdateBorderStyle(myBorderStyle);
+                        myOwner.GroupStyle.StateStyles.SelectedStyle.UpdateCaptionTextStyle(myCaptionTextStyle);
+                        myOwner.GroupStyle.StateStyles.SelectedStyle.UpdateForegroundImageStyle(myCaptionImageStyle);
+                        myOwner.GroupStyle.StateStyles.SelectedStyle.UpdatePaintStyle(myCaptionBackgroundStyle);
+                        break;
+                    case Draterio.Windows.Forms.v1.Common.ControlStates.Pressed:
+                        myOwner.GroupStyle.StateStyles.PressedStyle.UpdateBorderStyle(myBorderStyle);
+                        myOwner.GroupStyle.StateStyles.PressedStyle.UpdateCaptionTextStyle(myCaptionTextStyle);
+                        myOwner.GroupStyle.StateStyles.PressedStyle.UpdateForegroundImageStyle(myCaptionImageStyle);
+                        myOwner.GroupStyle.StateStyles.PressedStyle.UpdatePaintStyle(myCaptionBackgroundStyle);
+                        break;
+                    case Draterio.Windows.Forms.v1.Common.ControlStates.Normal:
+                        break;
+                    default:
+                        break;
+                }
+
+                System.Drawing.Rectangle myCaptionRectangle = group.CaptionRectangle;
+                if (myCaptionRectangle.Top > 0) {
+                    if (myBorderStyle.BorderType == Draterio.Windows.Forms.v1.Common.BorderTypes.Tube 
+                        || myBorderStyle.BorderType == Draterio.Windows.Forms.v1.Common.BorderTypes.TopHeavyTube 
+                        || myBorderStyle.BorderType == Draterio.Windows.Forms.v1.Common.BorderTypes.BottomHeavyTube)  {
+
+                        myCaptionRectangle.Y -= 1;
+                        myCaptionRectangle.Height += 1;
+                    } 
+                }
+
+                System.Drawing.Drawing2D.GraphicsPath myBorderPath = myBorderStyle.GetGraphicsPath(myCaptionRectangle);
+
+                MyGraphics.SetClip(myBorderPath);
+                if (myOwner.VisualStyle == Draterio.Windows.Forms.v1.Common.ControlVisualStyles.Office2007) {
+                    myCaptionBackgroundStyle.PaintOffice2007BackgroundPath(MyGraphics, myCaptionRectangle, myBorderPath, myOwner.GroupStyle.Office2007Scheme, Draterio.Windows.Forms.v1.Common.Office2007BackgroundItem.MenuGroupCaption, myControlState, myBorderStyle.BorderType == Draterio.Windows.Forms.v1.Common.BorderTypes.Rectangle);
+                } else if (myOwner.VisualStyle == Draterio.Windows.Forms.v1.Common.ControlVisualStyles.Office2003) {
+                    myCaptionBackgroundStyle.PaintOffice2003Path(MyGraphics, myCaptionRectangle, myBorderPath, myOwner.GroupStyle.Office2003Scheme, myControlState, myBorderStyle.BorderType == Draterio.Windows.Forms.v1.Common.BorderTypes.Rectangle);
+                } else {
+                    myCaptionBackgroundStyle.PaintPath(MyGraphics, myBorderPath, myCaptionRectangle, myBorderStyle.BorderType == Draterio.Windows.Forms.v1.Common.BorderTypes.Rectangle);
+                }
+
+                Draterio.Windows.Forms.v1.Common.RelationItemsRectangles myRectangles = myCaptionTextStyle.CalculateTextImageItemRectangle(MyGraphics, group.Caption, myCaptionImageStyle.RealImageSize, myBorderStyle.GetInnerRectangle(myCaptionRectangle), myOwner.RightToLeft, myCaptionImageStyle.ImageAlign);
+
+                myCaptionTextStyle.PaintWithText(MyGraphics, myRectangles.TextRectangle, myOwner.RightToLeft, group.Caption);
+                myCaptionImageStyle.Paint(MyGraphics, myRectangles.ImageRectangle, myOwner.RightToLeft);
+                MyGraphics.ResetClip();
+
+                //Paint border
+                if (myOwner.VisualStyle == Draterio.Windows.Forms.v1.Common.ControlVisualStyles.Office2007) {
+                    myBorderStyle.PaintOffice2007WithGraphicsPath(MyGraphics, myBorderPath, myOwner.GroupStyle.Office2007Scheme, Draterio.Windows.Forms.v1.Common.ControlStates.Normal);
+                } else {
+                    myBorderStyle.PaintWithGraphicsPath(MyGraphics, myBorderPath, null, myOwner.VisualStyle == Draterio.Windows.Forms.v1.Common.ControlVisualStyles.Office2003, Draterio.Windows.Forms.v1.Common.Office2003BorderColors.Default);
+                }
+
+
+                myCaptionBackgroundStyle.Dispose();
+                myBorderStyle.Dispose();
+                myBorderPath.Dispose();
+                myCaptionImageStyle.Dispose();
+                myCaptionTextStyle.Dispose();
+
+                if (group.ContainerType == NLNavigationListGroup.ContainerTypes.Custom) {
+                    DrawClient(MyGraphics, group.ClientRectangle, group, OwnerListBar);
+                }
+            }
+        }
+
+        internal override void DrawArrowButtons(System.Drawing.Graphics graphic, NLNavigationListGroup group) {
+            if (group.NeedUpScrolling) {
+                DrawArrowButton(graphic, group.UpArrowRectangle, false);
+            }
+            if (group.NeedDownScrolling) {
+                DrawArrowButton(graphic, group.DownArrowRectangle, true);
+            }
+        }
+
+        private void DrawArrowButton(System.Drawing.Graphics graphic, System.Drawing.Rectangle rect, bool downDirection) {
+            int myRectLeft = rect.Left;
+            int myRectTop = rect.Top;
+            int myRffY = rect.Height / 3;
+            int myRffX = rect.Width / 3;
+            System.Drawing.Point[] myPoints = new System.Drawing.Point[3];
+            if (downDirection) {
+                myPoints[0] = new System.Drawing.Point(myRectLeft + myRffX, myRectTop + myRffY);
+                myPoints[1] = new System.Drawing.Point(myRectLeft + 2 * myRffX, myRectTop + myRffY);
+                myPoints[2] = new System.Drawing.Point(myRectLeft + myRffX * 3 / 2, myRectTop + 2 * myRffY);
+            } else {
+                myPoints[0] = new System.Drawing.Point(myRectLeft + myRffX, myRectTop + 2 * myRffY);
+                myPoints[1] = new System.Drawing.Point(myRectLeft + 2 * myRffX, myRectTop + 2 * myRffY);
+                myPoints[2] = new System.Drawing.Point(myRectLeft + myRffX * 3 / 2, myRectTop + myRffY);
+            }
+
+            graphic.FillRectangle(System.Drawing.Brushes.Aqua, rect);
+            graphic.DrawRectangle(System.Drawing.Pens.Black, rect);
+            graphic.FillPolygon(System.Drawing.Brushes.Black, myPoints);
+        }
+
+    
+    }
+}

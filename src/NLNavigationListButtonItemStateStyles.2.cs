@@ -1,0 +1,1076 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+using System.Drawing.Design;
+
+namespace Draterio.Windows.Forms.v1.NavigationLib
+{
+    #region Group
+
+    /// <summary>
+    /// Holds all States of the NavigationListGroup.
+    /// </summary>
+    [Serializable]
+    [TypeConverter(typeof(NLNavigationListGroupStateStylesConverter))]
+    public class NLNavigationListGroupStateStyles : Draterio.Windows.Forms.v1.Common.IRefreshable, Draterio.Windows.Forms.v1.Common.IDefault
+    {
+        #region Data Members And Constructor
+
+        internal Draterio.Windows.Forms.v1.Common.IRefreshable Parent;
+
+        private NLNavigationListGroupStateStyle PHoverStyle = new NLNavigationListGroupStateStyle();
+
+        private NLNavigationListGroupStateStyle PPressedStyle = new NLNavigationListGroupStateStyle();
+
+        private NLNavigationListGroupStateStyle PSelectedStyle = new NLNavigationListGroupStateStyle();
+
+        /// <summary>
+        /// Initialize and instance of NLNavigationListGroupStateStyles class.
+        /// </summary>
+        public NLNavigationListGroupStateStyles()
+        {
+            this.PHoverStyle.Parent = this;
+            this.PPressedStyle.Parent = this;
+            this.PSelectedStyle.Parent = this;
+        }
+
+        #endregion
+
+        #region Refresh
+
+        /// <summary>
+        /// Raises the Refresh Event.
+        /// </summary>
+        public void DoRefresh()
+        {
+            if (this.Parent != null)
+            {
+                this.Parent.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Raises the Refresh Event.
+        /// </summary>
+        /// <param name="RefreshRactangle">The Area which should be refreshed</param>
+        public void DoRefresh(Rectangle RefreshRactangle)
+        {
+            if (this.Parent != null)
+            {
+                this.Parent.DoRefresh(RefreshRactangle);
+            }
+        }
+
+        #endregion
+
+        #region IDefault
+
+        /// <summary>
+        /// Returns whether all properties are Default.
+        /// </summary>
+        [Browsable(false)]
+        public bool IsDefault
+        {
+            get
+            {
+                return (this.PHoverStyle.IsDefault && this.PPressedStyle.IsDefault && this.PSelectedStyle.IsDefault);
+            }
+        }
+
+        #endregion
+
+        #region Public Properties
+
+        /// <summary>
+        /// Indicates the Style that will be applied when Hover.
+        /// </summary>
+        [Description("Indicates the Style that will be applied when Hover.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public NLNavigationListGroupStateStyle HoverStyle
+        {
+            get
+            {
+                return this.PHoverStyle;
+            }
+            set
+            {
+                this.PHoverStyle = value;
+                this.PHoverStyle.Parent = this;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the HoverStyle.
+        /// </summary>
+        public bool ShouldSerializeHoverStyle()
+        {
+            return !this.PHoverStyle.IsDefault;
+        }
+
+        /// <summary>
+        /// Indicates the Style that will be applied when Pressed.
+        /// </summary>
+        [Description("Indicates the Style that will be applied when Pressed.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public NLNavigationListGroupStateStyle PressedStyle
+        {
+            get
+            {
+                return this.PPressedStyle;
+            }
+            set
+            {
+                this.PPressedStyle = value;
+                this.PPressedStyle.Parent = this;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the PressedStyle.
+        /// </summary>
+        public bool ShouldSerializePressedStyle()
+        {
+            return !this.PPressedStyle.IsDefault;
+        }
+
+
+        /// <summary>
+        /// Indicates the Style that will be applied when Selected.
+        /// </summary>
+        [Description("Indicates the Style that will be applied when Disabled.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public NLNavigationListGroupStateStyle SelectedStyle
+        {
+            get
+            {
+                return this.PSelectedStyle;
+            }
+            set
+            {
+                this.PSelectedStyle = value;
+                this.PSelectedStyle.Parent = this;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the SelectedStyle.
+        /// </summary>
+        public bool ShouldSerializeSelectedStyle()
+        {
+            return !this.PSelectedStyle.IsDefault;
+        }
+
+        #endregion
+    }
+
+    #endregion
+
+    #region Item
+
+    /// <summary>
+    /// Holds common Settings of the NavigationListItem State.
+    /// </summary>
+    [Serializable]
+    [TypeConverter(typeof(NLNavigationListButtonItemStateStyleConverter))]
+    public class NLNavigationListButtonItemStateStyle : Draterio.Windows.Forms.v1.Common.IRefreshable, IDisposable, Draterio.Windows.Forms.v1.Common.IDefault
+    {
+        #region Data Members And Constructor
+
+        private Color PBackgroundGradientStartColor = Color.Empty;
+
+        private Color PBackgroundGradientEndColor = Color.Empty;
+
+        private Color PBackgroundSolidColor = Color.Empty;
+
+        private Draterio.Windows.Forms.v1.Common.GradientBlendCollection PBackgroundGradientBlend = new Draterio.Windows.Forms.v1.Common.GradientBlendCollection();
+
+        private float PBackgroundGradientAngle = -1;
+
+        private Draterio.Windows.Forms.v1.Common.PaintTypes PBackgroundPaintType = Draterio.Windows.Forms.v1.Common.PaintTypes.LinearGradient;
+
+        private Image PImage = null;
+
+        private Color PBorderGradientStartColor = Color.Empty;
+
+        private Color PBorderGradientEndColor = Color.Empty;
+
+        private Color PBorderSolidColor = Color.Empty;
+
+        private Draterio.Windows.Forms.v1.Common.GradientBlendCollection PBorderGradientBlend = new Draterio.Windows.Forms.v1.Common.GradientBlendCollection();
+
+        private float PBorderGradientAngle = -1;
+
+        private Draterio.Windows.Forms.v1.Common.BorderPaintTypes PBorderPaintType = Draterio.Windows.Forms.v1.Common.BorderPaintTypes.LinearGradient;
+
+        private Draterio.Windows.Forms.v1.Common.BorderTypes PBorderBorderType = Draterio.Windows.Forms.v1.Common.BorderTypes.Rectangular;
+
+        private Font PTextFont = null;
+
+        private Color PTextForeColor = Color.Empty;
+
+        private Color PTextBackColor = Color.Empty;
+
+
+        internal Draterio.Windows.Forms.v1.Common.IRefreshable Parent;
+
+        /// <summary>
+        /// Initialize and instance of NLNavigationListButtonItemStateStyle class.
+        /// </summary>
+        public NLNavigationListButtonItemStateStyle()
+        {
+        }
+
+        #endregion
+
+        #region Refresh
+
+        /// <summary>
+        /// Raises the Refresh Event.
+        /// </summary>
+        public void DoRefresh()
+        {
+            if (this.Parent != null)
+            {
+                this.Parent.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Raises the Refresh Event.
+        /// </summary>
+        /// <param name="RefreshRactangle">The Area which should be refreshed</param>
+        public void DoRefresh(Rectangle RefreshRactangle)
+        {
+            if (this.Parent != null)
+            {
+                this.Parent.DoRefresh(RefreshRactangle);
+            }
+        }
+
+        #endregion
+
+        #region IDisposable
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        public void Dispose()
+        {
+        }
+        
+        /// <summary>
+        /// Returns whether all properties are Default.
+        /// </summary>
+        [Browsable(false)]
+        public bool IsDefault
+        {
+            get
+            {
+                return (this.PBackgroundGradientStartColor == Color.Empty && this.PBackgroundGradientEndColor == Color.Empty && this.PBackgroundSolidColor == Color.Empty &&
+                    this.PBackgroundGradientBlend.Count == 0 && this.PBackgroundGradientAngle == -1 && this.PBackgroundPaintType == Draterio.Windows.Forms.v1.Common.PaintTypes.LinearGradient && this.PImage == null &&
+                    this.PBorderGradientStartColor == Color.Empty && this.PBorderGradientEndColor == Color.Empty && this.PBorderSolidColor == Color.Empty &&
+                    this.PBorderGradientBlend.Count == 0 && this.PBorderGradientAngle == -1 && this.PBorderPaintType == Draterio.Windows.Forms.v1.Common.BorderPaintTypes.LinearGradient && this.PBorderSolidColor == Color.Empty && this.PBorderBorderType == Draterio.Windows.Forms.v1.Common.BorderTypes.Rectangular &&
+                    this.PTextFont == null && this.PTextForeColor == Color.Empty && this.PTextBackColor == Color.Empty);
+            }
+        }
+
+        #endregion
+
+        #region Public Properties
+        
+        /// <summary>
+        /// Indicates the Start color of Gradient drawing.
+        /// </summary>
+        [Description("Indicates the Start color of Gradient drawing.")]
+        public Color BackgroundGradientStartColor
+        {
+            get
+            {
+                return this.PBackgroundGradientStartColor;
+            }
+            set
+            {
+                this.PBackgroundGradientStartColor = value;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the BackgroundGradientStartColor.
+        /// </summary>
+        public bool ShouldSerializeBackgroundGradientStartColor()
+        {
+            return !this.PBackgroundGradientStartColor.Equals(Color.Empty);
+        }
+
+        /// <summary>
+        /// Resets the BackgroundGradientStartColor.
+        /// </summary>
+        public void ResetBackgroundGradientStartColor()
+        {
+            this.BackgroundGradientStartColor = Color.Empty;
+        }
+
+        /// <summary>
+        /// Indicates the End color of Gradient drawing.
+        /// </summary>
+        [Description("Indicates the End color of Gradient drawing.")]
+        public Color BackgroundGradientEndColor
+        {
+            get
+            {
+                return this.PBackgroundGradientEndColor;
+            }
+            set
+            {
+                this.PBackgroundGradientEndColor = value;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the BackgroundGradientEndColor.
+        /// </summary>
+        public bool ShouldSerializeBackgroundGradientEndColor()
+        {
+            return !this.PBackgroundGradientEndColor.Equals(Color.Empty);
+        }
+
+        /// <summary>
+        /// Resets the BackgroundGradientEndColor.
+        /// </summary>
+        public void ResetBackgroundGradientEndColor()
+        {
+            this.BackgroundGradientEndColor = Color.Empty;
+        }
+
+        /// <summary>
+        /// Indicates the Solid color of drawing.
+        /// </summary>
+        [Description("Indicates the Solid color of drawing.")]
+        public Color BackgroundSolidColor
+        {
+            get
+            {
+                return this.PBackgroundSolidColor;
+            }
+            set
+            {
+                this.PBackgroundSolidColor = value;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the BackgroundSolidColor.
+        /// </summary>
+        public bool ShouldSerializeBackgroundSolidColor()
+        {
+            return !this.PBackgroundSolidColor.Equals(Color.Empty);
+        }
+
+        /// <summary>
+        /// Resets the BackgroundSolidColor.
+        /// </summary>
+        public void ResetBackgroundSolidColor()
+        {
+            this.BackgroundSolidColor = Color.Empty;
+        }
+
+        /// <summary>
+        /// Indicates the Blend Factor and Positions for Gradient drawing.
+        /// </summary>
+        [Description("Indicates the Blend Factor and Positions for Gradient drawing.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public Draterio.Windows.Forms.v1.Common.GradientBlendCollection BackgroundGradientBlend
+        {
+            get
+            {
+                return this.PBackgroundGradientBlend;
+            }
+            set
+            {
+                this.PBackgroundGradientBlend = value;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the BackgroundGradientBlend.
+        /// </summary>
+        public bool ShouldSerializeBackgroundGradientBlend()
+        {
+            return !(this.PBackgroundGradientBlend.Count == 0);
+        }
+
+        /// <summary>
+        /// Resets the BackgroundGradientBlend.
+        /// </summary>
+        public void ResetBackgroundGradientBlend()
+        {
+            this.BackgroundGradientBlend = new Draterio.Windows.Forms.v1.Common.GradientBlendCollection();
+        }
+        
+        /// <summary>
+        /// Indicates the Angle for the Gradient drawing.
+        /// </summary>
+        [Description("Indicates the Angle for the Gradient drawing.")]
+        [DefaultValue((float)(-1))]
+        [Editor(typeof(Draterio.Windows.Forms.v1.Common.GradientAngleUITypeEditor), typeof(UITypeEditor))]
+        public float BackgroundGradientAngle
+        {
+            get
+            {
+                return this.PBackgroundGradientAngle;
+            }
+            set
+            {
+                this.PBackgroundGradientAngle = value;
+                this.DoRefresh();
+            }
+        }
+        
+        /// <summary>
+        /// Indicates the type of painting whether it should be LinearGradient or Solid.
+        /// </summary>
+        [Description("Indicates the type of painting whether it should be LinearGradient or Solid.")]
+        [DefaultValue(Draterio.Windows.Forms.v1.Common.PaintTypes.LinearGradient)]
+        public Draterio.Windows.Forms.v1.Common.PaintTypes BackgroundPaintType
+        {
+            get
+            {
+                return this.PBackgroundPaintType;
+            }
+            set
+            {
+                this.PBackgroundPaintType = value;
+                this.DoRefresh();
+            }
+        }
+
+
+        /// <summary>
+        /// Indicates the  Image to be used to draw.
+        /// </summary>
+        [Description("Indicates the  Image to be used to draw.")]
+        [DefaultValue(null)]
+        public Image Image
+        {
+            get
+            {
+                return this.PImage;
+            }
+            set
+            {
+                this.PImage = value;
+                this.DoRefresh();
+            }
+        }
+
+
+        /// <summary>
+        /// Indicates the Start color of Gradient drawing.
+        /// </summary>
+        [Description("Indicates the Start color of Gradient drawing.")]
+        public Color BorderGradientStartColor
+        {
+            get
+            {
+                return this.PBorderGradientStartColor;
+            }
+            set
+            {
+                this.PBorderGradientStartColor = value;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the BorderGradientStartColor.
+        /// </summary>
+        public bool ShouldSerializeBorderGradientStartColor()
+        {
+            return !this.PBorderGradientStartColor.Equals(Color.Empty);
+        }
+
+        /// <summary>
+        /// Resets the BorderGradientStartColor.
+        /// </summary>
+        public void ResetBorderGradientStartColor()
+        {
+            this.BorderGradientStartColor = Color.Empty;
+        }
+
+        /// <summary>
+        /// Indicates the End color of Gradient drawing.
+        /// </summary>
+        [Description("Indicates the End color of Gradient drawing.")]
+        public Color BorderGradientEndColor
+        {
+            get
+            {
+                return this.PBorderGradientEndColor;
+            }
+            set
+            {
+                this.PBorderGradientEndColor = value;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the BorderGradientEndColor.
+        /// </summary>
+        public bool ShouldSerializeBorderGradientEndColor()
+        {
+            return !this.PBorderGradientEndColor.Equals(Color.Empty);
+        }
+
+        /// <summary>
+        /// Resets the BorderGradientEndColor.
+        /// </summary>
+        public void ResetBorderGradientEndColor()
+        {
+            this.BorderGradientEndColor = Color.Empty;
+        }
+
+        /// <summary>
+        /// Indicates the Solid color of drawing.
+        /// </summary>
+        [Description("Indicates the Solid color of drawing.")]
+        public Color BorderSolidColor
+        {
+            get
+            {
+                return this.PBorderSolidColor;
+            }
+            set
+            {
+                this.PBorderSolidColor = value;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the BorderSolidColor.
+        /// </summary>
+        public bool ShouldSerializeBorderSolidColor()
+        {
+            return !this.PBorderSolidColor.Equals(Color.Empty);
+        }
+
+        /// <summary>
+        /// Resets the BorderSolidColor.
+        /// </summary>
+        public void ResetBorderSolidColor()
+        {
+            this.BorderSolidColor = Color.Empty;
+        }
+
+        /// <summary>
+        /// Indicates the Blend Factor and Positions for Gradient drawing.
+        /// </summary>
+        [Description("Indicates the Blend Factor and Positions for Gradient drawing.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public Draterio.Windows.Forms.v1.Common.GradientBlendCollection BorderGradientBlend
+        {
+            get
+            {
+                return this.PBorderGradientBlend;
+            }
+            set
+            {
+                this.PBorderGradientBlend = value;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the BorderGradientBlend.
+        /// </summary>
+        public bool ShouldSerializeBorderGradientBlend()
+        {
+            return !(this.PBorderGradientBlend.Count == 0);
+        }
+
+        /// <summary>
+        /// Resets the BorderGradientBlend.
+        /// </summary>
+        public void ResetBorderGradientBlend()
+        {
+            this.BorderGradientBlend = new Draterio.Windows.Forms.v1.Common.GradientBlendCollection();
+        }
+
+        /// <summary>
+        /// Indicates the Angle for the Gradient drawing.
+        /// </summary>
+        [Description("Indicates the Angle for the Gradient drawing.")]
+        [DefaultValue((float)(-1))]
+        [Editor(typeof(Draterio.Windows.Forms.v1.Common.GradientAngleUITypeEditor), typeof(UITypeEditor))]
+        public float BorderGradientAngle
+        {
+            get
+            {
+                return this.PBorderGradientAngle;
+            }
+            set
+            {
+                this.PBorderGradientAngle = value;
+                this.DoRefresh();
+            }
+        }
+        
+        /// <summary>
+        /// Indicates the type of painting whether it should be LinearGradient or Solid.
+        /// </summary>
+        [Description("Indicates the type of painting whether it should be LinearGradient or Solid.")]
+        [DefaultValue(Draterio.Windows.Forms.v1.Common.BorderPaintTypes.LinearGradient)]
+        public Draterio.Windows.Forms.v1.Common.BorderPaintTypes BorderPaintType
+        {
+            get
+            {
+                return this.PBorderPaintType;
+            }
+            set
+            {
+                this.PBorderPaintType = value;
+                this.DoRefresh();
+            }
+        }
+
+
+        /// <summary>
+        /// Indicates the BorderType of the Border to be drawn.
+        /// </summary>
+        [Description("Indicates the BorderType of the Border to be drawn.")]
+        [DefaultValue(Draterio.Windows.Forms.v1.Common.BorderTypes.Rectangular)]
+        public Draterio.Windows.Forms.v1.Common.BorderTypes BorderBorderType
+        {
+            get
+            {
+                return this.PBorderBorderType;
+            }
+            set
+            {
+                this.PBorderBorderType = value;
+                this.DoRefresh();
+            }
+        }
+
+
+        /// <summary>
+        /// Indicates the Font of the Text to be drawn.
+        /// </summary>
+        [Description("Indicates the Font of the Text to be drawn.")]
+        [DefaultValue(null)]
+        public Font TextFont
+        {
+            get
+            {
+                return this.PTextFont;
+            }
+            set
+            {
+                this.PTextFont = value;
+                this.DoRefresh();
+            }
+        }
+        
+        /// <summary>
+        /// Indicates the Color of the Text to be drawn.
+        /// </summary>
+        [Description("Indicates the Color of the Text to be drawn.")]
+        public Color TextForeColor
+        {
+            get
+            {
+                return this.PTextForeColor;
+            }
+            set
+            {
+                this.PTextForeColor = value;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the TextForeColor.
+        /// </summary>
+        public bool ShouldSerializeTextForeColor()
+        {
+            return !this.PTextForeColor.Equals(Color.Empty);
+        }
+
+        /// <summary>
+        /// Resets the TextForeColor.
+        /// </summary>
+        public void ResetTextForeColor()
+        {
+            this.TextForeColor = Color.Empty;
+        }
+
+
+        /// <summary>
+        /// Indicates the Color which is used for Drop and Block shadow part of the Text to be drawn.
+        /// </summary>
+        [Description("Indicates the Color which is used for Drop and Block shadow part of the Text to be drawn.")]
+        public Color TextBackColor
+        {
+            get
+            {
+                return this.PTextBackColor;
+            }
+            set
+            {
+                this.PTextBackColor = value;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the TextBackColor.
+        /// </summary>
+        public bool ShouldSerializeTextBackColor()
+        {
+            return !this.PTextBackColor.Equals(Color.Empty);
+        }
+
+        /// <summary>
+        /// Resets the TextBackColor.
+        /// </summary>
+        public void ResetTextBackColor()
+        {
+            this.TextBackColor = Color.Empty;
+        }
+        
+        #endregion
+        
+        #region Internal Methods
+
+        internal void UpdatePaintStyle(Draterio.Windows.Forms.v1.Common.PaintStyle MyPaintStyle)
+        {
+            if (this.PBackgroundGradientStartColor != Color.Empty)
+            {
+                MyPaintStyle.GradientStartColor = this.PBackgroundGradientStartColor;
+            }
+            if (this.PBackgroundGradientEndColor != Color.Empty)
+            {
+                MyPaintStyle.GradientEndColor = this.PBackgroundGradientEndColor;
+            }
+            if (this.PBackgroundSolidColor != Color.Empty)
+            {
+                MyPaintStyle.SolidColor = this.PBackgroundSolidColor;
+            }
+            if (this.PBackgroundGradientBlend.Count > 0)
+            {
+                MyPaintStyle.GradientBlend.Clear();
+                Draterio.Windows.Forms.v1.Common.GradientBlend CurBlend;
+                foreach (Draterio.Windows.Forms.v1.Common.GradientBlend MyBlend in this.PBackgroundGradientBlend)
+                {
+                    CurBlend = new Draterio.Windows.Forms.v1.Common.GradientBlend();
+                    CurBlend.Factor = MyBlend.Factor;
+                    CurBlend.Position = MyBlend.Position;
+                    MyPaintStyle.GradientBlend.Add(CurBlend);
+                }
+            }
+            if (this.PBackgroundGradientAngle != -1)
+            {
+                MyPaintStyle.GradientAngle = this.PBackgroundGradientAngle;
+            }
+            if (this.PBackgroundPaintType != Draterio.Windows.Forms.v1.Common.PaintTypes.LinearGradient)
+            {
+                MyPaintStyle.PaintType = this.PBackgroundPaintType;
+            }
+        }
+        
+        internal void UpdateForegroundImageStyle(Draterio.Windows.Forms.v1.Common.ForegroundImageStyle MyForegroundImageStyle)
+        {
+            this.UpdateForegroundImageStyle(MyForegroundImageStyle, false);
+        }
+
+        internal void UpdateForegroundImageStyle(Draterio.Windows.Forms.v1.Common.ForegroundImageStyle MyForegroundImageStyle, bool Disabled)
+        {
+            if (this.PImage != null)
+            {
+                MyForegroundImageStyle.Image = (Image)this.PImage.Clone();
+            }
+            else if (Disabled)
+            {
+                if (MyForegroundImageStyle.Image != null)
+                {
+                    Bitmap BMPClone = new Bitmap(MyForegroundImageStyle.Image.Width, MyForegroundImageStyle.Image.Height);
+                    Graphics G = Graphics.FromImage(BMPClone);
+                    ControlPaint.DrawImageDisabled(G, MyForegroundImageStyle.Image, 0, 0, Color.Transparent);
+                    G.Dispose();
+                    MyForegroundImageStyle.Image = BMPClone;
+                }
+            }
+        }
+
+        internal void UpdateBorderStyle(Draterio.Windows.Forms.v1.Common.BorderStyle MyBorderStyle)
+        {
+            if (this.PBorderGradientStartColor != Color.Empty)
+            {
+                MyBorderStyle.GradientStartColor = this.PBorderGradientStartColor;
+            }
+            if (this.PBorderGradientEndColor != Color.Empty)
+            {
+                MyBorderStyle.GradientEndColor = this.PBorderGradientEndColor;
+            }
+            if (this.PBorderSolidColor != Color.Empty)
+            {
+                MyBorderStyle.SolidColor = this.PBorderSolidColor;
+            }
+            if (this.PBorderGradientBlend.Count > 0)
+            {
+                MyBorderStyle.GradientBlend.Clear();
+                Draterio.Windows.Forms.v1.Common.GradientBlend CurBlend;
+                foreach (Draterio.Windows.Forms.v1.Common.GradientBlend MyBlend in this.PBorderGradientBlend)
+                {
+                    CurBlend = new Draterio.Windows.Forms.v1.Common.GradientBlend();
+                    CurBlend.Factor = MyBlend.Factor;
+                    CurBlend.Position = MyBlend.Position;
+                    MyBorderStyle.GradientBlend.Add(CurBlend);
+                }
+            }
+            if (this.PBorderGradientAngle != -1)
+            {
+                MyBorderStyle.GradientAngle = this.PBorderGradientAngle;
+            }
+            if (this.PBorderPaintType != Draterio.Windows.Forms.v1.Common.BorderPaintTypes.LinearGradient)
+            {
+                MyBorderStyle.PaintType = this.PBorderPaintType;
+            }
+            if (this.PBorderBorderType != Draterio.Windows.Forms.v1.Common.BorderTypes.Rectangular)
+            {
+                MyBorderStyle.BorderType = this.PBorderBorderType;
+            }
+        }
+
+        internal void UpdateTextStyle(Draterio.Windows.Forms.v1.Common.TextStyle MyTextStyle)
+        {
+            this.UpdateTextStyle(MyTextStyle,false);
+        }
+
+        internal void UpdateTextStyle(Draterio.Windows.Forms.v1.Common.TextStyle MyTextStyle, bool Disabled)
+        {
+            if (this.PTextFont != null)
+            {
+                MyTextStyle.Font = (Font)this.PTextFont.Clone();
+            }
+            if (this.PTextForeColor != Color.Empty)
+            {
+                MyTextStyle.ForeColor = this.PTextForeColor;
+            }
+            else if (Disabled)
+            {
+                MyTextStyle.ForeColor = SystemColors.ControlDark;
+            }
+            if (this.PTextBackColor != Color.Empty)
+            {
+                MyTextStyle.BackColor = this.PTextBackColor;
+            }
+            else if (Disabled)
+            {
+                MyTextStyle.BackColor = SystemColors.ControlLightLight;
+            }
+        }
+
+        #endregion
+    }
+
+    #endregion
+
+    #region MessageBar
+
+    /// <summary>
+    /// Defines the Style for the Buttons.
+    /// </summary>
+    [TypeConverter(typeof(NLMessageBarButtonStyleConverter))]
+    public class NLMessageBarButtonStyle : Draterio.Windows.Forms.v1.Common.IRefreshable, Draterio.Windows.Forms.v1.Common.IDefault
+    {
+        #region Data Members And Constructor
+
+        internal Draterio.Windows.Forms.v1.Common.IRefreshable Parent;
+
+        protected Size PButtonSize = Size.Empty;
+        protected int PButtonGap = 1;
+
+        protected NLMessageBarButtonCollection PButtons = new NLMessageBarButtonCollection();
+
+        protected LeftRightAlignment PButtonAlignment = LeftRightAlignment.Right;
+
+        /// <summary>
+        /// Initialize and instance of NLMessageBarButtonStyle class.
+        /// </summary>
+        public NLMessageBarButtonStyle()
+        {
+            this.PButtons.Parent = this;
+        }
+
+        #endregion
+
+        #region Refresh
+
+        /// <summary>
+        /// Raises the Refresh Event.
+        /// </summary>
+        public void DoRefresh()
+        {
+            if (this.Parent != null)
+            {
+                this.Parent.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Raises the Refresh Event.
+        /// </summary>
+        /// <param name="RefreshRactangle">The Area which should be refreshed</param>
+        public void DoRefresh(Rectangle RefreshRactangle)
+        {
+            if (this.Parent != null)
+            {
+                this.Parent.DoRefresh(RefreshRactangle);
+            }
+        }
+
+        #endregion
+
+        #region IDefault
+
+        /// <summary>
+        /// Returns whether all properties are Default.
+        /// </summary>
+        [Browsable(false)]
+        public bool IsDefault
+        {
+            get
+            {
+                return (this.PButtonSize == Size.Empty &&
+                    this.PButtonGap == 1 &&
+                    this.PButtons.Count == 0 &&
+                    this.PButtonAlignment == LeftRightAlignment.Right);
+            }
+        }
+
+        #endregion
+
+        #region Public Properties
+        
+        /// <summary>
+        /// Indicates the desired size of the ELNLMessageBarButton.
+        /// </summary>
+        [Description("Indicates the desired size of the ELNLMessageBarButton.")]
+        public Size ButtonSize
+        {
+            get
+            {
+                return this.PButtonSize;
+            }
+            set
+            {
+                this.PButtonSize = value;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the ButtonSize.
+        /// </summary>
+        public bool ShouldSerializeButtonSize()
+        {
+            return !this.PButtonSize.Equals(Size.Empty);
+        }
+
+        /// <summary>
+        /// Resets the ButtonSize.
+        /// </summary>
+        public void ResetButtonSize()
+        {
+            this.ButtonSize = Size.Empty;
+        }
+
+        /// <summary>
+        /// Indicates the Gap between ELNLMessageBarButtons.
+        /// </summary>
+        [Description("Indicates the Gap between ELNLMessageBarButtons.")]
+        [DefaultValue(1)]
+        public int ButtonGap
+        {
+            get
+            {
+                return this.PButtonGap;
+            }
+            set
+            {
+                this.PButtonGap = value;
+                this.DoRefresh();
+            }
+        }
+        
+        
+        /// <summary>
+        /// Indicates a Collection of ELNLMessageBarButtons.
+        /// </summary>
+        [Description("Indicates a Collection of ELNLMessageBarButtons.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public NLMessageBarButtonCollection Buttons
+        {
+            get
+            {
+                return this.PButtons;
+            }
+            set
+            {
+                this.PButtons = value;
+                this.PButtons.Parent = this;
+                this.DoRefresh();
+            }
+        }
+
+        /// <summary>
+        /// Serializes the Buttons.
+        /// </summary>
+        public bool ShouldSerializeButtons()
+        {
+            return !(this.PButtons.Count == 0);
+        }
+
+        /// <summary>
+        /// Resets the Buttons.
+        /// </summary>
+        public void ResetButtons()
+        {
+            this.Buttons.Clear();
+        }
+
+        /// <summary>
+        /// Indicates the alignment of the Buttons.
+        /// </summary>
+        [Description("Indicates the alignment of the Buttons.")]
+        [DefaultValue(LeftRightAlignment.Right)]
+        [Category("Appearance")]
+        public LeftRightAlignment ButtonAlignment
+        {
+            get
+            {
+                return this.PButtonAlignment;
+            }
+            set
+            {
+                this.PButtonAlignment = value;
+                this.DoRefresh();
+            }
+        }
+
+        #endregion
+    }
+
+    #endregion
+}

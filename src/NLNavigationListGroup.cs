@@ -1,0 +1,702 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Drawing;
+using System.Drawing.Design;
+using System.Windows.Forms;
+
+using Draterio.Windows.Forms.v1.Common;
+using Draterio.Windows.Forms.v1.NavigationLib;
+
+namespace Draterio.Windows.Forms.v1.NavigationLib {
+	// Summary:
+	// The ListBarGroup's class
+	[
+		ToolboxItem(false)
+		,DesignTimeVisible(false)
+	]
+	public class NLNavigationListGroup : Component , IRefreshable {
+		// Summary:
+		// Constructor
+		public NLNavigationListGroup() {
+			// Items' collection
+			PItems = new NLNavigationListItemCollection (this);
+			// By default the type is Items container
+			PContainerType = NavigationListContainerTypes.ItemList;
+			// Attach the ScrollValue changed event
+			PScrollValueChanged += new EventHandler (OnScrollValueChanged);
+		}
+
+		// Summary:
+		// Constructor
+		public NLNavigationListGroup (string caption, NLNavigationListGroupTagInfo gTagInfo) : this() {
+			PCaption	= caption;
+			PGroupTagInfo	= gTagInfo;
+		}
+
+		// Summary:
+		// Indicates whether the group was selected by a mouse's click
+		internal bool SelectedByClick {
+			get { return this.PSelectedByClick ; }
+			set { this.PSelectedByClick = value ; }
+		}
+
+		// Summary:
+		// Indicates if the Group need to anable the scrolling feature
+		internal bool NeedScrollingFeature {
+			get {
+				if (OwnerListBar != null && Items != null && Items.Count > 0) {
+					int topArea = 0;
+					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Default) {
+						topArea = CaptionRectangle.Bottom;
+					}
+					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
+						topArea = 30;
+					}
+					if (PItemsHeight <= OwnerListBar.SelectedGroupHeight && Items[Items.Count-1].Bounds.Bottom <= OwnerListBar.SelectedGroupHeight) {
+						return (Items[0].Bounds.Y < topArea);
+					}
+					return true;
+				}
+				return false;
+			}
+		}
+
+		// Summary:
+		// Indicates if the Group need to anable down scrolling
+		internal bool NeedDownScrolling {
+			get {
+				if (this.NeedScrollingFeature) {
+					return Items[Items.Count-1].Bounds.Bottom > OwnerListBar.SelectedGroupHeight;
+				}
+				return false;
+			}
+		}
+
+		// Summary:
+		// Indicates if the Group need to anable up scrolling
+		internal bool NeedUpScrolling {
+			get {
+                int topArea = 0;
+				if (NeedScrollingFeature) {
+					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Default) {
+						topArea = CaptionRectangle.Bottom;
+					}
+					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
+						topArea = 30;
+					}
+					return Items[0].Bounds.Y < topArea;
+				}
+				return false;
+			}
+		}
+
+		// Summary:
+		// Indicates if the Group's items can be shown or hidden
+		internal bool CanBeShown {
+			get { return this.PCanBeShown ; }
+			set { this.PCanBeShown = value ; }
+		}
+
+		// Summary:
+		// Indicates whether the Group is expanded, in ExplorerBar view
+		[
+			DesignerSerializationVisibility (DesignerSerializationVisibility.Visible)
+			,DefaultValue (true)
+			,Category ("Behavior")
+			,Description ("Indicates whether the Group is expanded, in ExplorerBar view.")
+		]
+		public bool Expanded {
+			get { return this.PExpanded; }
+			set {
+				if (this.PExpanded != value) {
+					this.PExpanded = value;
+					if (this.OwnerListBar != null && this.OwnerListBar.NavigationListType == NavigationListTypes.ExplorerBar) {
+						this.OwnerListBar.UpdateGroupsBounds();
+}}}}
+
+		// Summary:
+		// Returns the displayed items' rectangle
+		internal Rectangle ItemsRectangle {
+			get {
+				Rectangle captionRect = this.CaptionRectangle;
+				Rectangle itemRect = Rectangle.Empty;
+				if (OwnerListBar != null) {
+					if (OwnerListBar.NavigationListType != NavigationListTypes.Default) {
+						itemRect = new Rectangle (new Point (captionRect.Left,captionRect.Bottom) , this.PItemsRectSize);
+					}
+					else {
+						itemRect = new Rectangle (new Point (captionRect.Left + OwnerListBar.GroupStyle.NavigatorGripWidth, captionRect.Bottom) , this.PItemsRectSize);
+					}
+				}
+				return itemRect;
+			}
+		}
+		// Summary:
+		// Returns the group's rectangle on which the items are displayed
+		internal Rectangle DisplayRectangle {
+			get { return this.PDisplayRectangle; }
+			set { this.PDisplayRectangle = value; }
+		}
+		// Summary:
+		// Indicates ScrollBar's Maxi value
+		internal int Maximum {
+			get { return this.PMaximum; }
+			set { this.PMaximum = value; }
+		}
+		// Summary:
+		// Indicates ScrollBar's current Value
+		internal int ScrollValue {
+			get { return this.PScrollValue; }
+			set {
+				this.PScrollValue = value;
+			}
+		}
+		internal Rectangle Bounds {
+			get { return this.PBounds; }
+			set { this.PBounds = value; }
+		}
+		internal Rectangle CaptionRectangle {
+			get { return this.PCaptionRectangle; }
+			set { this.PCaptionRectangle = value; }
+		}
+		internal Rectangle ClientRectangle {
+			get { return this.PClientRectangle; }
+			set {
+				this.PClientRectangle = value;
+				if (this.PContainerType == NavigationListContainerTypes.Container && this.PItemHost != null) {
+					this.PItemHost.Bounds = this.PClientRectangle;
+				}
+			}
+		}
+		internal Size ItemsSize {
+			get {
+				return this.PItemsSize;
+			}
+			set {
+				this.PItemsSize = value;
+			}
+		}
+		[Browsable (false)
+		,DesignerSerializationVisibility (DesignerSerializationVisibility.Visible)]
+		public ListBarItemHost ItemsContainer {
+			get { return this.PItemHost;}
+			set {
+				this.PItemHost = value;
+				if (this.PItemHost != null) {
+					this.PItemHost.OwnerGroup = this;
+					if (this.PContainerType == NavigationListContainerTypes.Container && OwnerListBar != null && this.PItemHost != null) {
+						if (!this.OwnerListBar.Controls.Contains(this.PItemHost)) {
+							this.OwnerListBar.Controls.Add (this.PItemHost);
+						}
+						this.PItemHost.Location = new Point (this.PBounds.X, this.PBounds.Top + this.OwnerListBar.GroupStyle.CaptionHeight);
+						this.OwnerListBar.IsRecalcBlocked = true;
+						this.OwnerListBar.UpdateGroupsBounds();
+						this.OwnerListBar.IsRecalcBlocked = false;
+						this.OwnerListBar.Invalidate();
+			}}}}
+
+		internal Rectangle ImageRectangle {
+			get {
+				int captionHeight = 20;
+				if (OwnerListBar != null) {
+					captionHeight = OwnerListBar.GroupStyle.CaptionHeight;
+				}
+				return new Rectangle (this.PBounds.Left + 5 , this.PBounds.Top + 4, captionHeight - 10, captionHeight - 8);
+			}
+		}
+
+		internal Rectangle ExpandedArrowRectangle {
+			get {
+				Rectangle captionRect = this.CaptionRectangle;
+				int arrowWidth = captionRect.Height - 8;
+				return new Rectangle (captionRect.Right - (arrowWidth + 4), captionRect.Top + 4, arrowWidth , arrowWidth);
+			}
+		}
+
+		internal Rectangle UpArrowRectangle {
+			get {
+				Rectangle rect = Rectangle.Empty;
+				if (NeedUpScrolling) {
+					int rightWidth = this.OwnerListBar.Width - 17;
+					int topHeight = 0;
+					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Default) {
+						if (this.ContainerType == NavigationListContainerTypes.Default) {
+							topHeight = CaptionRectangle.Bottom;
+						}
+					}
+					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
+						topHeight = 30;
+					}
+					int rectWidth = 15;
+					int rectHeight = (int) System.Math.Min(15, OwnerListBar.SelectedGroupHeight/2);
+					rect = new Rectangle (rightWidth, topHeight, rectWidth, rectHeight);
+				}
+				return rect;
+			}
+		}
+
+		internal Rectangle DownArrowRectangle {
+			get {
+				Rectangle rect = Rectangle.Empty;
+				if (NeedDownScrolling) {
+					int rectHeight = (int) System.Math.Min(15, OwnerListBar.SelectedGroupHeight/2);
+					int rightWidth = this.OwnerListBar.Width - 17;
+					int topHeight = 0;
+					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Default) {
+						if (this.ContainerType == NavigationListContainerTypes.Default) {
+							topHeight = CaptionRectangle.Bottom;
+						}
+					}
+					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
+						if (this.ContainerType == NavigationListContainerTypes.Default) {
+							topHeight = 30;
+						}
+					}
+					int topFirstPoint = topHeight + OwnerListBar.SelectedGroupHeight - (rectHeight + 2);
+					int rectWidth = 15;
+					rect = new Rectangle (rightWidth, topFirstPoint, rectWidth, rectHeight);
+				}
+				return rect;
+			}
+		}
+
+		// Summary:
+		// Indicates whether this grousp is visible or not
+		[
+			Category ("Behavior")
+			,DefaultValue (true)
+			,Description ("Indicates whether this group is visible or not.")
+		]
+		public virtual bool Visible {
+			[System.Diagnostics.DebuggerStepThrough]
+			get { return this.PVisible; }
+			set {
+				if (this.PVisible != value) {
+					this.PVisible = value;
+					if (this.OwnerListBar != null && ! this.OwnerListBar.DesignMode) {
+						if (this.PItemHost != null) {
+							this.PItemHost.Visible = this.PVisible;
+						}
+						this.OwnerListBar.DoRefresh();
+			}}}}
+
+		// Summary:
+		// Indicates if group's items are displayed normally
+		internal bool IsDisplayedNormally {
+			get {
+				bool isDisplayedNormally = true;
+				if (this.OwnerListBar != null && this.OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
+					isDisplayedNormally = this.GroupTagInfo.Index <= OwnerListBar.NavigationModeLastDisplayedGroupIndex;
+				}
+				return isDisplayedNormally;
+			}
+		}
+
+		// Summary:
+		// indicates whether this group is enabled or not
+		[
+			Category ("Behavior")
+			,DesignerSerializationVisibility (DesignerSerializationVisibility.Visible)
+			,Description ("Indicates wether the group is enabled")
+		]
+		public bool Enabled {
+			get { return this.PEnabled ; }
+			set {
+				this.PEnabled = value;
+				}}
+
+		// Summary:
+		// Retrieves the items' collection for this group
+		[
+			Editor (
+				typeof(NLNavigationListItemCollectionEditor),
+				typeof(UITypeEditor)
+			)
+			,DesignerSerializationVisibility (DesignerSerializationVisibility.Content)
+		]
+		public NLNavigationListItemCollection Items {
+			[System.Diagnostics.DebuggerStepThrough]
+			get { return this.PItems ; }
+		}
+
+		// Summary:
+		// Image that will be used to paint the Group's caption
+		[
+			Category ("Data")
+			,Description ("The image that will be displayed on the group's caption region")
+			,DesignerSerializationVisibility (DesignerSerializationVisibility.Visible)
+		]
+		public Image Image {
+			get { return this.PImage; }
+			set {
+				this.PImage = value;
+				if (this.OwnerListBar != null) {
+					this.OwnerListBar.Invalidate();
+			}}}
+
+		// Summary:
+		// Returns the Collection that owns this group
+		internal NLNavigationListGroupCollection OwnerCollection {
+			get { return this.POwnerCollection; }
+			set { this.POwnerCollection = value;}
+		}
+
+		// Summary:
+		// Returns his parent listbar
+		internal NLNavigationList OwnerListBar {
+			get {
+				if (this.OwnerCollection == null) { return null; }
+				return OwnerCollection.OwnerListBar;
+			}
+		}
+		//Styles
+		// Summary:
+		// Indicates wether this group is a Container or a ItemList
+		public NavigationListContainerTypes ContainerType {
+			get {
+				return this.PContainerType;
+			}
+			set {
+				if (this.PContainerType != value) {
+					this.PContainerType = value;
+					if (this.PContainerType == NavigationListContainerTypes.Container) {
+						if (this.OwnerListBar != null && this.PItemHost != null) {
+							if (!this.OwnerListBar.Controls.Contains(this.PItemHost)) {
+								this.OwnerListBar.Controls.Add (this.PItemHost);
+							}
+							if (this.OwnerListBar.NavigationListType == NavigationListTypes.Default) {
+								this.PItemHost.Location = new Point (this.OwnerListBar.GroupStyle.NavigatorGripWidth , this.OwnerListBar.GroupStyle.CaptionHeight);
+							}
+							else if (this.OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
+								this.PItemHost.Location = new Point (0, this.OwnerListBar.GroupStyle.CaptionHeight);
+							}
+							else {
+								this.PItemHost.Location = new Point (this.PBounds.X, this.PBounds.Top + this.OwnerListBar.GroupStyle.TitleHeight);
+							}
+							this.OwnerListBar.Invalidate();
+						}
+					}
+					else {
+						if (this.OwnerListBar != null) {
+							if (this.OwnerListBar.Controls.Contains(this.PItemHost)) {
+								this.OwnerListBar.Controls.Remove (this.PItemHost);
+							}
+							this.OwnerListBar.Invalidate();
+		}}}}}
+
+		// Summary:
+		// Caption that will be displayed on the Group
+		[
+			Category ("Appearance")
+			,DefaultValue ("")
+			,Description ("The caption that will be displayed on the group")
+			,DesignerSerializationVisibility (DesignerSerializationVisibility.Visible)
+		]
+		public string Caption {
+			get {return this.PCaption;}
+			set {
+				this.PCaption = value;
+				if (this.OwnerListBar != null) {
+					this.OwnerListBar.Invalidate();
+		}}}
+
+		// Summary:
+		// Retrieves the tag's collection
+		internal NLNavigationListGroupTagInfo GroupTagInfo {
+			get { return this.PGroupTagInfo ; }
+			set { this.PGroupTagInfo = value ; }
+		}
+
+		// Summary:
+		// Indicates the control.IsInDesignMode
+		internal new bool DesignMode {
+			[System.Diagnostics.DebuggerStepThrough]
+			get { return base.DesignMode; }
+		}
+
+		// Summary:
+		// Indicates the previous mouse down item rectangle
+		internal NLNavigationListBaseItem MouseDownItem {
+			get { return this.PMouseDownItem; }
+			set {
+				this.PMouseDownItem = value;
+				if (this.ContainerType == NavigationListContainerTypes.Container) {
+					if (this.PItemHost != null) {
+						this.PItemHost.Invalidate();
+					}
+				}
+				else {
+					if (this.OwnerListBar != null) {
+						this.OwnerListBar.Invalidate();
+		}}}}
+
+		// Summary:
+		// Indicates the previous mouse move item rectangle
+		internal NLNavigationListBaseItem MouseMoveItem {
+			get { return this.PMouseMoveItem; }
+			set {
+				this.PMouseMoveItem = value;
+				if (this.ContainerType == NavigationListContainerTypes.Container) {
+					if (this.PItemHost != null) {
+						this.PItemHost.Invalidate();
+					}
+				}
+				else {
+					if (this.OwnerListBar != null) {
+						this.OwnerListBar.Invalidate();
+		}}}}
+
+		// Summary:
+		// Indicates the selected item
+		internal NLNavigationListBaseItem SelectedItem {
+			get { return this.PSelectedItem; }
+			set {
+				this.PSelectedItem = value;
+				if (this.ContainerType == NavigationListContainerTypes.Container) {
+					if (this.PItemHost != null) {
+						this.PItemHost.Invalidate();
+					}
+				}
+				else {
+					if (this.OwnerListBar != null) {
+						this.OwnerListBar.Invalidate();
+		}}}}
+
+		// Summary:
+		// Indicates the items' height
+		internal int ItemsHeight {
+			get { return this.PItemsHeight; }
+			set { this.PItemsHeight = value; }
+		}
+
+		// Summary:
+		// Called when the Group is getting removed from the Collection
+		internal void DeleteItems (IDesignerHost m_designerHost) {
+			NLNavigationListBaseItem delItem = null;
+			for (int i=this.PItems.Count-1; i>=0; i--) {
+				delItem = this.PItems[i];
+				this.PItems.Remove (delItem);
+				m_designerHost.DestroyComponent (delItem);
+		}}
+
+		// Summary:
+		// Called when the control is being resized
+		private void UpdateWhenResizing () {
+			double tmpValue = 0d;
+			if (this.Maximum > 0) {
+				tmpValue = (double)this.PScrollValue / this.Maximum;
+			}
+			UpdateScrollInformation();
+			this.ScrollValue = (int) System.Math.Round(tmpValue*this.Maximum);
+			if (this.PScrollValueChanged != null) {
+				PScrollValueChanged (this,null);
+		}}
+
+		// Summary:
+		// Resets the ScrollBar Values
+		internal void ResetScrollingInformation () {
+			this.PLargeChange = 0;
+			this.Maximum = 0;
+		}
+
+		// Summary:
+		// Updates the ScrollBar Information
+		internal void UpdateScrollInformation () {
+			if (this.NeedScrollingFeature) {
+			this.PLargeChange = this.OwnerListBar==null ? 0 : this.OwnerListBar.SelectedGroupHeight;
+				Maximum = GetMaxHeight ();
+				return;
+			}
+			if (this.OwnerListBar != null && this.OwnerListBar.SelectedIndexGroup == this.GroupTagInfo.Index) {
+				ResetScrollingInformation ();
+		}}
+
+		// Summary:
+		// Returns the Group's Max height of items
+		internal int GetMaxHeight () {
+			int maxHeight = 0;
+			foreach (NLNavigationListBaseItem item in this.Items) {
+				maxHeight = System.Math.Max(maxHeight, (item.Bounds.Bottom));
+			}
+			maxHeight += this.PDisplayRectangle.Y;
+			return maxHeight;
+		}
+
+		// Summary:
+		// Called when the ScrollDown Button is being clicked
+		internal void ScrollIncrement () {
+			if (this.OwnerListBar != null) {
+				this.PLargeChange = OwnerListBar.SelectedGroupHeight;
+			}
+
+			int tmpValue = this.PScrollValue + this.PLargeChange;
+			if ( tmpValue > this.Maximum) {
+				tmpValue = this.Maximum;
+			}
+			this.ScrollValue = tmpValue;
+
+			if (PScrollValueChanged != null) {
+				PScrollValueChanged (this,null);
+		}}
+
+		// Summary:
+		// Called when the ScrollUp Button is being clicked
+		internal void ScrollDecrement () {
+			if (this.OwnerListBar != null) {
+				this.PLargeChange = OwnerListBar.SelectedGroupHeight;
+			}
+
+			int tmpValue = this.PScrollValue - this.PLargeChange;
+			if (tmpValue < 0) {
+				tmpValue = 0;
+			}
+			this.ScrollValue = tmpValue;
+
+			if (PScrollValueChanged != null) {
+				PScrollValueChanged (this,null);
+		}}
+		// Summary:
+		// Called when the Items' list is Changed
+		internal void ItemsListChanged () {
+			this.UpdateScrollInformation();
+			if (this.OwnerListBar != null) {
+				if (OwnerListBar.NavigationListType == NavigationListTypes.ExplorerBar) {
+					this.OwnerListBar.UpdateGroupsBounds();
+				}
+				this.OwnerListBar.Invalidate();
+		}}
+
+		// Summary:
+		// Called when adding a new Group to the Collection
+		internal virtual void OnAdd () {
+			if (this.OwnerListBar != null) {
+				OwnerListBar.AddGroup (this);
+		}}
+
+
+        /// <summary>
+        /// Gets the implementation of the specified service.
+        /// </summary>
+        /// <param name="type">An object that specifies the type of service object to get.</param>
+        /// <returns>
+        /// A <see cref="T:System.Object"></see> that contains the service, or null if the service is not supported.
+        /// </returns>
+		internal new object GetService (Type type) {
+			return base.GetService (type);
+		}
+
+
+		// Summary:
+		// Returns the {Visible} Group Item at the location Point
+		internal NLNavigationListBaseItem GetItemAt (Point point) {
+			return GetItemAt (point.X, point.Y);
+		}
+		// Summary:
+		// Returns the {Visible} Group Item at the location X and Y
+		internal NLNavigationListBaseItem GetItemAt (int x, int y) {
+			NLNavigationListBaseItem item = null;
+			for (int i=0, c=this.PItems.Count; i<c; i++) {
+				item = this.PItems[i];
+				if (item.Bounds.Contains (x,y) && item.CanBePainted) {
+					return item;
+			}}
+			return null;
+		}
+
+		// Summary:
+		// Called when the Group is getting painted
+		internal virtual void OnPaint (Graphics graphic) {
+			if (this.OwnerListBar != null && this.OwnerListBar.Renderer != null) {
+				this.OwnerListBar.Renderer.DrawGroup (graphic,this);
+		}}
+
+		// Summary:
+		// Called by Renderer to draw the groups' arraw button(s)
+		internal void DrawArrowButtons (Graphics graphic) {
+			if (this.OwnerListBar != null && this.OwnerListBar.Renderer != null) {
+				this.OwnerListBar.Renderer.DrawArrowButtons(graphic, this);
+		}}
+
+		// Summary:
+		// Called when ScrollValue is changed
+		protected void OnScrollValueChanged (object sender, EventArgs e) {
+			int tmpYDisplayRectangle = 0;
+			int tmpPMaximum = 0;
+			if ( this.Maximum != 0) {
+				tmpPMaximum = this.Maximum;
+				tmpYDisplayRectangle = (int) System.Math.Round((double)(((double)this.PScrollValue / tmpPMaximum) * (tmpPMaximum - this.PLargeChange)));
+			}
+			int change = tmpYDisplayRectangle - this.PDisplayRectangle.Y;
+			if (change != 0) {
+				foreach (NLNavigationListBaseItem item in this.Items) {
+					item.Bounds = new Rectangle (item.Bounds.X, item.Bounds.Y - change, item.Bounds.Width, item.Bounds.Height);
+				}
+				if (this.OwnerListBar != null) {
+					this.OwnerListBar.Invalidate();
+				}
+				this.PDisplayRectangle.Y = tmpYDisplayRectangle;
+		}}
+
+		// Summary:
+		// Members
+		protected NLNavigationListGroupCollection POwnerCollection;
+		protected NLNavigationListItemCollection PItems;
+		protected NavigationListContainerTypes PContainerType;
+		protected bool PEnabled 			= true;
+		protected string PCaption;
+		protected Rectangle PBounds 		= Rectangle.Empty;
+		protected Rectangle PCaptionRectangle 	= Rectangle.Empty;
+		protected Rectangle PClientRectangle 	= Rectangle.Empty;
+		protected Size PItemsSize 		= Size.Empty;
+		protected bool PVisible			= true;
+		protected NLNavigationListGroupTagInfo PGroupTagInfo;
+		protected Image PImage;
+		protected NLNavigationListBaseItem PMouseDownItem;
+		protected NLNavigationListBaseItem PMouseMoveItem;
+		protected NLNavigationListBaseItem PSelectedItem;
+		protected ListBarItemHost PItemHost;
+		protected Rectangle PDisplayRectangle	= Rectangle.Empty;
+		protected Size PItemsRectSize		= Size.Empty;
+		protected int PScrollValue;
+		protected int PMaximum;
+		protected int PLargeChange;
+		protected EventHandler PScrollValueChanged;
+		protected bool PExpanded		= true;
+		protected int PItemsHeight;
+		protected bool PSelectedByClick;
+		protected bool PCanBeShown		= true;
+
+
+		// Summary:
+		// Call this method to notify the control that it have to refresh itself
+		public virtual void DoRefresh () {
+			if (this.PGroupTagInfo != null) {
+				this.PGroupTagInfo.ListBar.Invalidate (true);
+		}}
+		// Summary:
+		// Call this method to notify the control that it have to refresh some of its region
+		public void DoRefresh (Rectangle RefreshRactangle) {
+			if (this.PGroupTagInfo != null) {
+				this.PGroupTagInfo.ListBar.Invalidate (RefreshRactangle,true);
+		}}
+	}
+
+	// Summary:
+	// The scroll change event's data
+	internal class ScrollChangedEventArgs : EventArgs {
+		// Summary:
+		// Constructor
+		internal ScrollChangedEventArgs (int change) {
+			this.PChange = change;
+		}
+		// Summary:
+		// Returns the scroll change value
+		internal int Change {
+			get { return this.PChange;}
+		}
+		// Summary:
+		// The member
+		protected int PChange;
+	}
+}

@@ -1,0 +1,49 @@
+using System;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
+using System.Design;
+using Draterio.Windows.Forms.v1.Common;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using System.Drawing.Design;
+using Col = Draterio.Windows.Forms.v1.Common.Colorizer; 
+using Act = Draterio.Windows.Forms.v1.Common.VisualStyles; 
+
+namespace Draterio.Windows.Forms.v1.NavigationLib
+{
+    internal class NLWizardExteriorPageStyleConverter : ExpandableObjectConverter
+    {
+        public override bool CanConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Type destType)
+        {
+            if (destType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
+            {
+                return true;
+            }
+            return base.CanConvertTo(context, destType);
+        }
+
+        public override object ConvertTo(
+            System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, 
+            object value, System.Type destType)
+        {
+            // First, check if we're being asked to convert 
+            // to an InstanceDescriptor
+            if (destType == typeof(InstanceDescriptor))
+            {
+                ConstructorInfo ci = typeof(NLWizardExteriorPageStyle).GetConstructor(Type.EmptyTypes);
+                return new InstanceDescriptor(ci, null, false);
+            }
+
+            if (destType == typeof(string))
+            {
+                return "";
+            }
+
+            // Otherwise, let the base class handle it.
+            return base.ConvertTo(context, culture, value, destType);
+        }
+    }
+
+}
