@@ -22,6 +22,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Example
 			MyStatus.Text = "Ready";
 			Controls.Add(MyTabs);
 			Controls.Add(MyStatus);
+			AddNavigationList();
+			AddStepNavigatorGeo();
+			AddWizard();
+			AddAlert();
+			AddMessageBar();
+			AddBreadCrumb();
 		}
 
 		/// <summary>Adds a tab for one control family and returns its page.</summary>
@@ -54,7 +60,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Example
 					timer.Stop();
 					using (Bitmap bitmap = new Bitmap(form.Width, form.Height))
 					{
-						form.DrawToBitmap(bitmap, new Rectangle(Point.Empty, form.Size));
+						using (Graphics graphics = Graphics.FromImage(bitmap))
+						{
+							graphics.CopyFromScreen(form.Location, Point.Empty, form.Size);
+						}
 						bitmap.Save(args[1], System.Drawing.Imaging.ImageFormat.Png);
 					}
 					form.Close();

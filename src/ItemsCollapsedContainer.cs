@@ -147,13 +147,20 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
                 this.PItemsCollapsed.Clear();
                 ItemCollapsed ITemObj = null;
-                foreach (NLNavigationListButtonItem NLNavigationListButtonItemObj in this.PItems)
+                foreach (NLNavigationListBaseItem NLNavigationListItemObj in this.PItems)
                 {
+                    // A separator comes as an item without button item, text or image
+                    NLNavigationListButtonItem NLNavigationListButtonItemObj = NLNavigationListItemObj as NLNavigationListButtonItem;
+                    if (NLNavigationListButtonItemObj != null && !NLNavigationListButtonItemObj.Visible)
+                        continue;
                     ITemObj = new ItemCollapsed(this);
-                    ITemObj.Item = NLNavigationListButtonItemObj;
-                    ITemObj.Text = NLNavigationListButtonItemObj.Text;
-                    ITemObj.Image = NLNavigationListButtonItemObj.Image;
-                    ITemObj.Enabled = NLNavigationListButtonItemObj.Enabled;
+                    if (NLNavigationListButtonItemObj != null)
+                    {
+                        ITemObj.Item = NLNavigationListButtonItemObj;
+                        ITemObj.Text = NLNavigationListButtonItemObj.Text;
+                        ITemObj.Image = NLNavigationListButtonItemObj.Image;
+                        ITemObj.Enabled = NLNavigationListButtonItemObj.Enabled;
+                    }
                     this.PItemsCollapsed.Add(ITemObj);
                 }
                 this.ResetItemsBounds(null);
@@ -399,8 +406,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         protected override void OnMouseUp(MouseEventArgs e)
         {
             base.OnMouseUp(e);
+            ItemCollapsed TmpClickedItem = this.MouseDownItem;
             if (this.MouseDownItem != null)
                 this.MouseDownItem = null;
+            // Released over the item it was pressed on: the list tells its caller
+            if (TmpClickedItem != null && TmpClickedItem.Item != null && this.GetItemAt(e.Location) == TmpClickedItem
+                && this.Renderer != null && this.Renderer.OwnerListBar != null)
+                this.Renderer.OwnerListBar.ClickItem(TmpClickedItem.Item);
         }
         #endregion
 

@@ -97,7 +97,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         protected override void OnPaint(PaintEventArgs e)
         {
             Rectangle LClientRect = new Rectangle(0, -1, this.Width, this.Height + 1);
-            OwnerGroup.OwnerListBar.Renderer.DrawClient(e.Graphics, LClientRect, POwnerGroup, this);
+            // A panel not yet (or no longer) in a list has nothing to draw its client with
+            if (POwnerGroup != null && POwnerGroup.OwnerListBar != null && POwnerGroup.OwnerListBar.Renderer != null)
+                POwnerGroup.OwnerListBar.Renderer.DrawClient(e.Graphics, LClientRect, POwnerGroup, this);
             base.OnPaint(e);            
             
         }        

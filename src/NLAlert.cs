@@ -14,24 +14,6 @@ using System.Xml;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib
 {
-    #region "Delegates"
-
-    /// <summary>
-    /// Represents the method that will handle the NLAlert events
-    /// </summary>
-    /// <param name="sender"></param>
-    /// <param name="e"></param>
-    public delegate void NLAlertEventHandler(object sender, NLAlertEventArgs e);
-
-    /// <summary>
-    /// Represents the method that will handle the NLAlert cancelable events
-    /// </summary>
-    /// <param name="sender"></param>
-    /// <param name="e"></param>
-    public delegate void NLAlertCancelEventHandler(object sender, NLAlertCancelEventArgs e);
-
-    #endregion
-
     /// <summary>
     /// Represents a set of Alerts that can be displayed.
     /// </summary>
@@ -40,7 +22,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
     [DesignTimeVisible(true)]
     [LicenseProvider(typeof(KWF1LicenseProvider))]
     [ToolboxBitmap(typeof(NLAlert), "NLAlert.ico")]
-    public class NLAlert : Component, ISupportInitialize, IStyleManager, IXMLSerializable
+    public class NLAlert : Component, ISupportInitialize, IStyleManager, IXMLSerializable, IRefreshable
     {
         #region "Events"
 
@@ -92,6 +74,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             PItems = new NLAlertItemCollection(this);
             PDisplayedAlerts = new List<NLAlertItem>();
             PCells = new List<NLAlertScreenCell>();
+
+            // The style reports its changes here (DoRefresh, and Size through CalculateCells).
+            PAlertStyle.Parent = this;
         }
 
         #endregion
@@ -338,6 +323,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             set
             {
                 PAlertStyle = value;
+                PAlertStyle.Parent = this;
+                // The Size setter gives the items the new size and recomputes the cells.
+                PAlertStyle.Size = PAlertStyle.Size;
+                DoRefresh();
             }
         }
         /// <summary>
@@ -368,6 +357,23 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         internal object GetService(Type service)
         {
             return base.GetService(service);
+        }
+
+        /// <summary>
+        /// Closes the displayed alerts and frees the controls of the items.
+        /// </summary>
+        /// <param name="disposing"></param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                foreach (NLAlertItem MyItem in PItems)
+                {
+                    MyItem.CloseNow();
+                    MyItem.AlertHostControl.Dispose();
+                }
+            }
+            base.Dispose(disposing);
         }
 
         #endregion
@@ -439,6 +445,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             NLAlertScreenCell objCell = null;
 
             NLAlertScreenCellComparer objCellComparer = new NLAlertScreenCellComparer();
+
+            // An NLAlert made in code without BeginInit/EndInit has no cells yet.
+            if (PCells.Count == 0)
+            {
+                CalculateCells();
+            }
 
             if (PCells.Count > 0)
             {
@@ -562,6 +574,33 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         internal void SetActiveItem(NLAlertItem MyItem)
         {
             PActiveItem = MyItem;
+        }
+
+        #endregion
+
+        #region "IRefreshable members"
+
+        /// <summary>
+        /// Repaints the displayed alerts after a change of AlertStyle.
+        /// </summary>
+        public void DoRefresh()
+        {
+            foreach (NLAlertItem MyItem in PDisplayedAlerts)
+            {
+                MyItem.AlertHostControl.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// Repaints an area (in alert coordinates, e.g. a title button) of the displayed alerts.
+        /// </summary>
+        /// <param name="RefreshRactangle"></param>
+        public void DoRefresh(Rectangle RefreshRactangle)
+        {
+            foreach (NLAlertItem MyItem in PDisplayedAlerts)
+            {
+                MyItem.AlertHostControl.Invalidate(RefreshRactangle);
+            }
         }
 
         #endregion

@@ -309,8 +309,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         case Draterio.Windows.Forms.v1.Common.EditorButtonVisualStyles.System:
           DrawSystemDropDownButton(MyGraphics);break;
         case Draterio.Windows.Forms.v1.Common.EditorButtonVisualStyles.Standard:
-        case Draterio.Windows.Forms.v1.Common.EditorButtonVisualStyles.KWF:
-        case Draterio.Windows.Forms.v1.Common.EditorButtonVisualStyles.KWFNC:
+        case Draterio.Windows.Forms.v1.Common.EditorButtonVisualStyles.Office2003:
+        case Draterio.Windows.Forms.v1.Common.EditorButtonVisualStyles.Office2007:
           DrawStandardDropDownButton(MyGraphics);break;
       }
     }
@@ -397,8 +397,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
       {
         case Draterio.Windows.Forms.v1.Common.EditorButtonVisualStyles.System:DrawSystemCloseButton(MyGraphics);break;
         case Draterio.Windows.Forms.v1.Common.EditorButtonVisualStyles.Standard:
-        case Draterio.Windows.Forms.v1.Common.EditorButtonVisualStyles.KWF:
-        case Draterio.Windows.Forms.v1.Common.EditorButtonVisualStyles.KWFNC:
+        case Draterio.Windows.Forms.v1.Common.EditorButtonVisualStyles.Office2003:
+        case Draterio.Windows.Forms.v1.Common.EditorButtonVisualStyles.Office2007:
           DrawStandardCloseButton(MyGraphics); break;
       }
     }

@@ -188,6 +188,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     MyRealControlHost.AutoSize=false;
                     MyRealControlHost.Padding=new Padding(0);
                     MyRealControlHost.Margin=new Padding(0);
+                    control.SizeChanged+=new EventHandler(MyRealControl_SizeChanged);
                     MyRealDropDown=new ToolStripDropDown();
                     MyRealDropDown.Padding=new Padding(0);
                     MyRealDropDown.Margin=new Padding(0);
@@ -423,6 +424,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// </summary>
         private void MyRealDropDown_Closed(object sender,ToolStripDropDownClosedEventArgs e)
         {
+            MyRealControl.SizeChanged-=new EventHandler(MyRealControl_SizeChanged);
             if (MyShadowDropDown!=null)
             {
                 MyShadowDropDown.Hide();
@@ -430,6 +432,17 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             if (MyDropDownClosed!=null) 
             {
                 MyDropDownClosed(this,EventArgs.Empty);
+            }
+        }
+        /// <summary>
+        /// Keeps the host item (and so the drop-down) the size of the control while the slides
+        /// resize it: .NET does this itself, Mono leaves the item at its first size.
+        /// </summary>
+        private void MyRealControl_SizeChanged(object sender,EventArgs e)
+        {
+            if (MyRealControlHost.Size!=MyRealControl.Size)
+            {
+                MyRealControlHost.Size=MyRealControl.Size;
             }
         }
         /// <summary>

@@ -267,6 +267,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     {
                         PTimer.Interval = value;
                     }
+                    else
+                    {
+                        // 0 never closes the alert, also one already shown.
+                        PTimer.Stop();
+                    }
                 }
             }
         }
@@ -440,10 +445,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         public void Close()
         {
-            if (PDropDownContainer != null)
+            // Only a shown alert closes, and only once: a call while it is closing does nothing,
+            // so Closed is raised once.
+            if (PDropDownContainer == null || PDropDownContainer.IsClosing)
             {
-                PDropDownContainer.CloseDropDown();
+                return;
             }
+
+            PDropDownContainer.CloseDropDown();
 
             // Stop timer if enabled...
             if (PTimer.Enabled)
@@ -460,6 +469,28 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             }
         }
         
+        /// <summary>
+        /// Closes the alert at once, without the closing animation (also one already closing), so
+        /// its cell and DisplayedAlerts entry are freed before the item leaves its NLAlert.
+        /// </summary>
+        internal void CloseNow()
+        {
+            if (PDropDownContainer == null)
+            {
+                return;
+            }
+
+            PDropDownContainer.AnimationType = DropDownAnimationType.None;
+            if (PDropDownContainer.IsClosing)
+            {
+                PDropDownContainer.CloseDropDown();
+            }
+            else
+            {
+                Close();
+            }
+        }
+
         #endregion " PUBLIC METHODS "
         #endregion " PUBLIC METHODS "
 
@@ -516,7 +547,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
 
 
-        private void PrepareVisualItems()
+        internal void PrepareVisualItems()
         {
             #region " VisualStyle Generation... "
 

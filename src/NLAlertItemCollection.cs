@@ -112,6 +112,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// <param name="value">The item to remove from the collection.</param>
         public void Remove(NLAlertItem value)
         {
+            // A displayed item is closed at once while it is still linked, so its cell and
+            // DisplayedAlerts entry are freed and it is not painted without a Parent.
+            if (POwnerManager != null && POwnerManager.DisplayedAlerts.Contains(value))
+            {
+                value.CloseNow();
+            }
+
             // Links are cleared before List.Remove, so an item that is not in the collection still
             // loses its OwnerCollection and Parent even though List.Remove then throws
             // ArgumentException.

@@ -96,8 +96,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
           switch (MyButton.VisualStyle)
           {
-            case EditorButtonVisualStyles.Button:
-              // Handle Button Click
+            case EditorButtonVisualStyles.System:
+              // Handle System Click
               if (MyButton.MyButtonRectangle.Contains(MyCursorPosition))
               {
                 if (MyButton.MyControlState != ControlStates.Pressed)
@@ -109,8 +109,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
               }
               break;
 
-            case EditorButtonVisualStyles.Rhombus:
-              // Handle Rhombus Click
+            case EditorButtonVisualStyles.Standard:
+              // Handle Standard Click
               if (MyButton.MyGraphicsPath.IsVisible(MyCursorPosition) )
               {
                 if (MyButton.MyControlState != ControlStates.Pressed)
@@ -122,8 +122,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
               }
               break;
 
-            case EditorButtonVisualStyles.Text:
-              // Handle Text Click
+            case EditorButtonVisualStyles.Office2003:
+              // Handle Office2003 Click
               if (MyButton.MyGraphicsPath.IsVisible(MyCursorPosition) )
               {
                 if (MyButton.MyControlState != ControlStates.Pressed)
@@ -135,8 +135,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
               }
               break;
 
-            case EditorButtonVisualStyles.Ellipse:
-              // Handle Ellipse Click
+            case EditorButtonVisualStyles.Office2007:
+              // Handle Office2007 Click
               if (MyButton.MyGraphicsPath.IsVisible(MyCursorPosition))
               {
                 if (MyButton.MyControlState != ControlStates.Pressed)
@@ -175,7 +175,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         }
         foreach (NLAlertButton MyButton in PAlert.Parent.AlertStyle.TitleButtonStyle.Buttons)
         {
-          if (MyButton.MyControlState == ControlStates.Hot || MyButton.MyControlState == ControlStates.Pressed)
+          if (MyButton.MyControlState == ControlStates.Hover || MyButton.MyControlState == ControlStates.Pressed)
           {
             MyButton.MyControlState = ControlStates.Normal;
             Invalidate(MyButton.MyButtonRectangle);
@@ -198,9 +198,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
       {
         switch (MyButton.VisualStyle)
         {
-          case EditorButtonVisualStyles.Button:
+          case EditorButtonVisualStyles.System:
 
-            // Handle Button Hot
+            // Handle System Hover
             if (MyButton.MyButtonRectangle.Contains(MyCursorPosition))
             {
               Cursor = MyButton.Cursor;
@@ -208,8 +208,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             }
             break;
 
-          case EditorButtonVisualStyles.Rhombus:
-            // Handle Rhombus Hot
+          case EditorButtonVisualStyles.Standard:
+            // Handle Standard Hover
             if (MyButton.MyGraphicsPath.IsVisible(MyCursorPosition))
             {
               Cursor = MyButton.Cursor;
@@ -217,8 +217,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             }
             break;
 
-          case EditorButtonVisualStyles.Text:
-            // Handle Text Hot
+          case EditorButtonVisualStyles.Office2003:
+            // Handle Office2003 Hover
             if (MyButton.MyGraphicsPath.IsVisible(MyCursorPosition))
             {
               Cursor = MyButton.Cursor;
@@ -226,8 +226,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             }
             break;
 
-          case EditorButtonVisualStyles.Ellipse:
-            // Handle Ellipse Hot
+          case EditorButtonVisualStyles.Office2007:
+            // Handle Office2007 Hover
             if (MyButton.MyGraphicsPath.IsVisible(MyCursorPosition))
             {
               Cursor = MyButton.Cursor;
@@ -253,7 +253,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
           Cursor = PAlert.Parent.AlertStyle.ContentCursor;
           if (MyControlState == ControlStates.Normal)
           {
-            MyControlState = ControlStates.Hot;
+            MyControlState = ControlStates.Hover;
             Invalidate();
           }
         }
@@ -308,14 +308,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
           switch (MyButton.VisualStyle)
           {
-            case EditorButtonVisualStyles.Button:
+            case EditorButtonVisualStyles.System:
 
-              // Handle Button Hot
+              // Handle System Hover
               if (MyButton.MyButtonRectangle.Contains(MyCursorPosition))
               {
-                if (MyButton.MyControlState != ControlStates.Hot && e.Button == MouseButtons.None)
+                if (MyButton.MyControlState != ControlStates.Hover && e.Button == MouseButtons.None)
                 {
-                  MyButton.MyControlState = ControlStates.Hot;
+                  MyButton.MyControlState = ControlStates.Hover;
                   Invalidate(MyButton.MyButtonRectangle);
                 }
                 else if (MyButton.MyControlState != ControlStates.Pressed && e.Button == MouseButtons.Left)
@@ -339,13 +339,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
               }
               break;
 
-            case EditorButtonVisualStyles.Rhombus:
-              // Handle Rhombus Hot
+            case EditorButtonVisualStyles.Standard:
+              // Handle Standard Hover
               if (MyButton.MyGraphicsPath.IsVisible(MyCursorPosition) )
               {
-                if (MyButton.MyControlState != ControlStates.Hot && e.Button == MouseButtons.None)
+                if (MyButton.MyControlState != ControlStates.Hover && e.Button == MouseButtons.None)
                 {
-                  MyButton.MyControlState = ControlStates.Hot;
+                  MyButton.MyControlState = ControlStates.Hover;
                   Invalidate(MyButton.MyButtonRectangle);
                 }
                 else if (MyButton.MyControlState != ControlStates.Pressed && e.Button == MouseButtons.Left)
@@ -369,13 +369,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
               }
               break;
 
-            case EditorButtonVisualStyles.Text:
-              // Handle Text Hot
+            case EditorButtonVisualStyles.Office2003:
+              // Handle Office2003 Hover
               if (MyButton.MyGraphicsPath.IsVisible(MyCursorPosition) )
               {
-                if (MyButton.MyControlState != ControlStates.Hot && e.Button == MouseButtons.None)
+                if (MyButton.MyControlState != ControlStates.Hover && e.Button == MouseButtons.None)
                 {
-                  MyButton.MyControlState = ControlStates.Hot;
+                  MyButton.MyControlState = ControlStates.Hover;
                   Invalidate(MyButton.MyButtonRectangle);
                 }
                 else if (MyButton.MyControlState != ControlStates.Pressed && e.Button == MouseButtons.Left)
@@ -399,13 +399,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
               }
               break;
 
-            case EditorButtonVisualStyles.Ellipse:
-              // Handle Ellipse Hot
+            case EditorButtonVisualStyles.Office2007:
+              // Handle Office2007 Hover
               if (MyButton.MyGraphicsPath.IsVisible(MyCursorPosition))
               {
-                if (MyButton.MyControlState != ControlStates.Hot && e.Button == MouseButtons.None)
+                if (MyButton.MyControlState != ControlStates.Hover && e.Button == MouseButtons.None)
                 {
-                  MyButton.MyControlState = ControlStates.Hot;
+                  MyButton.MyControlState = ControlStates.Hover;
                   Invalidate(MyButton.MyButtonRectangle);
                 }
                 else if (MyButton.MyControlState != ControlStates.Pressed && e.Button == MouseButtons.Left)
@@ -464,7 +464,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
     internal LeftRightAlignment InternalRtlTranslateLeftRight(LeftRightAlignment align)
     {
-      return RtlTranslateLeftRight(align);
+      // Mono swaps the alignment while RightToLeft is inherited, even when it resolves to No.
+      return (RightToLeft == RightToLeft.Yes) ? RtlTranslateLeftRight(align) : align;
     }
 
 
@@ -490,6 +491,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
           if (MyDropDownButton != null && MyDropDownButton == alertButton)
           {
             // Closing already open dropdown
+            if (MyDropDownContainer != null)
+            {
+              MyDropDownContainer.CloseDropDown();
+            }
+            else if (alertButton.DropDownContextMenuStrip != null)
+            {
+              alertButton.DropDownContextMenuStrip.Close();
+            }
             MyDropDownButton = null;
             MyDropdownVisible = true;
           }
@@ -510,7 +519,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
                 if (MyDropDownButton.DropDownAlignment == LeftRightAlignment.Right)
                 {
-                  if (RtlTranslateLeftRight(MyAlignment) == LeftRightAlignment.Right)
+                  if (InternalRtlTranslateLeftRight(MyAlignment) == LeftRightAlignment.Right)
                   {
                     MyDropDownLocation = new Point(MyDropDownLocation.X - MyDropDownButton.DropDownControl.Width, MyDropDownLocation.Y);
                   }
@@ -521,7 +530,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 }
                 else
                 {
-                  if (RtlTranslateLeftRight(MyAlignment) == LeftRightAlignment.Right)
+                  if (InternalRtlTranslateLeftRight(MyAlignment) == LeftRightAlignment.Right)
                   {
                     MyDropDownLocation = new Point(MyDropDownLocation.X - MyDropDownButton.MyButtonRectangle.Width, MyDropDownLocation.Y);
                   }
@@ -562,7 +571,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
                 if (MyDropDownButton.DropDownAlignment == LeftRightAlignment.Right)
                 {
-                  if (RtlTranslateLeftRight(MyAlignment) == LeftRightAlignment.Right)
+                  if (InternalRtlTranslateLeftRight(MyAlignment) == LeftRightAlignment.Right)
                   {
                     MyDropDownLocation = new Point(MyDropDownLocation.X - MyDropDownButton.DropDownContextMenuStrip.Width, MyDropDownLocation.Y);
                   }
@@ -573,7 +582,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 }
                 else
                 {
-                  if (RtlTranslateLeftRight(MyAlignment) == LeftRightAlignment.Right)
+                  if (InternalRtlTranslateLeftRight(MyAlignment) == LeftRightAlignment.Right)
                   {
                     MyDropDownLocation = new Point(MyDropDownLocation.X - MyDropDownButton.MyButtonRectangle.Width, MyDropDownLocation.Y);
                   }
@@ -611,7 +620,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         Point MyCursorPosition = PointToClient(System.Windows.Forms.Cursor.Position);
         if (MyDropDownButton.MyButtonRectangle.Contains(MyCursorPosition))
         {
-          MyDropDownButton.MyControlState = ControlStates.Hot;
+          MyDropDownButton.MyControlState = ControlStates.Hover;
         }
         else
         {
@@ -630,7 +639,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         Point MyCursorPosition = PointToClient(System.Windows.Forms.Cursor.Position);
         if (MyDropDownButton.MyButtonRectangle.Contains(MyCursorPosition))
         {
-          MyDropDownButton.MyControlState = ControlStates.Hot;
+          MyDropDownButton.MyControlState = ControlStates.Hover;
         }
         else
         {

@@ -28,8 +28,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         internal void DrawAlert(Graphics MyGraphics)
         {
-            if (this.POwnerItem != null)
+            // An item removed from its NLAlert has no style to paint with
+            if (this.POwnerItem != null && this.POwnerItem.Parent != null)
             {
+                // Rebuild the item's image styles if its images or the AlertStyle changed since
+                this.POwnerItem.PrepareVisualItems();
+
                 Rectangle MyContentRectangle = this.POwnerItem.AlertHostControl.ClientRectangle;
 
                 // If this the boundries of the current rectangle are too small then create another client boundry
@@ -69,6 +73,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     // Draw title background
                     switch (this.POwnerItem.Parent.AlertStyle.VisualStyle)
                     {
+                        // Omni, the default, draws as Office2007
+                        case ControlVisualStyles.Omni:
                         case ControlVisualStyles.Office2007:
                             this.POwnerItem.Parent.AlertStyle.TitleBackgroundStyle.PaintOffice2007Background(MyGraphics, MyTitleRectangle, this.POwnerItem.Parent.AlertStyle.TitleOffice2007Scheme, Office2007BackgroundItem.StatusBar, ControlStates.Normal);
                             break;
@@ -135,7 +141,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
                         Size MyRealButtonSize = new Size(MyButtonSize.Width, MyButtonSize.Height);
                         // if its a close button, make sure its wide enough to bear that text
-                        if (MyNLButton.ButtonType == NLButtonController.NL_CloseButton && MyRealButtonSize.Width < MyButtonContentSize.Width)
+                        if (MyNLButton.ButtonType == NLAlertButtonTypes.Close && MyRealButtonSize.Width < MyButtonContentSize.Width)
                             MyRealButtonSize.Width = MyButtonContentSize.Width;
 
                         // Calculate the position of the button
@@ -170,6 +176,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 // Draw background 
                 switch (this.POwnerItem.Parent.AlertStyle.VisualStyle)
                 {
+                    case ControlVisualStyles.Omni:
                     case ControlVisualStyles.Office2007:
                         this.POwnerItem.Parent.AlertStyle.BackgroundStyle.PaintOffice2007Background(MyGraphics, MyClientRectangle, this.POwnerItem.Parent.AlertStyle.Office2007Scheme, Office2007BackgroundItem.Form, ControlStates.Normal);
                         break;
@@ -206,7 +213,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 MyGraphics.ResetClip();
 
                 // Draw border
-                if (this.POwnerItem.Parent.AlertStyle.VisualStyle == ControlVisualStyles.Office2007)
+                if (this.POwnerItem.Parent.AlertStyle.VisualStyle == ControlVisualStyles.Office2007 || this.POwnerItem.Parent.AlertStyle.VisualStyle == ControlVisualStyles.Omni)
                 {
                     this.POwnerItem.Parent.AlertStyle.BorderStyle.PaintOffice2007(MyGraphics, this.POwnerItem.AlertHostControl.ClientRectangle, this.POwnerItem.AlertHostControl.ClientRectangle, this.POwnerItem.Parent.AlertStyle.Office2007Scheme, ControlStates.Normal);
                 }

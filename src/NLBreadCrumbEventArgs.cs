@@ -2,13 +2,6 @@ using System;
 namespace Draterio.Windows.Forms.v1.NavigationLib
 {
     /// <summary>
-    /// Represents the method that handles events that do not need additional information.
-    /// </summary>
-    /// <param name="sender"></param>
-    /// <param name="e"></param>
-    public delegate void NLBreadCrumbEventHandler(object sender, NLBreadCrumbEventArgs e);
-
-    /// <summary>
     /// Represents an NLBreadCrumb Event
     /// </summary>
     public class NLBreadCrumbEventArgs : EventArgs

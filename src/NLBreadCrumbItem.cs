@@ -10,7 +10,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 	/// Represents an item in the crumb tree path.
 	/// </summary>
 	[TypeConverter(typeof(NLBreadCrumbItemConverter))]
-	public class NLBreadCrumbItem
+	public class NLBreadCrumbItem : IRefreshable
 	{
 		/// <summary>
 		/// Stores the owner NLBreadCrumbItemCollection object.
@@ -75,6 +75,24 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         private void InitializeItem()
         {
             PItems = new NLBreadCrumbItemCollection(this);
+            PImage.Parent = this;
+        }
+        /// <summary>
+        /// Called by the Image source when its image changes: the selected item's image is shown
+        /// at the start of the bar, so the path is laid out again.
+        /// </summary>
+        public void DoRefresh()
+        {
+            NLBreadCrumb bar = GetCrumbBar();
+            if ((bar != null) && (bar.SelectedItem == this))
+            {
+                bar.ResetPathItems();
+                bar.Invalidate();
+            }
+        }
+        public void DoRefresh(Rectangle RefreshRectangle)
+        {
+            DoRefresh();
         }
         internal ItemPaintTypes PaintType
 		{
@@ -152,7 +170,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 NLBreadCrumb crumbBar = GetCrumbBar();
                 if (crumbBar!=null)
                 {
-                    if (crumbBar.VisiblePathItems.Contains(this))
+                    if (crumbBar.VisiblePathItems.Contains(this) || crumbBar.HiddenPathItems.Contains(this))
                     {
                         crumbBar.ResetPathItems();
                         crumbBar.Invalidate();
@@ -176,6 +194,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 if (!Object.ReferenceEquals(PImage,value))
                 {
                     PImage=value;
+                    if (PImage!=null)
+                        PImage.Parent=this;
                     NLBreadCrumb bar = GetCrumbBar();
                     if (bar!=null)
                     {

@@ -157,6 +157,32 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         protected override void OnRemoveComplete(int index, object value)
         {
             base.OnRemoveComplete(index, value);
+            OnItemsRemoved();
+        }
+
+        protected override void OnClear()
+        {
+            foreach (NLBreadCrumbItem item in List)
+            {
+                item.OwnerCollection = null;
+            }
+            base.OnClear();
+        }
+
+        protected override void OnClearComplete()
+        {
+            base.OnClearComplete();
+            OnItemsRemoved();
+        }
+
+        // Lays the path out again, and moves the selection up when the selected item went away.
+        private void OnItemsRemoved()
+        {
+            NLBreadCrumb ownerBar = (POwnerCrumbBar != null) ? POwnerCrumbBar : ((POwnerCrumbBarItem != null) ? POwnerCrumbBarItem.GetCrumbBar() : null);
+            if (ownerBar != null)
+            {
+                ownerBar.OnItemsRemoved(POwnerCrumbBarItem);
+            }
         }
         
     }

@@ -68,8 +68,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 {
                     Rectangle ri = this.ImageRectangle;
                     Rectangle cr = this.POwnerCrumbBar.ClientRectangle;
+                    // Without an image the button sits at the control's edge, as it does left to right.
                     if (this.POwnerCrumbBar.RightToLeft == RightToLeft.Yes)
-                    { r = new Rectangle(ri.Left - 15, cr.Top + 1, 14, cr.Height - 2); }
+                    { r = new Rectangle((ri.IsEmpty ? cr.Right : ri.Left) - 15, cr.Top + 1, 14, cr.Height - 2); }
                     else
                     { r = new Rectangle(ri.Right + 1, cr.Top + 1, 14, cr.Height - 2); }
                 }

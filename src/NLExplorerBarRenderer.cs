@@ -69,7 +69,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 		internal override void UpdateBarInfo() {
         }
 
-		// Recalculates the height of the groups and updates the scroll information.
+		// Places the groups one under the other (each after an indent), the items of the expanded ones
+		// under their captions, and updates the scroll information.
 		internal override void RecalculateLayout() {
 			// Check for valid NLNavigationList
 			NLNavigationList ListBar = this.POwnerNLNavigationList;
@@ -84,8 +85,22 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 					int iExpandedHeight = 0;
 					int iUnexpandedHeight = 0;
 
+					// The groups fill the width left by the scroll bar, less the indent on both sides.
+					int iScrollValue = ListBar.VerticalValue;
+					int iViewWidth = ListBar.ContainerRectangle.Width;
+					int iLeft = ListBar.GroupStyle.ExplorerBarIndent.X;
+					int iWidth = Math.Max(0, iViewWidth - 2 * iLeft);
+
 					// Calculate height of each item.
 					foreach (NLNavigationListGroup group in groups) {
+						// A hidden group takes no room.
+						if (!group.Visible && !ListBar.DesignMode) {
+							group.CaptionRectangle = new Rectangle(iLeft, iGroupHeight, iWidth, 0);
+							group.ClientRectangle = new Rectangle(iLeft, iGroupHeight, iWidth, 0);
+							group.Bounds = group.CaptionRectangle;
+							continue;
+						}
+
 						iGroupHeight += ListBar.GroupStyle.ExplorerBarIndent.Y;
 
 						// At the same time add this number to unexpanded height.
@@ -94,8 +109,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 						// Starting with the caption height.
 						iExpandedHeight = POwnerNLNavigationList.GroupStyle.CaptionHeight;
 
-						// If the group is expanded, need to add the height of items.
-						if (group.Expanded)
+						// If the group is expanded, need to add the height of items (of the panel for a Container).
+						if (group.Expanded && group.ContainerType == NavigationListContainerTypes.Container)
+						{
+							iExpandedHeight += GetContainerHeight(group);
+						}
+						else if (group.Expanded)
 						{
 							foreach (NLNavigationListBaseItem item in group.Items)
 							{
@@ -136,13 +155,23 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 
 						// Get the height of image.
 						Size sz = fistyle.RealImageSize;
+						int iImageExcess = 0;
 						if (sz.Height > ListBar.GroupStyle.CaptionHeight) {
+							iImageExcess = fistyle.RealImageSize.Height - ListBar.GroupStyle.CaptionHeight;
 							iGroupHeight += fistyle.RealImageSize.Height - ListBar.GroupStyle.CaptionHeight;
 
 							// At the same time add this number to unexpanded height.
 							iUnexpandedHeight += fistyle.RealImageSize.Height - ListBar.GroupStyle.CaptionHeight;
 						}
 						fistyle.Dispose();
+
+						// Place the group: its caption, grown to fit a tall image, and under it the client area.
+						Rectangle rectCaption = new Rectangle(iLeft, iGroupHeight - iImageExcess, iWidth, ListBar.GroupStyle.CaptionHeight + iImageExcess);
+						group.CaptionRectangle = rectCaption;
+						group.ClientRectangle = new Rectangle(iLeft, rectCaption.Bottom, iWidth, iExpandedHeight - ListBar.GroupStyle.CaptionHeight);
+						group.Bounds = Rectangle.Union(rectCaption, group.ClientRectangle);
+						if (group.Expanded && group.ContainerType == NavigationListContainerTypes.ItemList)
+							LayoutItems(group, iLeft, rectCaption.Bottom, iWidth);
 
 						// Adding the group height.
 						iGroupHeight += iExpandedHeight;
@@ -157,8 +186,24 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 
 					// Update scrollbar information.
 					ListBar.UpdateScrollInformation(iUnexpandedHeight);
+
+					// A scroll bar that came or went changes the width, a content that shrank the scroll
+					// value: place the groups again.
+					if (ListBar.ContainerRectangle.Width != iViewWidth || ListBar.VerticalValue != iScrollValue)
+						RecalculateLayout();
 				}
 			}
+		}
+
+		// The height an expanded Container group gives its panel: down to its lowest control, plus the panel's margin.
+		private int GetContainerHeight(NLNavigationListGroup group) {
+			int iHeight = 0;
+			if (group.ItemsContainer != null) {
+				foreach (Control control in group.ItemsContainer.Controls)
+					iHeight = Math.Max(iHeight, control.Bottom);
+				iHeight += group.ItemsContainer.Margin;
+			}
+			return iHeight;
 		}
 
 		#region Draw Management
@@ -258,7 +303,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 				ts.Dispose();
 
 				// If this item is normal, we need to draw items
-				if (group.ContainerType == NLNavigationListGroupContainerType.NavigationPage && group.Items.Count > 0 && group.Expanded) {
+				if (group.ContainerType == NavigationListContainerTypes.ItemList && group.Items.Count > 0 && group.Expanded) {
                     DrawClient(MyGraphics, group.ClientRectangle, group, OwnerListBar);
 				}
 
@@ -329,7 +374,18 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 		internal void UpdateTopOfGroups(NLNavigationListGroupCollection groups, int changeY) {
 			Point pt = Point.Empty;
 			foreach (NLNavigationListGroup group in groups) {
+				pt = new Point(0, -changeY);
+				group.CaptionRectangle = Offset(group.CaptionRectangle, pt);
+				group.ClientRectangle = Offset(group.ClientRectangle, pt);
+				group.Bounds = Offset(group.Bounds, pt);
+				foreach (NLNavigationListBaseItem item in group.Items)
+					item.Bounds = Offset(item.Bounds, pt);
 			}
+		}
+
+		private static Rectangle Offset(Rectangle rect, Point pt) {
+			rect.Offset(pt);
+			return rect;
 		}
 		#endregion
 		#endregion

@@ -78,5 +78,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
             ((NLGeoItem)newValue).Parent = this;
             DoRefresh();
         }
+
+        // Clear removes no item one by one, so without this the cleared shapes stay painted.
+        protected override void OnClearComplete() {
+            DoRefresh();
+        }
 	}
 }

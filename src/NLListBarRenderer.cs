@@ -10,7 +10,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
         internal override void UpdateBarInfo() {
             NLNavigationList myNavigationList = POwnerNLNavigationList;
             if (myNavigationList != null) {
-                myNavigationList.SelectedGroupHeight = System.Math.Max(40, myNavigationList.ClientRectangle.Height - myNavigationList.Groups.Count * myNavigationList.GroupStyle.CaptionHeight);
+                myNavigationList.SelectedGroupHeight = System.Math.Max(40, myNavigationList.ClientRectangle.Height - GetShownGroupCount() * myNavigationList.GroupStyle.CaptionHeight);
             }
         }
 
@@ -24,29 +24,26 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
                     System.Collections.IEnumerator myEnum = myGroups.GetEnumerator();
                     while (myEnum.MoveNext()) {
                         CurrentGroup = (NLNavigationListGroup)myEnum.Current;
-                        CurrentGroup.CaptionRectangle = new System.Drawing.Rectangle(0, myY, myNavigationList.ClientSize.Width, myNavigationList.GroupStyle.CaptionHeight);
+                        //a hidden group takes no room
+                        int myCaptionHeight = (CurrentGroup.Visible || myNavigationList.DesignMode) ? myNavigationList.GroupStyle.CaptionHeight : 0;
+                        CurrentGroup.CaptionRectangle = new System.Drawing.Rectangle(0, myY, myNavigationList.ClientSize.Width, myCaptionHeight);
                         int myLastItemBottom = 0;
                         //recalculate Item Rectangle
-                        if (OwnerListBar.SelectedIndexGroup == CurrentGroup.OwnerCollection.IndexOf(CurrentGroup)) {
-                            foreach (NLNavigationListBaseItem CurrentItem in CurrentGroup.Items) {
-                                if (CurrentItem is NLNavigationListButtonItem) {
-                                    CurrentItem.Bounds = new System.Drawing.Rectangle(0, myLastItemBottom + CurrentGroup.CaptionRectangle.Bottom, OwnerListBar.ClientSize.Width, OwnerListBar.ItemStyle.ButtonItemStyle.Height);
-                                    myLastItemBottom += OwnerListBar.ItemStyle.ButtonItemStyle.Height;
-                                } else if (CurrentItem is NLNavigationListSeparatorItem) { 
-                                    CurrentItem.Bounds = new System.Drawing.Rectangle(0, myLastItemBottom + CurrentGroup.CaptionRectangle.Bottom, OwnerListBar.ClientSize.Width, OwnerListBar.ItemStyle.SeparatorItemStyle.Height);
-                                    myLastItemBottom += OwnerListBar.ItemStyle.SeparatorItemStyle.Height;
-                                }
-                            }
-
-                            CurrentGroup.ClientRectangle = new System.Drawing.Rectangle(0, CurrentGroup.CaptionRectangle.Bottom, CurrentGroup.CaptionRectangle.Width,  OwnerListBar.ClientRectangle.Height - OwnerListBar.Groups.Count * OwnerListBar.GroupStyle.CaptionHeight);
+                        if (OwnerListBar.SelectedIndexGroup == CurrentGroup.OwnerCollection.IndexOf(CurrentGroup) && myCaptionHeight > 0) {
+                            CurrentGroup.ClientRectangle = new System.Drawing.Rectangle(0, CurrentGroup.CaptionRectangle.Bottom, CurrentGroup.CaptionRectangle.Width, OwnerListBar.SelectedGroupHeight);
+                            //the items start at the top of the client area, moved up by the group's scroll offset
+                            myLastItemBottom = LayoutItems(CurrentGroup, 0, CurrentGroup.CaptionRectangle.Bottom - CurrentGroup.DisplayRectangle.Y, OwnerListBar.ClientSize.Width);
                             CurrentGroup.Bounds = new System.Drawing.Rectangle(0, CurrentGroup.CaptionRectangle.Top, CurrentGroup.CaptionRectangle.Width, CurrentGroup.CaptionRectangle.Height + CurrentGroup.ClientRectangle.Height);
                             CurrentGroup.ItemsHeight = myLastItemBottom;
+                            CurrentGroup.UpdateWhenResizing();
                         } else {
                             CurrentGroup.Bounds = CurrentGroup.CaptionRectangle;
                             CurrentGroup.ClientRectangle = new System.Drawing.Rectangle(0, CurrentGroup.Bounds.Bottom, CurrentGroup.Bounds.Width, 0);
                         }
                         myY += CurrentGroup.Bounds.Height;
                     }
+                    //no scroll bar in this mode
+                    OwnerListBar.UpdateScrollInformation(0);
                 }
             }
         }
@@ -139,7 +136,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
                 myCaptionImageStyle.Dispose();
                 myCaptionTextStyle.Dispose();
 
-                if (group.ContainerType == NLNavigationListGroup.ContainerTypes.Custom) {
+                if (group.ContainerType == NavigationListContainerTypes.ItemList) {
                     DrawClient(MyGraphics, group.ClientRectangle, group, OwnerListBar);
                 }
             }

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Xml;
 using System.IO;
 using Draterio.Windows.Forms.v1.Common;
+using BorderStyle = Draterio.Windows.Forms.v1.Common.BorderStyle;
 using System.Drawing;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib
@@ -430,6 +431,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                         break;
                 }
                 System.Windows.Forms.ButtonRenderer.DrawButton(MyGraphics, MyButtonRectangle, MyButtonState);
+                DrawDownArrow(MyGraphics, MyButtonRectangle);
             }
             else
             {

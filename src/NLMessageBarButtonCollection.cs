@@ -79,6 +79,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             this.DoRefresh();
         }
 
+        protected override void OnClearComplete()
+        {
+            this.DoRefresh();
+        }
+
         protected override void OnSetComplete(int index, object oldValue, object newValue)
         {
             ((NLMessageBarButton)newValue).Parent = this;

@@ -53,8 +53,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 bottomPanelHeight = 30;
 
             int displayableGroupCount = GetDisplayableCount();
-            listBar.SelectedGroupHeight = listBar.ClientRectangle.Height - (displayableGroupCount * listBar.GroupStyle.CaptionHeight +
-                (captionHeight + splitterHeight + bottomPanelHeight));
+            listBar.SelectedGroupHeight = Math.Max(0, listBar.ClientRectangle.Height - (displayableGroupCount * listBar.GroupStyle.CaptionHeight +
+                (captionHeight + splitterHeight + bottomPanelHeight)));
         }
 
         #endregion
@@ -95,6 +95,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             {
                 mygroup = groups[i];
 
+                // Only the open group has a client area: under the title, unless the pane is collapsed
+                if (mygroup.GroupTagInfo.Index == listBar.SelectedIndexGroup && !listBar.Collapsed)
+                    mygroup.ClientRectangle = new Rectangle(0, NavigationCaption.DEF_CAPTION_HEIGHT, listBar.ClientRectangle.Width, listBar.SelectedGroupHeight);
+                else
+                    mygroup.ClientRectangle = new Rectangle(0, NavigationCaption.DEF_CAPTION_HEIGHT, listBar.ClientRectangle.Width, 0);
+
                 if (!mygroup.Visible && !POwnerNLNavigationList.DesignMode)
                     continue;
 
@@ -119,6 +125,17 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     heightSplitter += 30;
 
                 listBar.NavigationModeSplitter.Location = new Point(0, listBar.Height - (heightSplitter + 8));
+            }
+
+            // The open group's items fill its client area from the top, moved up by its scroll offset
+            if (listBar.SelectedIndexGroup >= 0 && listBar.SelectedIndexGroup < groups.Count)
+            {
+                mygroup = groups[listBar.SelectedIndexGroup];
+                if (mygroup.ContainerType == NavigationListContainerTypes.ItemList && !listBar.Collapsed)
+                {
+                    LayoutItems(mygroup, 0, mygroup.ClientRectangle.Top - mygroup.DisplayRectangle.Y, mygroup.ClientRectangle.Width);
+                    mygroup.UpdateWhenResizing();
+                }
             }
 
             listBar.UpdateScrollInformation(0);
@@ -251,7 +268,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 imageStyle.Dispose();
                 textStyle.Dispose();
 
-                if (group.ContainerType == ContainerTypes.Client)
+                if (group.ContainerType == NavigationListContainerTypes.ItemList)
                 {
                     DrawClient(MyGraphics, group.ClientRectangle, group, this.OwnerListBar);
                 }
@@ -295,19 +312,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             int selectedHeight = POwnerNLNavigationList.SelectedGroupHeight;
             int listBarWidth = POwnerNLNavigationList.ClientRectangle.Width;
 
-            if (POwnerNLNavigationList.SelectedIndexGroup != group.GroupTagInfo.Index)
-            {
-                int bottom = captionHeight * (index + 1);
-                int top = bottom - captionHeight;
-            }
-            else
-            {
-                int top = captionHeight * index;
-                if (group.GroupTagInfo.Index > POwnerNLNavigationList.SelectedIndexGroup)
-                    top += selectedHeight;
-                int bottom = top + captionHeight;
-            }
-
+            // The displayed captions stand one on another above the bottom panel, the first under the splitter
+            int bottom = POwnerNLNavigationList.Height - NavigationBottomPanel.DEF_BOTTOM_HEIGHT - captionHeight * (groupsDisplayedCount - 1 - index);
+            int top = bottom - captionHeight;
+            group.CaptionRectangle = new Rectangle(0, top, listBarWidth, captionHeight);
+            group.Bounds = group.CaptionRectangle;
 		}
 
         private int GetDisplayableCount()
@@ -318,12 +327,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
             if (listbar != null)
             {
-                if (!listbar.IsRecalcBlocked)
+                // A count not yet set (-1) is worked out from the height
+                if (!listbar.IsRecalcBlocked || listbar.NavigationModeDisplayedGroupCount < 0)
                 {
                     if (listbar.NavigationModeIsSplittering)
                     {
-                        int ypos = listbar.PointToClient(Control.MousePosition).Y;
-                        displayableGroupCount = (listbar.Height - ypos) / listbar.GroupStyle.CaptionHeight;
+                        // The splitter (its middle under the mouse) snaps to the caption edge nearest the mouse
+                        int ypos = listbar.NavigationModeSplitterMouseY + NavigationSplitter.DEF_SPLITTER_HEIGHT / 2;
+                        displayableGroupCount = (listbar.Height - NavigationBottomPanel.DEF_BOTTOM_HEIGHT - ypos + listbar.GroupStyle.CaptionHeight / 2) / listbar.GroupStyle.CaptionHeight;
                     }
                     else
                     {
@@ -341,6 +352,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 int visibleGroupCount = GetVisibleGroupCount();
 
                 displayableGroupCount = (displayableGroupCount > visibleGroupCount) ? visibleGroupCount : displayableGroupCount;
+                // The open group keeps at least 40 pixels
+                displayableGroupCount = Math.Max(0, Math.Min(displayableGroupCount, listbar.NavigationPaneModeMaxGroupsAllowed));
 
             }
             return displayableGroupCount;
@@ -650,12 +663,24 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
             ItemsCollapsedContainer itemsCollapsedContainer = item.OwnerContainer;
 
+            if (item.Item == null)
+            {
+                // A separator: a line across the middle
+                graphic.DrawLine(Pens.SteelBlue, recItem.Left + 4, recItem.Top + recItem.Height / 2, recItem.Right - 4, recItem.Top + recItem.Height / 2);
+                b.Dispose();
+                return;
+            }
+
             if (itemsCollapsedContainer != null)
             {
                 ItemCollapsed mousedown = itemsCollapsedContainer.MouseDownItem;
                 ItemCollapsed mousemove = itemsCollapsedContainer.MouseMoveItem;
 
-                graphic.FillRectangle(b, recItem);
+                // The pressed item is filled dark, the hovered one light
+                if (mousedown == item)
+                    graphic.FillRectangle(b, recItem);
+                else if (mousemove == item && item.Enabled)
+                    graphic.FillRectangle(Brushes.LightSteelBlue, recItem);
             }
 
             if (item.Text != null && item.Text != String.Empty)

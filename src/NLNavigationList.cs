@@ -16,12 +16,27 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
 		#region Protected dispatching code
 		internal event System.EventHandler OnDisplayedGroupCountChanged;
+		/// <summary>
+		/// Occurs when the user clicks an enabled button item: the mouse is released over the item it was pressed on.
+		/// </summary>
+		[Category("Action")]
+		[Description("Occurs when the user clicks an enabled button item.")]
+		public event NLNavigationListItemClickEventHandler ItemClick;
+		protected virtual void OnItemClick(NLNavigationListItemClickEventArgs e)
+		{
+			if(this.ItemClick != null)
+				this.ItemClick(this, e);
+		}
 		#endregion
 		#region Private members
 
 		protected NLNavigationListGroupCollection PGroups;
 		protected BorderTypes PBorderType = BorderTypes.Line;
 		protected Color PBorderColor = SystemColors.ActiveCaption;
+		protected PaintStyle PBackgroundStyle = new PaintStyle();
+		protected ControlVisualStyles PVisualStyle = ControlVisualStyles.Office2007;
+		protected Office2003Schemes POffice2003Scheme = Office2003Schemes.Blue;
+		protected Office2007Schemes POffice2007Scheme = Office2007Schemes.Black;
 		protected NLNavigationListGroupStyle PGroupStyle = new NLNavigationListGroupStyle();
 		protected NLNavigationListItemStyle PItemStyle = new NLNavigationListItemStyle();
 		protected int PGroupCaptionHeight = 20;
@@ -50,6 +65,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		protected NavigationBottomPanel PNavigationBottomPanel;
 		protected NavigationCollapsedScreen PNavigationCollapsedScreen;
 		protected bool PIsSplittering;
+		protected int PSplitterMouseY;
 		protected int PNavigationModeOldWidth;
 		protected int PDisplayedGroupCount = -1;
 		protected int PLastDisplayedGroupIndex = -1;
@@ -99,6 +115,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			//Cross reference
 			this.PGroupStyle.Parent = this;
 			this.PItemStyle.Parent = this;
+			this.PBackgroundStyle.Parent = this;
+			//the background is the one colour BackColor gives
+			this.PBackgroundStyle.PaintType = PaintTypes.OneColor;
 		}
 		#endregion
 		#region Private methods
@@ -112,7 +131,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		{
 			IComponentChangeService cCS = 
 				(IComponentChangeService)this.GetService(typeof(IComponentChangeService));
-            MemberDescriptor mD = TypeDescriptor.GetProperties(this)["NavigationModeLastDisplayedGroupIndex"];
+            MemberDescriptor mD = TypeDescriptor.GetProperties(this)["NavigationModeDisplayedGroupCount"];
             cCS.OnComponentChanging(this, mD);
             
 			this.NavigationModeDisplayedGroupCount = newIndex;
@@ -343,6 +362,51 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		{
 			this.BorderColor = SystemColors.ActiveCaption;
 		}
+		[Category("Appearance")]
+		[Description("Indicates the VisualStyle of the Control.")]
+		[DefaultValue(ControlVisualStyles.Office2007)]
+		public ControlVisualStyles VisualStyle
+		{
+			get
+			{
+				return this.PVisualStyle;
+			}
+			set
+			{
+				this.PVisualStyle = value;
+				DoRefresh();
+			}
+		}
+		[Category("Appearance")]
+		[Description("Indicates the Office2003 Color Scheme to be used by the control if VisualStyle is Office2003.")]
+		[DefaultValue(Office2003Schemes.Blue)]
+		public Office2003Schemes Office2003Scheme
+		{
+			get
+			{
+				return this.POffice2003Scheme;
+			}
+			set
+			{
+				this.POffice2003Scheme = value;
+				DoRefresh();
+			}
+		}
+		[Category("Appearance")]
+		[Description("Indicates the Office2007 Color Scheme to be used by the control if VisualStyle is Office2007.")]
+		[DefaultValue(Office2007Schemes.Black)]
+		public Office2007Schemes Office2007Scheme
+		{
+			get
+			{
+				return this.POffice2007Scheme;
+			}
+			set
+			{
+				this.POffice2007Scheme = value;
+				DoRefresh();
+			}
+		}
 		
 		internal bool DesignMode
 		{
@@ -458,6 +522,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				return this.PIsSplittering;
 			}
 		}
+		internal int NavigationModeSplitterMouseY
+		{
+			get
+			{
+				return this.PSplitterMouseY;
+			}
+		}
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		[Browsable(false)]
 		public int NavigationModeDisplayedGroupCount
@@ -468,8 +539,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			}
 			set
 			{
+				if(this.PDisplayedGroupCount == value)
+					return;
 				this.PDisplayedGroupCount = value;
 				DoRefresh();
+				if(this.OnDisplayedGroupCountChanged != null)
+					this.OnDisplayedGroupCountChanged(this, EventArgs.Empty);
 			}
 		}
 		internal int NavigationModeLastDisplayedGroupIndex
@@ -551,6 +626,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			{
 				if(this.PNavigationListType != value)
 				{
+					//the collapsed strip and the bottom-panel overflow belong to the NavigationBar only
+					if(this.PIsCollapsed)
+						this.Collapsed = false;
+					foreach(NLNavigationListGroup group in this.Groups)
+						group.CanBeShown = true;
 					this.PNavigationListType = value;
 					switch(this.PNavigationListType)
 					{
@@ -574,7 +654,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 					}
 					if(this.PRenderer != null)
 					{
-						this.PRenderer.RecalculateLayout();
+						this.PRecalcBlocked = true;
+						this.UpdateGroupsBounds();
+						this.PRecalcBlocked = false;
 						this.Invalidate(true);
 					}
 				}
@@ -612,7 +694,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			set
 			{
 				if(this.PSelectedIndexGroup != value)
+				{
 					this.PSelectedIndexGroup = value;
+					DoRefresh();
+				}
 			}
 		}
 		internal int SelectedGroupHeight
@@ -758,6 +843,45 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			}
 		}
 
+		/// <summary>
+		/// Called by the group collection after it removed a group: takes the group's panel off the list,
+		/// keeps the open group open (or opens its neighbour) and lays the list out again.
+		/// </summary>
+		internal void OnGroupRemoved(NLNavigationListGroup group, int index)
+		{
+			if(group.ItemsContainer != null && base.Controls.Contains(group.ItemsContainer))
+				base.Controls.Remove(group.ItemsContainer);
+			if(this.PSelectedIndexGroup > index || this.PSelectedIndexGroup >= this.PGroups.Count)
+				this.PSelectedIndexGroup--;
+			if(this.PMouseDownGroup == group)
+				this.PMouseDownGroup = null;
+			if(this.PMouseMoveGroup == group)
+				this.PMouseMoveGroup = null;
+			if(this.PSelectedGroup == group)
+				this.PSelectedGroup = null;
+			DoRefresh();
+		}
+
+		/// <summary>
+		/// Tells the caller that the user clicked a button item, and closes the collapsed pane's drop-down it was clicked in.
+		/// </summary>
+		internal void ClickItem(NLNavigationListButtonItem item)
+		{
+			if(this.PIsCollapsed && this.PNavigationCollapsedScreen != null)
+				this.PNavigationCollapsedScreen.CloseDropDown();
+			OnItemClick(new NLNavigationListItemClickEventArgs(item));
+		}
+
+		/// <summary>
+		/// Raises ItemClick when the mouse is released over the enabled button item of the group it was pressed on.
+		/// </summary>
+		private void ClickItemUnderMouse(NLNavigationListGroup group, Point location)
+		{
+			NLNavigationListButtonItem item = group.MouseDownItem as NLNavigationListButtonItem;
+			if(item != null && item.Enabled && group.GetItemAt(location) == item)
+				ClickItem(item);
+		}
+
 		internal void DeleteGroups(IDesignerHost m_designerHost)
 		{
 			NLNavigationListGroup group = null;
@@ -892,6 +1016,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		{
 			Graphics g = e.Graphics;
 			NLNavigationListGroup selectedGroup = null;
+			//Paint the background (BackColor)
+			this.PBackgroundStyle.Paint(g, this.ClientRectangle);
 			//Paint groups
 			foreach(NLNavigationListGroup group in this.Groups)
 			{
@@ -901,8 +1027,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
 				//Paint Items on expanded Groups only when NavigationListType is ExplorerBar
 				if(this.NavigationListType == NavigationListTypes.ExplorerBar
-					&& group.Expanded && group.ContainerType == NavigationListContainerTypes.ItemContainer
-					&& group.Items != null && this.SelectedGroup == group)
+					&& group.Expanded && group.ContainerType == NavigationListContainerTypes.ItemList
+					&& group.Items != null && (group.Visible || this.DesignMode))
 				{
 					for(int m = 0; m < group.Items.Count; m ++)
 					{
@@ -915,26 +1041,28 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             if (PSelectedIndexGroup >= 0 && PGroups.Count > PSelectedIndexGroup)
                 selectedGroup = PGroups[PSelectedIndexGroup];
 			//Paint selected group items
-			if(selectedGroup != null && selectedGroup.ContainerType == NavigationListContainerTypes.ItemContainer && 
+			if(selectedGroup != null && selectedGroup.ContainerType == NavigationListContainerTypes.ItemList && 
 				this.NavigationListType != NavigationListTypes.ExplorerBar)
 			{
 				if(this.NavigationListType != NavigationListTypes.NavigationBar || !this.Collapsed)
 				{
+					//the items show only inside the open group's client area
+					Region clip = g.Clip;
+					g.SetClip(selectedGroup.ClientRectangle, System.Drawing.Drawing2D.CombineMode.Intersect);
 					for(int m = 0; m < selectedGroup.Items.Count; m ++)
 					{
 						selectedGroup.Items[m].OnPaintBackground(e);
 						selectedGroup.Items[m].OnPaint(e);
 					}
+					g.Clip = clip;
 					
 					if(selectedGroup.NeedScrollingFeature)
 						selectedGroup.DrawArrowButtons(g);
 				}
-
-				if(this.NavigationListType == NavigationListTypes.NavigationBar && this.Collapsed
-					&& this.PNavigationCollapsedScreen != null)
-					this.PNavigationCollapsedScreen.OnPaint(g);
-				
 			}
+			if(this.NavigationListType == NavigationListTypes.NavigationBar && this.Collapsed
+				&& this.PNavigationCollapsedScreen != null)
+				this.PNavigationCollapsedScreen.OnPaint(g);
 			if(this.NavigationListType == NavigationListTypes.NavigationBar)
 			{
 				if(this.PNavigationBottomPanel != null)
@@ -946,6 +1074,16 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				if(this.PNavigationCaption != null)
 					this.PNavigationCaption.OnPaint(g);
 			}
+			DrawBorder(g);
+		}
+		private void DrawBorder(Graphics g)
+		{
+			Draterio.Windows.Forms.v1.Common.BorderStyle MyBorderStyle = new Draterio.Windows.Forms.v1.Common.BorderStyle();
+			MyBorderStyle.BorderType = this.PBorderType;
+			MyBorderStyle.SolidColor = this.PBorderColor;
+			MyBorderStyle.BorderShape = new BorderShape(BorderShapes.Rectangle, BorderShapes.Rectangle, BorderShapes.Rectangle, BorderShapes.Rectangle);
+			MyBorderStyle.Paint(g, this.ClientRectangle, false, Office2003BorderColors.Default);
+			MyBorderStyle.Dispose();
 		}
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
@@ -1010,7 +1148,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 							{
 								if(this.MouseMoveGroup == null) //Nothing is Moving except in the selected group
 								{
-									if(selectedGroup.ContainerType == NavigationListContainerTypes.ItemContainer)
+									if(selectedGroup.ContainerType == NavigationListContainerTypes.ItemList)
 										itemAtThisPoint = selectedGroup.GetItemAt(e.Location);
 									if(selectedGroup.MouseMoveItem != itemAtThisPoint)
 										selectedGroup.MouseMoveItem = itemAtThisPoint;
@@ -1030,7 +1168,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						foreach(NLNavigationListGroup group in this.Groups)
 							if(group.Expanded)
 							{
-								if(group.ContainerType == NavigationListContainerTypes.ItemContainer)
+								if(group.ContainerType == NavigationListContainerTypes.ItemList)
 									itemAtThisPoint = group.GetItemAt(e.Location);
 								if(group.MouseMoveItem != itemAtThisPoint)
 									group.MouseMoveItem = itemAtThisPoint;
@@ -1059,6 +1197,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			else if(e.Button == MouseButtons.Left && 
 				this.NavigationListType == NavigationListTypes.NavigationBar && this.PIsSplittering)
 			{
+				this.PSplitterMouseY = e.Y;
 				UpdateGroupsBounds();
 			}
 		}
@@ -1135,7 +1274,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						if(this.PSelectedIndexGroup >= 0 && this.PGroups.Count > this.PSelectedIndexGroup)
 							selGroup = this.PGroups[this.PSelectedIndexGroup];
 						
-						if(selGroup != null && selGroup.ContainerType == NavigationListContainerTypes.ItemContainer)
+						if(selGroup != null && selGroup.ContainerType == NavigationListContainerTypes.ItemList)
 						{
 							//the user might have clicked the buttons, so we treat it separately
 							if(selGroup.UpArrowRectangle.Contains(e.Location) == true)
@@ -1160,7 +1299,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 					foreach(NLNavigationListGroup group in this.Groups)
 						if(group.Expanded)
 						{
-							if(group.ContainerType == NavigationListContainerTypes.ItemContainer)
+							if(group.ContainerType == NavigationListContainerTypes.ItemList)
 								item = group.GetItemAt(e.Location);
 							if(item != null)
 							{
@@ -1248,7 +1387,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						if(!this.DesignMode)
 						{
 							if(selectedGroup.MouseDownItem != null)
+							{
+								ClickItemUnderMouse(selectedGroup, e.Location);
 								selectedGroup.MouseDownItem = null;
+							}
 						}
 					}
 				}
@@ -1263,9 +1405,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						this.MouseDownGroup = null;
 					}					
 					foreach(NLNavigationListGroup group in this.Groups)
-						if(group.ContainerType == NavigationListContainerTypes.ItemContainer)
+						if(group.ContainerType == NavigationListContainerTypes.ItemList)
 							if(group.MouseDownItem != null)
+							{
+								ClickItemUnderMouse(group, e.Location);
 								group.MouseDownItem = null;
+							}
 				}
 			}
 		}
@@ -1303,7 +1448,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				if(!this.DesignMode)
 				{
 					foreach(NLNavigationListGroup group in this.Groups)
-						if(group.ContainerType == NavigationListContainerTypes.ItemContainer)
+						if(group.ContainerType == NavigationListContainerTypes.ItemList)
 							if(group.MouseMoveItem != null)
 								group.MouseMoveItem = null;
 				}

@@ -83,6 +83,15 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         }
 
 
+        internal bool IsButtonItem
+        {
+            get
+            {
+                return this is NLNavigationListButtonItem;
+            }
+        }
+
+
         internal bool CanBePainted
         {
             get

@@ -175,7 +175,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                         break;
                 }
                 GraphicsPath MyPath = MyBorderStyle.GetGraphicsPath(MyRectangle);
-                MyGraphics.SetClip(MyPath);
+                // The item is clipped to its shape inside the caller's clip (the group's client area).
+                Region MyOuterClip = MyGraphics.Clip;
+                MyGraphics.SetClip(MyPath, CombineMode.Intersect);
                 if (OwnerListBar.VisualStyle == ControlVisualStyles.Office2007 && MyBackgroundStyle.PaintType != Common.PaintTypes.Empty)
                 {
                     MyBackgroundStyle.PaintOffice2007BackgroundPath(MyGraphics, MyRectangle, MyPath, OwnerListBar.ItemStyle.ButtonItemStyle.Office2007Scheme, Office2007BackgroundItem.Item, MyState, MyBorderStyle.BorderType == BorderTypes.Rectangular);
@@ -195,7 +197,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 MyTextStyle.PaintWithText(MyGraphics, MyTextImageItemRectangles.TextRectangle, OwnerListBar.RightToLeft, MyButtonItem.Text);
                 MyForegroundImageStyle.Paint(MyGraphics, MyTextImageItemRectangles.ImageRectangle, OwnerListBar.RightToLeft);
 
-                MyGraphics.ResetClip();
+                MyGraphics.Clip = MyOuterClip;
 
                 if (OwnerListBar.VisualStyle == ControlVisualStyles.Office2007)
                 {
@@ -315,7 +317,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                         }
                         break;
                 }
-                MyGraphics.FillRectangle(MyBrush, 0, Top, MySeparatorItem.Bounds.Width, OwnerListBar.ItemStyle.SeparatorItemStyle.LineSize);
+                MyGraphics.FillRectangle(MyBrush, MySeparatorItem.Bounds.Left, Top, MySeparatorItem.Bounds.Width, OwnerListBar.ItemStyle.SeparatorItemStyle.LineSize);
                 MyBrush.Dispose();
                 MyBorderstyle.Dispose();
             }
@@ -336,6 +338,43 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Places the items of a group one under the other, from the given top, each as wide as the
+        /// given width and as high as its item style says; a hidden item takes no room. Sets and
+        /// returns the total height of the items.
+        /// </summary>
+        internal int LayoutItems(NLNavigationListGroup group, int left, int top, int width)
+        {
+            int height = 0;
+            foreach (NLNavigationListBaseItem item in group.Items)
+            {
+                int itemHeight = 0;
+                if (item.CanBePainted)
+                {
+                    itemHeight = item is NLNavigationListSeparatorItem ?
+                        OwnerListBar.ItemStyle.SeparatorItemStyle.Height : OwnerListBar.ItemStyle.ButtonItemStyle.Height;
+                }
+                item.Bounds = new Rectangle(left, top + height, width, itemHeight);
+                height += itemHeight;
+            }
+            group.ItemsHeight = height;
+            return height;
+        }
+
+        /// <summary>
+        /// Counts the groups that take room in the list: the visible ones (all of them at design time).
+        /// </summary>
+        internal int GetShownGroupCount()
+        {
+            int count = 0;
+            foreach (NLNavigationListGroup group in OwnerListBar.Groups)
+            {
+                if (group.Visible || OwnerListBar.DesignMode)
+                    count++;
+            }
+            return count;
         }
 
         private NLNavigationListSeparatorFadeStyles RTLFadeStyles(NLNavigationListSeparatorFadeStyles MyFadeStyle, RightToLeft MyRightToLeft)

@@ -159,6 +159,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             }
         }
 
+        internal System.Collections.Generic.List<NLNavigationListSubItem> SubItems = new System.Collections.Generic.List<NLNavigationListSubItem>();
+
+        internal NavigationListSubItemIconSizes SubItemIconSize = NavigationListSubItemIconSizes.Small;
+
         #endregion
 
         #region "Attributes"

@@ -47,13 +47,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 			get {
 				if (OwnerListBar != null && Items != null && Items.Count > 0) {
 					int topArea = 0;
-					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Default) {
+					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Navigator) {
 						topArea = CaptionRectangle.Bottom;
 					}
 					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
 						topArea = 30;
 					}
-					if (PItemsHeight <= OwnerListBar.SelectedGroupHeight && Items[Items.Count-1].Bounds.Bottom <= OwnerListBar.SelectedGroupHeight) {
+					if (PItemsHeight <= OwnerListBar.SelectedGroupHeight && Items[Items.Count-1].Bounds.Bottom <= topArea + OwnerListBar.SelectedGroupHeight) {
 						return (Items[0].Bounds.Y < topArea);
 					}
 					return true;
@@ -67,7 +67,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 		internal bool NeedDownScrolling {
 			get {
 				if (this.NeedScrollingFeature) {
-					return Items[Items.Count-1].Bounds.Bottom > OwnerListBar.SelectedGroupHeight;
+					return Items[Items.Count-1].Bounds.Bottom > this.PClientRectangle.Bottom;
 				}
 				return false;
 			}
@@ -79,7 +79,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 			get {
                 int topArea = 0;
 				if (NeedScrollingFeature) {
-					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Default) {
+					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Navigator) {
 						topArea = CaptionRectangle.Bottom;
 					}
 					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
@@ -122,7 +122,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 				Rectangle captionRect = this.CaptionRectangle;
 				Rectangle itemRect = Rectangle.Empty;
 				if (OwnerListBar != null) {
-					if (OwnerListBar.NavigationListType != NavigationListTypes.Default) {
+					if (OwnerListBar.NavigationListType != NavigationListTypes.Navigator) {
 						itemRect = new Rectangle (new Point (captionRect.Left,captionRect.Bottom) , this.PItemsRectSize);
 					}
 					else {
@@ -166,15 +166,17 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 				this.PClientRectangle = value;
 				if (this.PContainerType == NavigationListContainerTypes.Container && this.PItemHost != null) {
 					this.PItemHost.Bounds = this.PClientRectangle;
+					// A closed group's panel is hidden, not only flattened
+					this.PItemHost.Visible = this.PVisible && this.PClientRectangle.Height > 0;
 				}
 			}
 		}
 		internal Size ItemsSize {
 			get {
-				return this.PItemsSize;
+				return this.PItemsRectSize;
 			}
 			set {
-				this.PItemsSize = value;
+				this.PItemsRectSize = value;
 			}
 		}
 		[Browsable (false)
@@ -220,8 +222,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 				if (NeedUpScrolling) {
 					int rightWidth = this.OwnerListBar.Width - 17;
 					int topHeight = 0;
-					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Default) {
-						if (this.ContainerType == NavigationListContainerTypes.Default) {
+					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Navigator) {
+						if (this.ContainerType == NavigationListContainerTypes.ItemList) {
 							topHeight = CaptionRectangle.Bottom;
 						}
 					}
@@ -243,13 +245,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 					int rectHeight = (int) System.Math.Min(15, OwnerListBar.SelectedGroupHeight/2);
 					int rightWidth = this.OwnerListBar.Width - 17;
 					int topHeight = 0;
-					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Default) {
-						if (this.ContainerType == NavigationListContainerTypes.Default) {
+					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Navigator) {
+						if (this.ContainerType == NavigationListContainerTypes.ItemList) {
 							topHeight = CaptionRectangle.Bottom;
 						}
 					}
 					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
-						if (this.ContainerType == NavigationListContainerTypes.Default) {
+						if (this.ContainerType == NavigationListContainerTypes.ItemList) {
 							topHeight = 30;
 						}
 					}
@@ -365,7 +367,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 							if (!this.OwnerListBar.Controls.Contains(this.PItemHost)) {
 								this.OwnerListBar.Controls.Add (this.PItemHost);
 							}
-							if (this.OwnerListBar.NavigationListType == NavigationListTypes.Default) {
+							if (this.OwnerListBar.NavigationListType == NavigationListTypes.Navigator) {
 								this.PItemHost.Location = new Point (this.OwnerListBar.GroupStyle.NavigatorGripWidth , this.OwnerListBar.GroupStyle.CaptionHeight);
 							}
 							else if (this.OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
@@ -374,7 +376,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 							else {
 								this.PItemHost.Location = new Point (this.PBounds.X, this.PBounds.Top + this.OwnerListBar.GroupStyle.TitleHeight);
 							}
-							this.OwnerListBar.Invalidate();
+							// The panel takes the place of the items: lay the list out again
+							this.OwnerListBar.DoRefresh();
 						}
 					}
 					else {
@@ -382,7 +385,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 							if (this.OwnerListBar.Controls.Contains(this.PItemHost)) {
 								this.OwnerListBar.Controls.Remove (this.PItemHost);
 							}
-							this.OwnerListBar.Invalidate();
+							this.OwnerListBar.DoRefresh();
 		}}}}}
 
 		// Summary:
@@ -482,7 +485,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 
 		// Summary:
 		// Called when the control is being resized
-		private void UpdateWhenResizing () {
+		internal void UpdateWhenResizing () {
 			double tmpValue = 0d;
 			if (this.Maximum > 0) {
 				tmpValue = (double)this.PScrollValue / this.Maximum;
@@ -513,13 +516,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 		}}
 
 		// Summary:
-		// Returns the Group's Max height of items
+		// Returns the height of the Group's items, from the top of its client area to the bottom of the last item
 		internal int GetMaxHeight () {
 			int maxHeight = 0;
 			foreach (NLNavigationListBaseItem item in this.Items) {
 				maxHeight = System.Math.Max(maxHeight, (item.Bounds.Bottom));
 			}
-			maxHeight += this.PDisplayRectangle.Y;
+			maxHeight += this.PDisplayRectangle.Y - this.PClientRectangle.Top;
 			return maxHeight;
 		}
 
@@ -559,12 +562,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 		// Summary:
 		// Called when the Items' list is Changed
 		internal void ItemsListChanged () {
-			this.UpdateScrollInformation();
 			if (this.OwnerListBar != null) {
-				if (OwnerListBar.NavigationListType == NavigationListTypes.ExplorerBar) {
-					this.OwnerListBar.UpdateGroupsBounds();
-				}
-				this.OwnerListBar.Invalidate();
+				// The layout places the items and updates the scroll information
+				this.OwnerListBar.DoRefresh();
 		}}
 
 		// Summary:
@@ -598,7 +598,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 			NLNavigationListBaseItem item = null;
 			for (int i=0, c=this.PItems.Count; i<c; i++) {
 				item = this.PItems[i];
-				if (item.Bounds.Contains (x,y) && item.CanBePainted) {
+				if (item.Bounds.Contains (x,y) && item.CanBePainted && this.PClientRectangle.Contains (x,y)) {
 					return item;
 			}}
 			return null;

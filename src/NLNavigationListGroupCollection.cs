@@ -61,16 +61,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// <returns>Index of new entry.</returns>
 		public int Add(NLNavigationListGroup group)
 		{
-			// We must always have an items container before adding groups
-			if ((group != null) && (group.ItemsContainer == null))
-			{
-				IDesignerHost host = (IDesignerHost)group.GetService(typeof(IDesignerHost));
-				if(host != null)
-				{
-					ListBarItemHost items = (ListBarItemHost)host.CreateComponent(typeof(ListBarItemHost));
-					group.ItemsContainer = items;
-				}
-			}
+			CreateItemsContainer(group);
 
 			// Perform add on the inner list so the group is
 			// not reported as added twice
@@ -80,6 +71,24 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			return index;
 		}
 
+		private void CreateItemsContainer(NLNavigationListGroup group)
+		{
+			// We must always have an items container before adding groups
+			if ((group != null) && (group.ItemsContainer == null))
+			{
+				IDesignerHost host = (IDesignerHost)group.GetService(typeof(IDesignerHost));
+				if(host != null)
+				{
+					ListBarItemHost items = (ListBarItemHost)host.CreateComponent(typeof(ListBarItemHost));
+					group.ItemsContainer = items;
+				}
+				else
+				{
+					group.ItemsContainer = new ListBarItemHost(group);
+				}
+			}
+		}
+
 		/// <summary>
 		/// Inserts a new group to the collection.
 		/// </summary>
@@ -87,7 +96,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// <param name="group"><see cref="NLNavigationListGroup"/> to be added to the end of the collection.</param>
 		public void Insert(int position, NLNavigationListGroup group)
 		{
+			CreateItemsContainer(group);
+			int selected = POwner != null ? POwner.SelectedIndexGroup : -1;
 			InnerList.Insert(position, group);
+			group.OwnerCollection = this;
+			group.OnAdd();
+			// The open group stays open
+			if (selected >= position)
+				POwner.SelectedIndexGroup = selected + 1;
 		}
 
 		/// <summary>
@@ -96,7 +112,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		public new void Clear()
 		{
 			// Clear entire collection
-			base.Clear();
+			for (int i = Count - 1; i >= 0; i--)
+				Remove(this[i]);
 		}
 
 		/// <summary>
@@ -105,8 +122,46 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// <param name="group"><see cref="NLNavigationListGroup"/> to be removed from the collection.</param>
 		public void Remove(NLNavigationListGroup group)
 		{
+			int index = this.InnerList.IndexOf(group);
+			if (index < 0)
+				return;
 			this.InnerList.Remove(group);
 			group.OwnerCollection = null;
+			if (POwner != null)
+				POwner.OnGroupRemoved(group, index);
+		}
+
+		/// <summary>
+		/// Groups added through IList (the collection editor) get their owner and panel as Add gives them.
+		/// </summary>
+		protected override void OnInsertComplete(int index, object value)
+		{
+			base.OnInsertComplete(index, value);
+			NLNavigationListGroup group = (NLNavigationListGroup)value;
+			CreateItemsContainer(group);
+			group.OwnerCollection = this;
+			group.OnAdd();
+		}
+
+		/// <summary>
+		/// IList.Clear (the collection editor) takes the groups' panels off the list.
+		/// </summary>
+		protected override void OnClear()
+		{
+			foreach (NLNavigationListGroup group in InnerList)
+			{
+				if (POwner != null && group.ItemsContainer != null && POwner.Controls.Contains(group.ItemsContainer))
+					POwner.Controls.Remove(group.ItemsContainer);
+				group.OwnerCollection = null;
+			}
+			base.OnClear();
+		}
+
+		protected override void OnClearComplete()
+		{
+			base.OnClearComplete();
+			if (POwner != null)
+				POwner.DoRefresh();
 		}
 
 		/// <summary>

@@ -70,6 +70,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             PSplitterBorderStyle.Parent = this;
 
             PStateStyles.Parent = this;
+
+            PClientBackgroundStyle.Parent = this;
+            PClientBorderStyle.Parent = this;
+            PClientBackgroundImageStyle.Parent = this;
         }
         #endregion;
 

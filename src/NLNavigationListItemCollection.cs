@@ -32,6 +32,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             int i = InnerList.Add(item);
             item.OwnerCollection = this;
+            UpdateLayout();
             return i;
         }
 
@@ -42,6 +43,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             {
                 item.OwnerCollection = this;
             }
+            UpdateLayout();
         }
 
         public new void Clear() {
@@ -52,6 +54,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             InnerList.Remove(item);
             item.OwnerCollection = null;
+            UpdateLayout();
         }
 
         public int IndexOf(NLNavigationListBaseItem item) {
@@ -66,6 +69,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         protected override void OnInsertComplete(int index, object value)
         {
+            // Items added through IList (the collection editor) get their owner as Add gives it
+            ((NLNavigationListBaseItem)value).OwnerCollection = this;
             base.OnInsertComplete(index, value);
             UpdateLayout();
         }
@@ -86,7 +91,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             if (POwner != null)
             {
-                POwner.OwnerListBar.UpdateNavigationListLayout();
+                POwner.ItemsListChanged();
             }
         }
     }

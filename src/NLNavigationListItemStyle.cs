@@ -308,6 +308,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			set
 			{
 				PPaintStyle = value;
+				PPaintStyle.Parent = this;
 				DoRefresh();
 			}
 		}
@@ -407,33 +408,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		}
 
 		#endregion
-	}
-
-	class NLAlertButtonConverter : ExpandableObjectConverter 
-	{
-		public override bool CanConvertTo(ITypeDescriptorContext context, Type destType) 
-		{
-			if (destType == typeof(InstanceDescriptor)) 
-			{
-				return true;
-			}
-			return base.CanConvertTo(context, destType);
-		}
-
-		public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType) 
-		{
-			if (destType == typeof(InstanceDescriptor)) 
-			{
-				System.Reflection.ConstructorInfo ci = typeof(NLAlertButton).GetConstructor(new Type[]{});
-
-				return new InstanceDescriptor(ci, null, false);
-			}
-			if (destType == typeof(string)) 
-			{
-				return "";
-			}
-			return base.ConvertTo(context, culture, value, destType);
-		}
 	}
 
 	#endregion

@@ -1,7 +1,8 @@
 /*
  * Paints navigator-style group headers for an NLNavigationList and sizes the selected group's
  * content area. UpdateBarInfo gives the selected group whatever height the stacked captions leave,
- * and RecalculateLayout then asks the owner to refresh its scroll information. DrawGroup paints
+ * and RecalculateLayout stacks the captions, puts the selected group's items area (right of the
+ * grip strip) under its caption and lays its items out there. DrawGroup paints
  * one header per call. It works out the group's interaction state and applies that state's
  * overrides to cloned caption styles. It then splits the caption into a grip strip and a text
  * area, and paints background, text, image and border inside the caption's border path. The
@@ -73,15 +74,18 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 	
 			if(OwnerList!=null)
 			{
-				OwnerList.SelectedGroupHeight=Math.Max(40,(OwnerList.ClientRectangle.Height - OwnerList.Groups.Count*OwnerList.GroupStyle.CaptionHeight));
+				OwnerList.SelectedGroupHeight=Math.Max(40,(OwnerList.ClientRectangle.Height - GetShownGroupCount()*OwnerList.GroupStyle.CaptionHeight));
 						
 			}
 
 		}
 
 		/// <summary>
-		/// Layout here only asks the owner to refresh its scroll information, passing 0; nothing
-		/// happens when the owner or its group collection is null.
+		/// Stacks the captions from the top, each CaptionHeight high and as wide as the client (a
+		/// hidden group takes no room). The selected group's items area sits under its caption, right
+		/// of the grip strip, SelectedGroupHeight high; its items fill it from the top, moved up by the
+		/// group's scroll offset. The owner's scroll bar is hidden (0); nothing happens when the owner
+		/// or its group collection is null.
 		/// </summary>
 		internal override void RecalculateLayout()
 		{
@@ -94,8 +98,29 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 	
 				if(Groups!=null)
 				{
+					int TmpY=0;
+					int TmpWidth=OwnerList.ClientRectangle.Width;
+					int TmpGripWidth=OwnerList.GroupStyle.NavigatorGripWidth;
+
 					foreach(NLNavigationListGroup TmpGroup in Groups)
 					{
+						int TmpCaptionHeight=(TmpGroup.Visible||OwnerList.DesignMode)?OwnerList.GroupStyle.CaptionHeight:0;
+						TmpGroup.CaptionRectangle=new Rectangle(0,TmpY,TmpWidth,TmpCaptionHeight);
+
+						if((OwnerList.SelectedIndexGroup==TmpGroup.GroupTagInfo.Index)&&(TmpCaptionHeight>0))
+						{
+							TmpGroup.ItemsSize=new Size(Math.Max(0,TmpWidth-TmpGripWidth),OwnerList.SelectedGroupHeight);
+							TmpGroup.ClientRectangle=TmpGroup.ItemsRectangle;
+							LayoutItems(TmpGroup,TmpGroup.ClientRectangle.Left,TmpGroup.ClientRectangle.Top-TmpGroup.DisplayRectangle.Y,TmpGroup.ClientRectangle.Width);
+							TmpGroup.UpdateWhenResizing();
+						}
+						else
+						{
+							TmpGroup.ItemsSize=new Size(Math.Max(0,TmpWidth-TmpGripWidth),0);
+							TmpGroup.ClientRectangle=TmpGroup.ItemsRectangle;
+						}
+						TmpGroup.Bounds=Rectangle.Union(TmpGroup.CaptionRectangle,TmpGroup.ClientRectangle);
+						TmpY=TmpGroup.Bounds.Bottom;
 					}
 
 					OwnerList.UpdateScrollInformation(0);
@@ -277,7 +302,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				// Only the selected group with a Normal container type gets its client drawn here.
 				// The items rectangle is widened by one pixel above and below, so items at
 				// (0,130,200,100) draw into (0,129,200,102).
-				if((OwnerList.SelectedIndexGroup==group.GroupTagInfo.Index)&&(group.ContainerType==GroupContainerTypes.Normal))
+				if((OwnerList.SelectedIndexGroup==group.GroupTagInfo.Index)&&(group.ContainerType==NavigationListContainerTypes.ItemList))
 				{
 				
 					

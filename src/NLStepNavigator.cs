@@ -15,6 +15,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Reflection;
 using Draterio.Windows.Forms.v1.Common;
+using BorderStyle = Draterio.Windows.Forms.v1.Common.BorderStyle;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib
 {
@@ -465,9 +466,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			}
 			set
 			{
-				// Only the upper bound is checked here. A value equal to Count or larger throws
-				// before any event is raised.
-				if (value >= PItems.Count)
+				// A value equal to Count or larger, or below -1, throws before any event is
+				// raised; -1 clears the selection and the events then carry a null item.
+				if ((value >= PItems.Count) || (value < -1))
 				{
 					throw new ArgumentException("Index exceeds the current item count.");
 				}
@@ -477,7 +478,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 {
                     // Handlers receive the item about to become selected. Setting Cancel leaves
                     // PSelectedIndex unchanged and suppresses SelectedItemChanged and the redraw.
-                    NLStepNavigatorCancelEventArgs MyNLStepNavigatorCancelEventArgs = new NLStepNavigatorCancelEventArgs(Items[value], false);
+                    NLStepNavigatorCancelEventArgs MyNLStepNavigatorCancelEventArgs = new NLStepNavigatorCancelEventArgs((value > -1) ? Items[value] : null, false);
                     if (SelectedItemChanging != null)
                     {
                         SelectedItemChanging(this, MyNLStepNavigatorCancelEventArgs);
@@ -487,7 +488,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                         // The index is committed before SelectedItemChanged fires, so handlers
                         // reading SelectedIndex or SelectedItem see the new value.
                         PSelectedIndex = value;
-                        NLStepNavigatorEventArgs MyNLStepNavigatorEventArgs = new NLStepNavigatorEventArgs(Items[value]);
+                        NLStepNavigatorEventArgs MyNLStepNavigatorEventArgs = new NLStepNavigatorEventArgs((value > -1) ? Items[value] : null);
                         if (SelectedItemChanged != null)
                         {
                             SelectedItemChanged(this, MyNLStepNavigatorEventArgs);
@@ -577,6 +578,33 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 return true;
             }
 			return false;
+		}
+		/// <summary>
+		/// Called by the item collection after an item was inserted (change 1) or removed (change -1)
+		/// at index, or after a clear (change 0). The selection keeps pointing at the same item; when
+		/// that item is gone it becomes -1, without a cancellable SelectedItemChanging, and
+		/// SelectedItemChanged reports the null item.
+		/// </summary>
+		internal void OnItemsChanged(Int32 index, Int32 change)
+		{
+			if (PSelectedIndex < 0)
+			{
+				return;
+			}
+			Boolean MyBlnSelectedGone = (change == 0) || ((change < 0) && (PSelectedIndex == index));
+			if (!MyBlnSelectedGone)
+			{
+				if (PSelectedIndex >= index)
+				{
+					PSelectedIndex += change;
+				}
+				return;
+			}
+			PSelectedIndex = -1;
+			if (SelectedItemChanged != null)
+			{
+				SelectedItemChanged(this, new NLStepNavigatorEventArgs(null));
+			}
 		}
 		protected override void OnMouseEnter(EventArgs e)
 		{
@@ -748,6 +776,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
 			// Picks the background painter by visual style. A Transparent paint type always falls
 			// through to the plain PaintPath branch.
+			// The last argument fills the whole rectangle instead of the path, which is right only
+			// for a Flat border, whose outline is always the plain rectangle.
 			if ((PVisualStyle == ControlVisualStyles.Office2007) && (PBackgroundStyle.PaintType != PaintTypes.Transparent))
 			{
 				PBackgroundStyle.PaintOffice2007BackgroundPath(e.Graphics, 
@@ -756,7 +786,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 					POffice2007Scheme, 
 					Office2007BackgroundItem.Element,
 					ControlStates.Normal,
-					(PBorderStyle.BorderType == BorderTypes.RoundedRectangle));
+					(PBorderStyle.BorderType == BorderTypes.Flat));
 			}
 			else if ((PVisualStyle == ControlVisualStyles.Office2003) && (PBackgroundStyle.PaintType != PaintTypes.Transparent))
 			{
@@ -765,14 +795,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 					MyGraphicsPath, 
 					POffice2003Scheme, 
 					ControlStates.Normal,
-					(PBorderStyle.BorderType == BorderTypes.RoundedRectangle));
+					(PBorderStyle.BorderType == BorderTypes.Flat));
 			}
 			else
 			{
 				PBackgroundStyle.PaintPath(e.Graphics, 
 					MyGraphicsPath, 
 					new Rectangle(0, 0, Width, Height), 
-					(PBorderStyle.BorderType == BorderTypes.RoundedRectangle));
+					(PBorderStyle.BorderType == BorderTypes.Flat));
 			}
 
 			MyContainerInnerRectangle = PBorderStyle.GetInnerRectangle(new Rectangle(0, 0, Width, Height));
@@ -959,7 +989,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 								PItemStyle.Office2007Scheme, 
 								Office2007BackgroundItem.ItemCheck, 
 								MyControlState,
-								(PItemStyle.SignBorderStyle.BorderType == BorderTypes.RoundedRectangle));
+								(PItemStyle.SignBorderStyle.BorderType == BorderTypes.Flat));
 							MyBoraderStyle.PaintOffice2007WithGraphicsPath(e.Graphics, MySignGraphicsPath, PItemStyle.Office2007Scheme, MyControlState);
 						}
 						else
@@ -971,14 +1001,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 									MySignGraphicsPath, 
 									PItemStyle.Office2003Scheme, 
 									MyControlState,
-									(PItemStyle.SignBorderStyle.BorderType == BorderTypes.RoundedRectangle));
+									(PItemStyle.SignBorderStyle.BorderType == BorderTypes.Flat));
 							}
 							else
 							{
 								MyPaintStyle.PaintPath(e.Graphics, 
 									MySignGraphicsPath, 
 									MySignRectangle, 
-									(PItemStyle.SignBorderStyle.BorderType == BorderTypes.RoundedRectangle));
+									(PItemStyle.SignBorderStyle.BorderType == BorderTypes.Flat));
 							}
 							MyBoraderStyle.PaintWithGraphicsPath(e.Graphics, 
 								MySignGraphicsPath, 

@@ -76,8 +76,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			}
 			set
 			{
-				//
+				// The new source reports its changes to this item, and the navigator repaints.
 				PImage = value;
+				PImage.Parent = this;
+				DoRefresh();
 			}
 		}
 		public bool ShouldSerializeImage()

@@ -99,6 +99,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			Initialize();
 			PText=text;
 			PCheckState=checkState;
+			PChecked=checkState==CheckState.Checked;
 		}
 
 		/// <summary>
@@ -140,6 +141,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			Initialize();
 			PText=text;
 			PCheckState=checkState;
+			PChecked=checkState==CheckState.Checked;
 			PImage=image;
 		}
 
@@ -264,11 +266,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			{
 				Point ScrollPoint=new Point(TreeView.HorizontalValue,TreeView.VerticalValue);
 				Rectangle ContainerRectangle=TreeView.ContainerRectangle;
-				if(ScrollPoint.Y>BoundsNode.Bottom)
+				if(ScrollPoint.Y>BoundsNode.Top)
 				{
 					TreeView.VerticalValue=TreeView.VerticalValue+BoundsNode.Top-ScrollPoint.Y;
 				}
-				else if((ScrollPoint.Y+ContainerRectangle.Height)<BoundsNode.Top)
+				else if((ScrollPoint.Y+ContainerRectangle.Height)<BoundsNode.Bottom)
 				{
 					TreeView.VerticalValue=TreeView.VerticalValue-(ScrollPoint.Y+ContainerRectangle.Height-BoundsNode.Bottom);
 				}
@@ -682,9 +684,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		}
 
 		/// <summary>
-		/// Specifies whether to serialize CheckBoxStyle or not
+		/// Specifies whether to serialize CheckStyle or not
 		/// </summary>
-		public bool ShouldSerializeCheckBoxStyle()
+		public bool ShouldSerializeCheckStyle()
 		{
 			return !this.PCheckStyle.IsDefault;
 		}
@@ -1055,7 +1057,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		{
 			get
 			{
-				NLTreeNode MyNode=this.ParentNode;
+				NLTreeNode MyNode=this;
 				if(MyNode!=null)
 				{
 					while(MyNode.ParentNode!=null)
@@ -1104,7 +1106,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			}
 			set 
 			{
-				if(value!=PChecked)
+				if(value!=PChecked || PCheckState==CheckState.Indeterminate)
 				{
 					if(value)
 					{
@@ -1209,6 +1211,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
 		private void ChangeNodeChecks(NLTreeNodeCollection MyNodes,CheckState MyCheckState)
 		{
+			MyNodes.SuspendCheckState=true;
 			foreach(NLTreeNode MyNode in MyNodes)
 			{
 				if(MyNode.CheckType==NLTreeNodeCheckTypes.CheckBox)
@@ -1220,6 +1223,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 					}
 				}
 			}
+			MyNodes.SuspendCheckState=false;
 		}
 
 		private CheckState GetParentCheckState()
@@ -1251,7 +1255,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				}
 				if(MyNode.ParentNode!=null)
 				{
-					ChangeParentCheckState(MyNode.ParentNode,MyCheckState);
+					ChangeParentCheckState(MyNode.ParentNode,MyNode.GetParentCheckState());
 				}
 			}
 		}
@@ -1473,7 +1477,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		}
 
 		/// <summary>
-		/// Returns the Full path, each level preceded by the Separator of the TreeView.
+		/// Returns the Full path, the levels joined by the Separator of the TreeView.
 		/// </summary>
 		[Browsable(false)]
 		public string FullPath
@@ -1499,7 +1503,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				}
 				for(int i=MyArrayList.Count-1;i>=0;i--)
 				{
-					FullPath=FullPath+Separator+(string)MyArrayList[i];
+					FullPath=FullPath+(i<MyArrayList.Count-1?Separator:"")+(string)MyArrayList[i];
 				}
 				return FullPath;
 			}
@@ -1515,7 +1519,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			{
 				if(Collection!=null)
 				{
-				     return Collection.IndexOf(this)+1;
+				     return Collection.IndexOf(this);
 				}
 				return -1;
 			}

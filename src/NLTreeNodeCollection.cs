@@ -51,7 +51,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         public NLTreeNode Add(string text)
         {
             int i = Add(new NLTreeNode(text));
-            return this[i];
+            return i < 0 ? null : this[i];
         }
 
         public void AddRange(NLTreeNode[] Nodes)

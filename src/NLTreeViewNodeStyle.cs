@@ -35,10 +35,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             }
         }
         /// <summary>
-        /// Indicates if CheckStyle should be serialized.
+        /// Indicates if CheckBoxStyle should be serialized.
         /// </summary>
         /// <returns></returns>
-        public bool ShouldSerializeCheckStyle()
+        public bool ShouldSerializeCheckBoxStyle()
         {
             return PCheckBoxStyle.IsDefault != true;
         }

@@ -157,11 +157,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			// no page active; OnPaintBackground activates the first page later.
 			this.ActivatePage(0);
 
-			Form tmpForm = FindForm();
-			// Only acts when a host form is already found and the control is not in the designer.
-			if (tmpForm != null && !this.DesignMode)
-			{ tmpForm.CancelButton = PCancelButton; }
-
 			PWizardStyle.Parent = this;
 		}
 
@@ -579,8 +574,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				{ (PBackButton as Control).Enabled = false; }
 			}
 
-			// Example with 3 pages: at index 0 or 1 the button reads Next with DialogResult None;
-			// at index 2 it reads Finish with DialogResult OK.
+			// Example with 3 pages: at index 0 or 1 the button reads Next, at index 2 Finish; its
+			// DialogResult stays None, so only ChangeToNextPage closes the form, after Finishing.
 			if ((PPages.IndexOf(PActivePage) < (PPages.Count - 1)) && !(PActivePage is NLWizardFinishPage))
 			{
 				if (PNextFinishButton is Control)
@@ -594,7 +589,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			{
 				(PNextFinishButton as Control).Text = PFinishText;
 				(PNextFinishButton as Control).Enabled = true;
-				this.PNextFinishButton.DialogResult = DialogResult.OK;
+				this.PNextFinishButton.DialogResult = DialogResult.None;
 			}
 		}
 
@@ -658,7 +653,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						// new page.
 						this.Invalidate(true);
 
-						NLWizardEventArgs tmpPageChangedEventArgs = new NLWizardEventArgs(tmpWizardPage);
+						NLWizardEventArgs tmpPageChangedEventArgs = new NLWizardEventArgs(tmpPageChangingEventArgs.NewPage);
 						if (this.PPageChangedEvent != null)
 						{ this.PPageChangedEvent(this, tmpPageChangedEventArgs); }
 					}
@@ -713,7 +708,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
 				this.Invalidate(true);
 
-				NLWizardEventArgs tmpPageChangedEventArgs = new NLWizardEventArgs(tmpWizardPage);
+				NLWizardEventArgs tmpPageChangedEventArgs = new NLWizardEventArgs(tmpPageChangingEventArgs.NewPage);
 				if (this.PPageChangedEvent != null)
 				{ this.PPageChangedEvent(this, tmpPageChangedEventArgs); }
 			}
@@ -738,7 +733,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
 					this.Invalidate(true);
 
-					NLWizardEventArgs tmpPageChangedEventArgs = new NLWizardEventArgs(tmpWizardPage);
+					NLWizardEventArgs tmpPageChangedEventArgs = new NLWizardEventArgs(tmpPageChangingEventArgs.NewPage);
 					if (this.PPageChangedEvent != null)
 					{ this.PPageChangedEvent(this, tmpPageChangedEventArgs); }
 				}
@@ -765,6 +760,22 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		}
 
 		/// <summary>
+		/// Once the wizard sits on a form, Esc on that form clicks the Cancel button. The button's
+		/// DialogResult is kept None, so only btnCancel_Click closes the form, after Canceling.
+		/// </summary>
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+
+			Form tmpForm = FindForm();
+			if (tmpForm != null && !this.DesignMode && PCancelButton != null)
+			{
+				tmpForm.CancelButton = PCancelButton;
+				PCancelButton.DialogResult = DialogResult.None;
+			}
+		}
+
+		/// <summary>
 		/// Mirrors the three navigation buttons horizontally whenever the reading direction flips.
 		/// </summary>
 		protected override void OnRightToLeftChanged(System.EventArgs e)
@@ -782,23 +793,23 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		}
 
 		/// <summary>
-		/// The new left edge is this control's Right minus the button's right edge. Example: Right
-		/// is 500 and the button spans 20 to 100, so its new left is 400. A bottom anchor on one
-		/// side swaps to the matching opposite side so the mirrored button still tracks its edge.
+		/// The new left edge is this control's client width minus the button's right edge. Example:
+		/// the width is 500 and the button spans 20 to 100, so its new left is 400. A bottom anchor on
+		/// one side swaps to the matching opposite side so the mirrored button still tracks its edge.
 		/// </summary>
 		private void ChangeControlRightToLeft(Control MyControl)
 		{
 			if (this.RightToLeft == RightToLeft.Yes)
 			{
-				MyControl.Bounds = new Rectangle(this.Right - MyControl.Right, MyControl.Top, MyControl.Width, MyControl.Height);
-				if ((MyControl.Anchor) == (AnchorStyles.Bottom | AnchorStyles.Left))
-				{ MyControl.Anchor = AnchorStyles.Bottom | AnchorStyles.Right; }
+				MyControl.Bounds = new Rectangle(this.ClientSize.Width - MyControl.Right, MyControl.Top, MyControl.Width, MyControl.Height);
+				if ((MyControl.Anchor) == (AnchorStyles.Bottom | AnchorStyles.Right))
+				{ MyControl.Anchor = AnchorStyles.Bottom | AnchorStyles.Left; }
 			}
 			else
 			{
-				MyControl.Bounds = new Rectangle(this.Right - MyControl.Left - MyControl.Width, MyControl.Top, MyControl.Width, MyControl.Height);
-				if (MyControl.Anchor == (AnchorStyles.Bottom | AnchorStyles.Right))
-				{ MyControl.Anchor = AnchorStyles.Bottom | AnchorStyles.Left; }
+				MyControl.Bounds = new Rectangle(this.ClientSize.Width - MyControl.Left - MyControl.Width, MyControl.Top, MyControl.Width, MyControl.Height);
+				if (MyControl.Anchor == (AnchorStyles.Bottom | AnchorStyles.Left))
+				{ MyControl.Anchor = AnchorStyles.Bottom | AnchorStyles.Right; }
 			}
 		}
 

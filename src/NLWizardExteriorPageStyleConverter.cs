@@ -8,8 +8,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
-using Col = Draterio.Windows.Forms.v1.Common.Colorizer; 
-using Act = Draterio.Windows.Forms.v1.Common.VisualStyles; 
 
 namespace Draterio.Windows.Forms.v1.NavigationLib
 {

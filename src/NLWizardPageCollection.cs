@@ -113,8 +113,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		protected override void OnRemoveComplete(int index,object value)
 		{
 			base.OnRemoveComplete (index, value);
-			if (PParent.ActivePageIndex==index) 
+			if (PParent.ActivePage==value) 
 			{
+				// The removed page was shown: hide it and show the page now at its place.
+				((NLWizardBasePage)value).Visible=false;
 				if (index<InnerList.Count) 
 				{
 					PParent.ActivePageIndex=index;
@@ -123,6 +125,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				{
 				    PParent.ActivePageIndex=InnerList.Count-1;
 				}
+				PParent.Invalidate(true);
 			}
 		}
     }

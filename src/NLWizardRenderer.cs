@@ -379,7 +379,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 								PWizard.WizardStyle.InteriorPageStyle.HeaderBackgroundStyle.PaintOffice2007Background(e.Graphics, TopPanel, PWizard.WizardStyle.InteriorPageStyle.HeaderOffice2007Scheme, Office2007BackgroundItem.CaptionArea, ControlStates.Normal);
 								break;
 							case ControlVisualStyles.Office2003:
-								PWizard.WizardStyle.InteriorPageStyle.HeaderBackgroundStyle.PaintOffice2003(e.Graphics, TopPanel, PWizard.WizardStyle.ExteriorPageStyle.BannerOffice2003Scheme, ControlStates.Normal);
+								PWizard.WizardStyle.InteriorPageStyle.HeaderBackgroundStyle.PaintOffice2003(e.Graphics, TopPanel, PWizard.WizardStyle.InteriorPageStyle.HeaderOffice2003Scheme, ControlStates.Normal);
 								break;
 							case ControlVisualStyles.Default:
 								PWizard.WizardStyle.InteriorPageStyle.HeaderBackgroundStyle.Paint(e.Graphics, TopPanel);

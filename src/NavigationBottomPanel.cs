@@ -143,6 +143,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
               if (iCurPos < MaxFittableItems)
               {
                 CurrentGroup.CanBeShown = true;
+                // The icons stand in a row that ends at the custom button, in the order of the groups
+                CurrentGroup.CaptionRectangle = new Rectangle(BRect.Width - NavigationBottomPanel.DEF_ITEM_SIZE - 4 - (MaxFittableItems - iCurPos) * NavigationBottomPanel.DEF_ITEM_SIZE,
+                  BRect.Top + (BRect.Height - NavigationBottomPanel.DEF_ITEM_SIZE) / 2, NavigationBottomPanel.DEF_ITEM_SIZE, NavigationBottomPanel.DEF_ITEM_SIZE);
+                CurrentGroup.Bounds = CurrentGroup.CaptionRectangle;
                 iCurPos++;
               }
               else

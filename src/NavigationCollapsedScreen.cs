@@ -12,7 +12,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         protected NLNavigationList POwnerListBar;
         CollapseButtonPaintType PCSPType;
         protected ItemsCollapsedContainer PItemsCollapContainer;
-        internal KDropDownContainer PDropDownContainer;
+        internal NLAlertDropDownContainer PDropDownContainer;
+        protected ListBarItemHost PDroppedItemHost;
         protected bool PDropDownContainerOpened;
         /// <summary>
         /// Constructor
@@ -121,13 +122,17 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     LSelectedGroup = POwnerListBar.Groups[POwnerListBar.SelectedIndexGroup];
                 if (LSelectedGroup != null)
                 {
-                    PDropDownContainer = new KDropDownContainer();
-                    PDropDownContainer.ShadowType = DropDownShadowType.RoundedCorner;
-                    PDropDownContainer.AnimationType = DropDownAnimationType.FadeIn;
+                    PDropDownContainer = new NLAlertDropDownContainer();
+                    PDropDownContainer.ShadowType = DropDownShadowType.System;
+                    PDropDownContainer.AnimationType = DropDownAnimationType.OnOpening;
                     PDropDownContainer.DropDownClosed += new EventHandler(DropDownContainer_DropDownClosed);
                     if (LSelectedGroup.ContainerType == NavigationListContainerTypes.Container)
                     {
-                        LSelectedGroup.ItemsContainer.Width = 200;
+                        if (LSelectedGroup.ItemsContainer == null)
+                            return;
+                        // The panel leaves the list for the drop-down; the close handler gives it back.
+                        PDroppedItemHost = LSelectedGroup.ItemsContainer;
+                        LSelectedGroup.ItemsContainer.Size = new Size(200, OwnerListBar.SelectedGroupHeight);
                         PDropDownContainerOpened = true;
                         PDropDownContainer.ShowDropDown((Control)LSelectedGroup.ItemsContainer, GetDropDownLocation(),255);
                     }
@@ -210,9 +215,29 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         #endregion
 
+        /// <summary>
+        /// Closes the drop-down, if it is open.
+        /// </summary>
+        internal void CloseDropDown()
+        {
+            if (PDropDownContainer != null && PDropDownContainerOpened)
+                PDropDownContainer.CloseDropDown();
+        }
+
         protected void DropDownContainer_DropDownClosed(object sender, EventArgs e)
         {
             PDropDownContainerOpened = false;
+            if (PDroppedItemHost != null && POwnerListBar != null)
+            {
+                // The panel goes back to the list once the drop-down has finished closing
+                ListBarItemHost LItemHost = PDroppedItemHost;
+                PDroppedItemHost = null;
+                POwnerListBar.BeginInvoke((MethodInvoker)delegate
+                {
+                    POwnerListBar.Controls.Add(LItemHost);
+                    POwnerListBar.DoRefresh();
+                });
+            }
             CollapseButtonPaintType LCbPaintType = CollapButtPaintType;
             CollapButtPaintType = CollapseButtonPaintType.Normal;
             if (LCbPaintType != CollapButtPaintType)

@@ -38,10 +38,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Globalization;
 using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Xml;
 
 namespace Draterio.Windows.Forms.v1.Common
@@ -507,6 +505,13 @@ namespace Draterio.Windows.Forms.v1.Common
 			return Result;
 		}
 
+		/// <summary>The property's first attribute of a type, inherited ones included (an override may carry several).</summary>
+		private static T FirstAttribute<T>(PropertyInfo property) where T : Attribute
+		{
+			Attribute[] Found = Attribute.GetCustomAttributes(property, typeof(T), true);
+			return (Found.Length > 0) ? (T)Found[0] : null;
+		}
+
 		private static StyleProperty Describe(PropertyInfo property)
 		{
 			if (property.GetIndexParameters().Length > 0 || property.GetGetMethod() == null)
@@ -518,17 +523,17 @@ namespace Draterio.Windows.Forms.v1.Common
 				return null;
 			}
 
-			BrowsableAttribute Browsable = (BrowsableAttribute)Attribute.GetCustomAttribute(property, typeof(BrowsableAttribute), true);
+			BrowsableAttribute Browsable = FirstAttribute<BrowsableAttribute>(property);
 			if (Browsable != null && !Browsable.Browsable)
 			{
 				return null;
 			}
-			DesignerSerializationVisibilityAttribute Visibility = (DesignerSerializationVisibilityAttribute)Attribute.GetCustomAttribute(property, typeof(DesignerSerializationVisibilityAttribute), true);
+			DesignerSerializationVisibilityAttribute Visibility = FirstAttribute<DesignerSerializationVisibilityAttribute>(property);
 			if (Visibility != null && Visibility.Visibility == DesignerSerializationVisibility.Hidden)
 			{
 				return null;
 			}
-			CategoryAttribute Category = (CategoryAttribute)Attribute.GetCustomAttribute(property, typeof(CategoryAttribute), true);
+			CategoryAttribute Category = FirstAttribute<CategoryAttribute>(property);
 			if (Category != null && (Category.Equals(CategoryAttribute.Data) || Category.Category == "Data"))
 			{
 				return null;
@@ -603,7 +608,7 @@ namespace Draterio.Windows.Forms.v1.Common
 		/// <summary>The converter named on the property, else the type's one, if it round-trips strings.</summary>
 		private static TypeConverter GetPropertyConverter(PropertyInfo property)
 		{
-			TypeConverterAttribute Attribute = (TypeConverterAttribute)System.Attribute.GetCustomAttribute(property, typeof(TypeConverterAttribute), true);
+			TypeConverterAttribute Attribute = FirstAttribute<TypeConverterAttribute>(property);
 			if (Attribute != null && Attribute.ConverterTypeName.Length > 0)
 			{
 				Type ConverterType = Type.GetType(Attribute.ConverterTypeName, false);

@@ -29,6 +29,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             miItem.Image.ImageIndex = MyRootItem.Image.ImageIndex;
             miItem.Image.ImageKey = MyRootItem.Image.ImageKey;
             miItem.Image.ImageList = MyRootItem.Image.ImageList;
+            miItem.Tag = MyRootItem.Tag;
             NLTreeNode miTreeNode = new NLTreeNode();
             miTreeNode.Tag = miItem;
             miTreeNode.Text = miItem.Text;
@@ -84,7 +85,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             foreach (NLBreadCrumbItem miItem in MyItems)
             {
                 miTreeNode = new NLTreeNode(miItem.Text, miItem.Image.GetImage());
-                miTreeNode.Tag = miItem;
+                // A copy, so that the property grid edits reach the bar only on OK.
+                NLBreadCrumbItem miCopy = new NLBreadCrumbItem(miItem.Text);
+                miCopy.Image.Image = miItem.Image.Image;
+                miCopy.Image.ImageIndex = miItem.Image.ImageIndex;
+                miCopy.Image.ImageKey = miItem.Image.ImageKey;
+                miCopy.Image.ImageList = miItem.Image.ImageList;
+                miCopy.Tag = miItem.Tag;
+                miTreeNode.Tag = miCopy;
                 MyParentNode.Nodes.Add(miTreeNode);
                 if (miItem.Items.Count > 0)
                 {

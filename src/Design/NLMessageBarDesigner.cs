@@ -12,7 +12,6 @@ using System.Drawing.Drawing2D;
 using Draterio.Windows.Forms.v1.Common;
 using Draterio.Windows.Forms.v1.Common.Design;
 using Common = Draterio.Windows.Forms.v1.Common;
-using Draterio.Windows.Forms.v1.ColorHandler;
 
 using NavigationLib = Draterio.Windows.Forms.v1.NavigationLib;
 using NavigationLibResource = Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources;

@@ -114,9 +114,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
     {
       NLNavigationListGroup group;
 
+      // One transaction: the group, its panel and the change of Groups undo together.
+      DesignerTransaction transaction = PDesignerHost.CreateTransaction("Add Group");
+
       group = (NLNavigationListGroup)PDesignerHost.CreateComponent(typeof(NLNavigationListGroup));
 
       this.AddGroup(group);
+
+      transaction.Commit();
     }
 
     private void OnSelectionChanged(object sender, EventArgs e)
@@ -302,10 +307,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
         }
         else
         {
-          // ButtonItem removing.
+          // ButtonItem (or separator) removing.
 
-          NLNavigationListButtonItem item;
-          item = e.Component as NLNavigationListButtonItem;
+          NLNavigationListBaseItem item;
+          item = e.Component as NLNavigationListBaseItem;
           if (item != null)
           {
             // Member is common for a ListBar group.
@@ -375,14 +380,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
       // Notify
       PChangeService.OnComponentChanging(PListBar, member);
 
-      // Create transaction.
-      DesignerTransaction transaction = PDesignerHost.CreateTransaction("Add Group");
-
       // Add group.
       PListBar.Groups.Add(group);
-
-      // Commit transaction.
-      transaction.Commit();
 
       // Notify
       PChangeService.OnComponentChanged(PListBar, member, null, null);

@@ -23,16 +23,17 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
         /// </summary>
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
-            // UITypeEditorEditStyle.Modal: Displays a modal dialog box
-            return UITypeEditorEditStyle.Modal;
+            // UITypeEditorEditStyle.Modal: Displays a modal dialog box, for the Nodes of an NLTreeView only
+            // (a node's own Nodes in the dialog's grid get no button: the dialog edits whole trees).
+            return context != null && context.Instance is NLTreeView ? UITypeEditorEditStyle.Modal : UITypeEditorEditStyle.None;
         }
 
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            // The service is taken from the context; without it no dialog is shown and the base
-            // editor's result, the unchanged value, is returned.
+            // The service is taken from the context; without it, or for anything but an NLTreeView's
+            // Nodes, no dialog is shown and the base editor's result, the unchanged value, is returned.
             IWindowsFormsEditorService editorService = (IWindowsFormsEditorService)context.GetService(typeof(IWindowsFormsEditorService));
-            if (editorService != null)
+            if (editorService != null && context.Instance is NLTreeView)
             {
                 FrmNLTreeNodeCollectionEditor collForm = new FrmNLTreeNodeCollectionEditor((NLTreeNodeCollection)value, context);
                 if (editorService.ShowDialog(collForm) == System.Windows.Forms.DialogResult.OK)

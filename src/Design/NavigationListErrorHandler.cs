@@ -11,7 +11,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             if (addedGroup.Items != null)
             {
                 //Check it's embedded container, because otherwise formal name is null
-                if (addedGroup.ContainerType == NavigationListContainerTypes.ItemContainer)
+                if (addedGroup.ContainerType == NavigationListContainerTypes.ItemList)
                 {
                     foreach (NLNavigationListBaseItem item in addedGroup.Items)
                     {

@@ -1,0 +1,383 @@
+/*
+ * Tests of NLMessageBar: one per job on a real Form (the user's mouse is the bar's protected On*
+ * handlers, through a small subclass), then the rules the jobs rest on: the button layout for each
+ * alignment and the hit-testing by the button's visual style.
+ */
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Draterio.Windows.Forms.v1.Common;
+using Draterio.Windows.Forms.v1.Common.Design;
+using Xunit;
+
+namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
+{
+	public class MessageBarTests : IDisposable
+	{
+		#region Helpers
+
+		/// <summary>The bar with the user's mouse: the protected handlers, as Windows would call them.</summary>
+		private class UserBar : NLMessageBar
+		{
+			public void Move(Point p) { OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0)); }
+			public void Down(Point p) { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0)); }
+			public void Up(Point p) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0)); }
+			public void Leave() { OnMouseLeave(EventArgs.Empty); }
+		}
+
+		private readonly Form MyForm = new Form { ClientSize = new Size(400, 200) };
+		private readonly UserBar MyBar = new UserBar();
+		private readonly List<string> MyLog = new List<string>();
+
+		/// <summary>A 300x28 bar painted by its own styles: white, no border, black text.</summary>
+		public MessageBarTests()
+		{
+			MyBar.SetBounds(0, 0, 300, 28);
+			MyBar.VisualStyle = ControlVisualStyles.Default;
+			MyBar.BorderStyle.BorderType = BorderTypes.None;
+			MyBar.BackgroundStyle.PaintType = PaintTypes.Solid;
+			MyBar.BackgroundStyle.SolidColor = Color.White;
+			MyBar.TextStyle.ForeColor = Color.Black;
+			MyBar.ButtonClick += (s, e) => MyLog.Add(e.NLMessageBarButton.Text + " " + e.NLMessageBarButton.ButtonType);
+			MyForm.Controls.Add(MyBar);
+		}
+
+		public void Dispose()
+		{
+			MyForm.Dispose();
+		}
+
+		private void Show()
+		{
+			MyForm.Show();
+			Application.DoEvents();
+			Snap().Dispose();
+		}
+
+		private Bitmap Snap()
+		{
+			Bitmap bitmap = new Bitmap(MyBar.Width, MyBar.Height);
+			MyBar.DrawToBitmap(bitmap, new Rectangle(Point.Empty, MyBar.Size));
+			return bitmap;
+		}
+
+		private NLMessageBarButton AddButton(string text, NLMessageBarButtonTypes type, Color face)
+		{
+			NLMessageBarButton button = new NLMessageBarButton { Text = text, ButtonType = type };
+			button.BackgroundStyle.PaintType = PaintTypes.Solid;
+			button.BackgroundStyle.SolidColor = face;
+			MyBar.ButtonStyle.Buttons.Add(button);
+			return button;
+		}
+
+		private Color Face(NLMessageBarButton button)
+		{
+			using (Bitmap bitmap = Snap())
+				return bitmap.GetPixel(button.Bounds.X + 3, button.Bounds.Y + 3);
+		}
+
+		private static Point Center(Rectangle r)
+		{
+			return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
+		}
+
+		private static bool PumpUntil(Func<bool> condition)
+		{
+			DateTime end = DateTime.Now.AddSeconds(3);
+			while (!condition() && DateTime.Now < end)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(5);
+			}
+			return condition();
+		}
+
+		#endregion
+
+		#region Jobs
+
+		[Fact]
+		public void M1_TheBarShowsItsTextAndItsButtonsAlignedByButtonStyle()
+		{
+			MyBar.Text = "Pop-ups were blocked.";
+			NLMessageBarButton close = AddButton("", NLMessageBarButtonTypes.Close, Color.Red);
+			NLMessageBarButton more = AddButton("", NLMessageBarButtonTypes.DropDown, Color.Lime);
+			NLMessageBarButton allow = AddButton("Allow", NLMessageBarButtonTypes.Standard, Color.Cyan);
+			Show();
+
+			// Inside the 2 px margin, from the right edge inward, 1 px apart; Close and DropDown are square.
+			Assert.Equal(new Rectangle(274, 2, 24, 24), close.Bounds);
+			Assert.Equal(new Rectangle(249, 2, 24, 24), more.Bounds);
+			Assert.Equal(248, allow.Bounds.Right);
+			Assert.True(allow.Bounds.Width > 24);
+			using (Bitmap bitmap = Snap())
+			{
+				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(close.Bounds.X + 3, 5).ToArgb());
+				Assert.Equal(Color.Lime.ToArgb(), bitmap.GetPixel(more.Bounds.X + 3, 5).ToArgb());
+				Assert.Equal(Color.Cyan.ToArgb(), bitmap.GetPixel(allow.Bounds.X + 3, 5).ToArgb());
+				int dark = 0;
+				for (int x = 2; x < allow.Bounds.Left; x++)
+					for (int y = 2; y < 26; y++)
+						if (bitmap.GetPixel(x, y).GetBrightness() < 0.4f)
+							dark++;
+				Assert.True(dark > 30, "the text is painted left of the buttons");
+				Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(150, 1).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void M2_StandardReports_CloseHidesAndReports_DropDownOpensAndASecondPressCloses()
+		{
+			NLMessageBarButton close = AddButton("Close", NLMessageBarButtonTypes.Close, Color.Red);
+			NLMessageBarButton panelButton = AddButton("Panel", NLMessageBarButtonTypes.DropDown, Color.Lime);
+			NLMessageBarButton menuButton = AddButton("Menu", NLMessageBarButtonTypes.DropDown, Color.Lime);
+			NLMessageBarButton ok = AddButton("OK", NLMessageBarButtonTypes.Standard, Color.Cyan);
+			Panel panel = new Panel { Size = new Size(120, 80) };
+			panelButton.DropDownControl = panel;
+			ContextMenuStrip menu = new ContextMenuStrip();
+			menu.Items.Add("Entry");
+			menuButton.DropDownContextMenuStrip = menu;
+			Show();
+
+			MyBar.Down(Center(ok.Bounds));
+			MyBar.Up(Center(ok.Bounds));
+			Assert.Equal(new[] { "OK Standard" }, MyLog);
+
+			MyBar.Down(Center(panelButton.Bounds));
+			MyBar.Up(Center(panelButton.Bounds));
+			Assert.True(PumpUntil(() => panel.Visible));
+			Assert.Equal(MyBar.RectangleToScreen(panelButton.Bounds).Right, panel.RectangleToScreen(panel.ClientRectangle).Right);
+			Assert.Equal(ControlStates.Pressed, panelButton.MyControlState);
+			MyBar.Down(Center(panelButton.Bounds));
+			Assert.True(PumpUntil(() => !panel.Visible));
+
+			MyBar.Down(Center(menuButton.Bounds));
+			Assert.True(PumpUntil(() => menu.Visible));
+			MyBar.Down(Center(menuButton.Bounds));
+			Assert.True(PumpUntil(() => !menu.Visible));
+			Assert.Equal(new[] { "OK Standard" }, MyLog);
+
+			MyBar.Down(Center(close.Bounds));
+			Assert.False(MyBar.Visible);
+			Assert.Equal(new[] { "OK Standard", "Close Close" }, MyLog);
+			menu.Dispose();
+			panel.Dispose();
+		}
+
+		[Fact]
+		public void M3_ButtonsHaveHoverAndPressedLooksByTheirVisualStyle()
+		{
+			NLMessageBarButton standard = AddButton("A", NLMessageBarButtonTypes.Standard, Color.Lime);
+			standard.StateStyles.HoverStyle.BackgroundSolidColor = Color.Red;
+			standard.StateStyles.PressedStyle.BackgroundSolidColor = Color.Blue;
+			standard.Cursor = Cursors.Hand;
+			NLMessageBarButton office = AddButton("B", NLMessageBarButtonTypes.Standard, Color.Lime);
+			office.VisualStyle = EditorButtonVisualStyles.Office2007;
+			Show();
+
+			Assert.Equal(Color.Lime.ToArgb(), Face(standard).ToArgb());
+			MyBar.Move(Center(standard.Bounds));
+			Assert.Equal(Color.Red.ToArgb(), Face(standard).ToArgb());
+			Assert.Equal(Cursors.Hand, MyBar.Cursor);
+			MyBar.Down(Center(standard.Bounds));
+			Assert.Equal(Color.Blue.ToArgb(), Face(standard).ToArgb());
+			MyBar.Up(Center(standard.Bounds));
+			Assert.Equal(Color.Red.ToArgb(), Face(standard).ToArgb());
+
+			// Office 2007 takes the Office colours of each state, not the button's own.
+			Color normal = Face(office);
+			Assert.NotEqual(Color.Lime.ToArgb(), normal.ToArgb());
+			MyBar.Move(Center(office.Bounds));
+			Color hover = Face(office);
+			MyBar.Down(Center(office.Bounds));
+			Color pressed = Face(office);
+			Assert.Equal(3, new HashSet<int> { normal.ToArgb(), hover.ToArgb(), pressed.ToArgb() }.Count);
+			Assert.Equal(ControlStates.Normal, standard.MyControlState);
+
+			MyBar.Leave();
+			Assert.Equal(normal.ToArgb(), Face(office).ToArgb());
+			Assert.Equal(Cursors.Default, MyBar.Cursor);
+		}
+
+		[Fact]
+		public void M4_ButtonStyleRoundTripsThroughEveryStore_AndTheStyleManagerIncludesAndExcludesIt()
+		{
+			NLMessageBarButton button = new NLMessageBarButton { ButtonType = NLMessageBarButtonTypes.DropDown, VisualStyle = EditorButtonVisualStyles.Office2003, BorderColor = Color.Green, ForeColor = Color.Red };
+			button.StateStyles.HoverStyle.BackgroundSolidColor = Color.Blue;
+			string file = Path.GetTempFileName();
+			List<Func<NLMessageBarButton>> stores = new List<Func<NLMessageBarButton>>
+			{
+				() => { button.SaveStyle(file); NLMessageBarButton b = new NLMessageBarButton(); b.LoadStyle(file); return b; },
+				() => {
+					StringWriter text = new StringWriter();
+					using (XmlWriter writer = XmlWriter.Create(text)) button.SaveStyle(writer);
+					NLMessageBarButton b = new NLMessageBarButton(); b.LoadStyle(XmlReader.Create(new StringReader(text.ToString()))); return b; },
+				() => { StringWriter text = new StringWriter(); button.SaveStyle(text); NLMessageBarButton b = new NLMessageBarButton(); b.LoadStyle(new StringReader(text.ToString())); return b; },
+				() => { MemoryStream stream = new MemoryStream(); button.SaveStyle(stream); stream.Position = 0; NLMessageBarButton b = new NLMessageBarButton(); b.LoadStyle(stream); return b; },
+			};
+			foreach (Func<NLMessageBarButton> store in stores)
+			{
+				using (NLMessageBarButton loaded = store())
+				{
+					Assert.Equal(NLMessageBarButtonTypes.DropDown, loaded.ButtonType);
+					Assert.Equal(EditorButtonVisualStyles.Office2003, loaded.VisualStyle);
+					Assert.Equal(Color.Green.ToArgb(), loaded.BorderColor.ToArgb());
+					Assert.Equal(Color.Red.ToArgb(), loaded.ForeColor.ToArgb());
+					Assert.Equal(Color.Blue.ToArgb(), loaded.StateStyles.HoverStyle.BackgroundSolidColor.ToArgb());
+				}
+			}
+			File.Delete(file);
+
+			KStyleManager manager = new KStyleManager();
+			NLMessageBarButton other = new NLMessageBarButton();
+			button.StyleManager = manager;
+			other.StyleManager = manager;
+			Assert.Equal(new IStyleManager[] { button, other }, manager.ManagedClasses);
+			button.StyleManager = null;
+			Assert.Equal(new IStyleManager[] { other }, manager.ManagedClasses);
+			manager.Dispose();
+			Assert.Null(other.StyleManager);
+		}
+
+		private static readonly string[] Presets = { "Office2007ModernBlue", "Office2007ClassicBlue", "Office2007ModernSilver",
+			"Office2007ClassicSilver", "Office2007ModernBlack", "Office2007ClassicBlack", "Office2003", "CoolBlue", "SoftXP",
+			"BurningRed", "IceBlue", "LiveGreen" };
+
+		/// <summary>Chooses "Edit Buttons" and there clicks Add, then OK; returns the editor's title.</summary>
+		private static string AddOneButtonInTheEditor(ContextMenuStrip menu)
+		{
+			string title = null;
+			EventHandler idle = null;
+			idle = delegate
+			{
+				foreach (Form form in Application.OpenForms)
+				{
+					if (form.Modal)
+					{
+						Application.Idle -= idle;
+						title = form.Text;
+						FindButton(form, "Add").PerformClick();
+						FindButton(form, "OK").PerformClick();
+						return;
+					}
+				}
+			};
+			Application.Idle += idle;
+			typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(menu.Items["MnEditButtons"]) });
+			return title;
+		}
+
+		private static Button FindButton(Control parent, string text)
+		{
+			foreach (Control child in parent.Controls)
+			{
+				Button found = (child is Button && child.Text.Replace("&", "") == text) ? (Button)child : FindButton(child, text);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void M5_OnADesignSurface_EditButtonsAddsAButton_EachPresetApplies_AndRemovingTheBarDestroysItsButtons()
+		{
+			using (DesignSurface surface = new DesignSurface(typeof(Form)))
+			{
+				// Dropped as the toolbox does: sited, then its designer sets the defaults.
+				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				NLMessageBar bar = new NLMessageBar();
+				host.Container.Add(bar);
+				((IComponentInitializer)host.GetDesigner(bar)).InitializeNewComponent(new Hashtable { { "Parent", host.RootComponent } });
+				Assert.Same(host.RootComponent, bar.Parent);
+				Assert.Equal("None, None, None, None", bar.BorderStyle.BorderShape.ToString());
+
+				object designer = host.GetDesigner(bar);
+				Assert.IsType<Design.NLMessageBarDesigner>(designer);
+				ContextMenuStrip menu = ((QuickAccessMenuButton)designer.GetType().GetProperty("MyQAMButton", BindingFlags.NonPublic | BindingFlags.Instance)
+					.GetValue(designer, null)).MyQAMMenu;
+				Assert.Contains("NLMessageBarButton", AddOneButtonInTheEditor(menu));
+				Assert.Equal(1, bar.ButtonStyle.Buttons.Count);
+				NLMessageBarButton button = bar.ButtonStyle.Buttons[0];
+				Assert.Same(host.Container, button.Site.Container);
+				Assert.IsType<Design.NLMessageBarButtonDesigner>(host.GetDesigner(button));
+
+				ToolStripMenuItem style = (ToolStripMenuItem)menu.Items["MnStyle"];
+				ToolStripMenuItem office2007 = (ToolStripMenuItem)style.DropDownItems["MnOffice2007Style"];
+				foreach (string preset in Presets)
+				{
+					(preset.StartsWith("Office2007") ? office2007.DropDownItems : style.DropDownItems)["Mn" + preset + "Style"].PerformClick();
+					XmlDocument xml = new XmlDocument();
+					xml.LoadXml(Properties.Resources.ResourceManager.GetString("NLMessageBar_" + preset));
+					XmlElement values = (XmlElement)xml.DocumentElement.FirstChild;
+					Assert.Equal(preset + " " + values["VisualStyle"].InnerText, preset + " " + bar.VisualStyle);
+					if (values["Office2007Scheme"] != null)
+						Assert.Equal(values["Office2007Scheme"].InnerText, bar.Office2007Scheme.ToString());
+					if (values["BorderStyle"] != null)
+						Assert.Equal(values["BorderStyle"]["SolidColor"].InnerText, new ColorConverter().ConvertToInvariantString(bar.BorderStyle.SolidColor));
+				}
+
+				host.DestroyComponent(bar);
+				Assert.Null(button.Site);
+				Assert.Equal(0, bar.ButtonStyle.Buttons.Count);
+				Assert.Equal(1, host.Container.Components.Count);
+			}
+		}
+
+		#endregion
+
+		#region Rules
+
+		[Theory]
+		[InlineData(LeftRightAlignment.Right, RightToLeft.No, 238, 177)]
+		[InlineData(LeftRightAlignment.Left, RightToLeft.No, 2, 63)]
+		[InlineData(LeftRightAlignment.Right, RightToLeft.Yes, 2, 63)]
+		public void ButtonsArePlacedFromTheAlignedEdgeInward_ButtonSizeHighAndCentred(LeftRightAlignment alignment, RightToLeft rightToLeft, int firstX, int secondX)
+		{
+			MyBar.ButtonStyle.ButtonAlignment = alignment;
+			MyBar.ButtonStyle.ButtonSize = new Size(60, 20);
+			MyBar.RightToLeft = rightToLeft;
+			NLMessageBarButton first = AddButton("First", NLMessageBarButtonTypes.Standard, Color.Lime);
+			NLMessageBarButton second = AddButton("", NLMessageBarButtonTypes.Close, Color.Lime);
+			Show();
+
+			Assert.Equal(new Rectangle(firstX, 4, 60, 20), first.Bounds);
+			Assert.Equal(new Rectangle(secondX, 4, 60, 20), second.Bounds);
+		}
+
+		[Fact]
+		public void AButtonIsHitByItsRectangleForSystem_ByItsDrawnOutlineOtherwise_AndNeverWhenDisabledOrOfAnotherStyle()
+		{
+			MyBar.ButtonStyle.ButtonAlignment = LeftRightAlignment.Left;
+			MyBar.ButtonStyle.ButtonGap = 10;
+			NLMessageBarButton system = AddButton("S", NLMessageBarButtonTypes.Standard, Color.Lime);
+			system.VisualStyle = EditorButtonVisualStyles.System;
+			NLMessageBarButton rounded = AddButton("R", NLMessageBarButtonTypes.Standard, Color.Lime);
+			rounded.BorderType = BorderTypes.RoundedRectangle;
+			NLMessageBarButton other = AddButton("K", NLMessageBarButtonTypes.Standard, Color.Lime);
+			other.VisualStyle = EditorButtonVisualStyles.KWF;
+			NLMessageBarButton disabled = AddButton("D", NLMessageBarButtonTypes.Standard, Color.Lime);
+			disabled.Enabled = false;
+			Show();
+
+			Func<NLMessageBarButton, Point, ControlStates> hover = (button, point) => { MyBar.Move(point); return button.MyControlState; };
+			Assert.Equal(ControlStates.Hover, hover(system, system.Bounds.Location));
+			Assert.Equal(ControlStates.Normal, hover(rounded, rounded.Bounds.Location));
+			Assert.Equal(ControlStates.Hover, hover(rounded, Center(rounded.Bounds)));
+			Assert.Equal(ControlStates.Normal, hover(other, Center(other.Bounds)));
+			Assert.Equal(ControlStates.Disabled, hover(disabled, Center(disabled.Bounds)));
+			MyBar.Down(Center(disabled.Bounds));
+			MyBar.Down(Center(other.Bounds));
+			Assert.Empty(MyLog);
+		}
+
+		#endregion
+	}
+}
