@@ -28,6 +28,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Example
 			AddAlert();
 			AddMessageBar();
 			AddBreadCrumb();
+			AddTreeView();
 		}
 
 		/// <summary>Adds a tab for one control family and returns its page.</summary>
