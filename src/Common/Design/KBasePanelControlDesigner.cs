@@ -1,9 +1,9 @@
 /*
- * KBasePanelControlDesigner: the designer base of the library's panel controls (NLTreeView). Like
- * KBaseParentControlDesigner it gives its subclasses MyQAMButton, the quick-access menu opened by
- * the button drawn on the selected control or by the "Quick Access Menu" verb; in addition the
- * menu fills its Style submenu with the presets for which the subclass's GetItemStyleXML returns
- * XML, and applies the chosen one to the control as one undoable step.
+ * KBasePanelControlDesigner: the designer base of the library's panel controls (NLTreeView). It is
+ * KBaseParentControlDesigner, with MyQAMButton, the quick-access menu opened by the button drawn on
+ * the selected control or by the "Quick Access Menu" verb; in addition the menu fills its Style
+ * submenu with the presets for which the subclass's GetItemStyleXML returns XML, and applies the
+ * chosen one to the control as one undoable step.
  */
 using System;
 using System.Collections;
@@ -18,49 +18,16 @@ namespace Draterio.Windows.Forms.v1.Common.Design
 	/// <summary>
 	/// The designer of a panel control, with a quick-access menu whose Style presets come from GetItemStyleXML.
 	/// </summary>
-	public class KBasePanelControlDesigner : ParentControlDesigner
+	public class KBasePanelControlDesigner : KBaseParentControlDesigner
 	{
-		#region Fields
-
-		private QuickAccessMenuButton PQAMButton;
-		private DesignerVerbCollection PVerbs;
-
-		#endregion
-
-		#region Properties
-
-		/// <summary>
-		/// The quick-access menu of the control and the button that opens it. Created by Initialize.
-		/// </summary>
-		protected QuickAccessMenuButton MyQAMButton
-		{
-			get { return this.PQAMButton; }
-		}
-
-		/// <summary>
-		/// The verbs of the designer: "Quick Access Menu", which opens the menu at the mouse.
-		/// </summary>
-		public override DesignerVerbCollection Verbs
-		{
-			get
-			{
-				if (this.PVerbs == null)
-				{
-					this.PVerbs = KDesignerSupport.CreateVerbs(this.PQAMButton);
-				}
-				return this.PVerbs;
-			}
-		}
-
-		#endregion
-
 		#region Initialization
 
-		public override void Initialize(IComponent component)
+		/// <summary>
+		/// The menu offers and applies the presets for which GetItemStyleXML returns XML.
+		/// </summary>
+		internal override QuickAccessMenuButton CreateQAMButton(IComponent component)
 		{
-			base.Initialize(component);
-			// The menu offers and applies the presets for which GetItemStyleXML returns XML.
-			this.PQAMButton = new QuickAccessMenuButton(component, new StylePresetSource(this.GetItemStyleXML));
+			return new QuickAccessMenuButton(component, new StylePresetSource(this.GetItemStyleXML));
 		}
 
 		/// <summary>
@@ -72,78 +39,6 @@ namespace Draterio.Windows.Forms.v1.Common.Design
 		protected virtual string GetItemStyleXML(string itemName)
 		{
 			return string.Empty;
-		}
-
-		/// <summary>
-		/// Sets the defaults of a control just created from the toolbox. Where the design
-		/// environment has no implementation of the base method (Mono), the control still gets the
-		/// defaults the base would give: its site name as Text and the parent passed in defaultValues.
-		/// </summary>
-		public override void InitializeNewComponent(IDictionary defaultValues)
-		{
-			try
-			{
-				base.InitializeNewComponent(defaultValues);
-			}
-			catch (NotImplementedException)
-			{
-				KDesignerSupport.InitializeNewControl(this, defaultValues);
-			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && this.PQAMButton != null)
-			{
-				this.PQAMButton.Dispose();
-				this.PQAMButton = null;
-			}
-			base.Dispose(disposing);
-		}
-
-		#endregion
-
-		#region Quick access button
-
-		protected override void OnPaintAdornments(PaintEventArgs pe)
-		{
-			base.OnPaintAdornments(pe);
-			if (this.PQAMButton != null)
-			{
-				this.PQAMButton.Paint(pe.Graphics);
-			}
-		}
-
-		/// <summary>
-		/// True over the button (point in screen coordinates), so that a design environment that
-		/// hands mouse input to the designer's glyphs lets the click through to the control, where
-		/// WndProc opens the menu.
-		/// </summary>
-		protected override bool GetHitTest(Point point)
-		{
-			if (KDesignerSupport.HitTestScreenPoint(this.PQAMButton, this.Control, point))
-			{
-				return true;
-			}
-			return base.GetHitTest(point);
-		}
-
-		protected override void WndProc(ref Message m)
-		{
-			if (KDesignerSupport.HandleButtonMessage(this.PQAMButton, ref m))
-			{
-				return;
-			}
-			base.WndProc(ref m);
-		}
-
-		protected override void OnSetCursor()
-		{
-			if (KDesignerSupport.SetButtonCursor(this.PQAMButton, this.Control))
-			{
-				return;
-			}
-			base.OnSetCursor();
 		}
 
 		#endregion

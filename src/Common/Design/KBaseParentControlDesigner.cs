@@ -59,8 +59,16 @@ namespace Draterio.Windows.Forms.v1.Common.Design
 		public override void Initialize(IComponent component)
 		{
 			base.Initialize(component);
-			// The subclasses fill the Style submenu and apply the presets themselves.
-			this.PQAMButton = new QuickAccessMenuButton(component, null);
+			this.PQAMButton = CreateQAMButton(component);
+		}
+
+		/// <summary>
+		/// The quick-access menu of the component. Here the subclasses fill the Style submenu and
+		/// apply the presets themselves.
+		/// </summary>
+		internal virtual QuickAccessMenuButton CreateQAMButton(IComponent component)
+		{
+			return new QuickAccessMenuButton(component, null);
 		}
 
 		/// <summary>
