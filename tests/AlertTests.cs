@@ -14,6 +14,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Draterio.Windows.Forms.v1.Common;
 using Xunit;
+using static Draterio.Windows.Forms.v1.NavigationLib.Tests.TestSupport;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 {
@@ -59,27 +60,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			return new Point(area.Right - (column + 1) * size.Width, area.Bottom - (row + 1) * size.Height);
 		}
 
-		private static bool PumpUntil(Func<bool> condition, int milliseconds = 3000)
-		{
-			DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-			while (!condition() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(5);
-			}
-			return condition();
-		}
-
 		private static void Pump(int milliseconds)
 		{
 			PumpUntil(() => false, milliseconds);
-		}
-
-		private static Bitmap Snap(Control control)
-		{
-			Bitmap bitmap = new Bitmap(control.Width, control.Height);
-			control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
-			return bitmap;
 		}
 
 		private static bool HasColor(Bitmap bitmap, Rectangle area, Color color)
@@ -113,11 +96,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		{
 			typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(MouseEventArgs) }, null)
 				.Invoke(item.AlertHostControl, new object[] { new MouseEventArgs(buttons, 1, point.X, point.Y, 0) });
-		}
-
-		private static Point Center(Rectangle rectangle)
-		{
-			return new Point(rectangle.X + rectangle.Width / 2, rectangle.Y + rectangle.Height / 2);
 		}
 
 		private NLAlertButton AddButton(string text, NLAlertButtonTypes type)
@@ -176,7 +154,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			MyAlert.Show(item);
 			Application.DoEvents();
 
-			using (Bitmap bitmap = Snap(item.AlertHostControl))
+			using (Bitmap bitmap = Draw(item.AlertHostControl))
 			{
 				Color title = bitmap.GetPixel(150, 6), body = bitmap.GetPixel(150, 90);
 				Assert.Equal(255, title.A);
@@ -318,7 +296,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 
 			MyAlert.Items.Remove(first);
 			first.AlertHostControl.Refresh();
-			using (Snap(first.AlertHostControl)) { }
+			using (Draw(first.AlertHostControl)) { }
 			MyAlert.Show(second);
 			Application.DoEvents();
 
@@ -339,7 +317,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			NLAlertItem item = Add("Item");
 			MyAlert.Show(item);
 			Application.DoEvents();
-			using (Bitmap bitmap = Snap(item.AlertHostControl))
+			using (Bitmap bitmap = Draw(item.AlertHostControl))
 				Assert.True(Has(bitmap, close.Bounds, Dark), "close mark");
 
 			Mouse(item, "OnMouseDown", Center(info.Bounds), MouseButtons.Left);
@@ -365,7 +343,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			NLAlertItem item = Add("Item");
 			MyAlert.Show(item);
 			Application.DoEvents();
-			using (Bitmap bitmap = Snap(item.AlertHostControl))
+			using (Bitmap bitmap = Draw(item.AlertHostControl))
 				Assert.True(Has(bitmap, panelButton.Bounds, Dark), "drop-down arrow");
 
 			Mouse(item, "OnMouseDown", Center(panelButton.Bounds), MouseButtons.Left);
@@ -401,7 +379,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			NLAlertItem item = Add("Item");
 			MyAlert.Show(item);
 			Application.DoEvents();
-			Func<Color> face = () => { using (Bitmap b = Snap(item.AlertHostControl)) return b.GetPixel(button.Bounds.X + 3, button.Bounds.Y + 3); };
+			Func<Color> face = () => { using (Bitmap b = Draw(item.AlertHostControl)) return b.GetPixel(button.Bounds.X + 3, button.Bounds.Y + 3); };
 
 			Assert.Equal(Color.Lime.ToArgb(), face().ToArgb());
 			Mouse(item, "OnMouseMove", Center(button.Bounds));
@@ -426,11 +404,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			MyAlert.Show(second);
 			Application.DoEvents();
 			Rectangle description = new Rectangle(0, 30, 256, 60);
-			Assert.False(HasColor(Snap(first.AlertHostControl), description, Color.Red));
+			Assert.False(HasColor(Draw(first.AlertHostControl), description, Color.Red));
 
 			Mouse(first, "OnMouseMove", new Point(100, 60));
 			Assert.Equal(MyAlert.AlertStyle.ContentCursor, first.AlertHostControl.Cursor);
-			Assert.True(HasColor(Snap(first.AlertHostControl), description, Color.Red));
+			Assert.True(HasColor(Draw(first.AlertHostControl), description, Color.Red));
 			Mouse(first, "OnMouseClick", new Point(100, 10), MouseButtons.Left);
 			Mouse(first, "OnMouseClick", new Point(100, 60), MouseButtons.Right);
 			Assert.Same(second, MyAlert.ActiveItem);
@@ -445,15 +423,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		public void AlertStyleChangesRepaintAnOpenAlert()
 		{
 			NLAlertItem item = Add("Styled");
-			Bitmap image = new Bitmap(16, 16);
-			using (Graphics g = Graphics.FromImage(image))
-				g.Clear(Color.Magenta);
-			item.ForegroundImage.Image = image;
+			item.ForegroundImage.Image = Square(Color.Magenta);
 			MyAlert.Show(item);
 			Application.DoEvents();
 			Control host = item.AlertHostControl;
 			Rectangle bottom = new Rectangle(0, 70, 40, 24);
-			Assert.False(HasColor(Snap(host), bottom, Color.Magenta));
+			Assert.False(HasColor(Draw(host), bottom, Color.Magenta));
 			int invalidated = 0;
 			host.Invalidated += (s, e) => invalidated++;
 
@@ -463,9 +438,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			MyAlert.AlertStyle.DescriptionTextStyle.ForeColor = Color.Blue;
 			MyAlert.AlertStyle.ForegroundImageStyle.ImageAlign = ContentAlignment.BottomLeft;
 			Assert.True(invalidated >= 5);
-			using (Bitmap bitmap = Snap(host))
+			using (Bitmap bitmap = Draw(host))
 			{
-				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(250, 90).ToArgb());
+				AssertColor(Color.Red, bitmap, 250, 90);
 				Assert.NotEqual(Color.Red.ToArgb(), bitmap.GetPixel(250, 10).ToArgb());
 				Assert.True(HasColor(bitmap, new Rectangle(0, 30, 256, 60), Color.Blue));
 				Assert.True(HasColor(bitmap, bottom, Color.Magenta));
@@ -475,8 +450,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			MyAlert.AlertStyle.Size = new Size(300, 120);
 			Application.DoEvents();
 			Assert.Equal(new Size(300, 120), host.Size);
-			using (Bitmap bitmap = Snap(host))
-				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(250, 10).ToArgb());
+			using (Bitmap bitmap = Draw(host))
+				AssertColor(Color.Red, bitmap, 250, 10);
 		}
 
 		// J11
@@ -555,11 +530,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				// The button's quick-access menu, opened by its designer verb, lists the presets.
 				Design.NLAlertButtonDesigner designer = (Design.NLAlertButtonDesigner)host.GetDesigner(button);
 				Assert.Equal("Quick Access Menu...", designer.Verbs[0].Text);
-				Common.Design.QuickAccessMenuButton menu = (Common.Design.QuickAccessMenuButton)typeof(Common.Design.BaseEditorButtonDesigner)
-					.GetProperty("MyQAMButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(designer, null);
-				menu.ShowMenu(Point.Empty);
-				menu.MyQAMMenu.Close();
-				ToolStripMenuItem style = (ToolStripMenuItem)menu.MyQAMMenu.Items["MnStyle"];
+				ToolStripMenuItem style = (ToolStripMenuItem)QuickAccessMenu(host, button, true).Items["MnStyle"];
 				List<ToolStripItem> presets = new List<ToolStripItem>();
 				foreach (ToolStripItem item in ((ToolStripMenuItem)style.DropDownItems["MnOffice2007Style"]).DropDownItems)
 					presets.Add(item);
@@ -637,7 +608,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			NLAlertItem item = Add("Item");
 			MyAlert.Show(item);
 			Application.DoEvents();
-			using (Snap(item.AlertHostControl)) { }
+			using (Draw(item.AlertHostControl)) { }
 
 			Mouse(item, "OnMouseDown", new Point(button.Bounds.Left - 3, button.Bounds.Top + 5), MouseButtons.Left);
 			Mouse(item, "OnMouseDown", Center(button.Bounds), MouseButtons.Left);

@@ -9,8 +9,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using Draterio.Windows.Forms.v1.Common;
-using Draterio.Windows.Forms.v1.Common.Design;
 using Xunit;
+using static Draterio.Windows.Forms.v1.NavigationLib.Tests.TestSupport;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 {
@@ -46,37 +46,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			return bar;
 		}
 
-		private static Form Show(Control control)
-		{
-			Form form = new Form();
-			form.BackColor = Color.White;
-			form.ClientSize = new Size(450, 100);
-			form.Controls.Add(control);
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
-
-		private static Bitmap Draw(Control control)
-		{
-			Bitmap bitmap = new Bitmap(control.Width, control.Height);
-			control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
-			return bitmap;
-		}
-
-		private static Bitmap Square(Color color)
-		{
-			Bitmap bitmap = new Bitmap(16, 16);
-			using (Graphics g = Graphics.FromImage(bitmap))
-				g.Clear(color);
-			return bitmap;
-		}
-
-		private static void AssertColor(Color expected, Bitmap bitmap, int x, int y)
-		{
-			Assert.Equal(expected.ToArgb(), bitmap.GetPixel(x, y).ToArgb());
-		}
-
 		private static Point Text(NLBreadCrumbItem item) { return new Point(item.Bounds.Left + 4, 12); }
 		private static Point Arrow(NLBreadCrumbItem item) { return new Point(item.Bounds.Right - 6, 12); }
 
@@ -98,7 +67,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			NLBreadCrumbItem computer, c, windows;
 			UserCrumb bar = Crumb(out computer, out c, out windows);
 			windows.Image.Image = Square(Color.Red);
-			using (Form form = Show(bar))
+			using (Form form = Show(bar, 450, 100))
 			{
 				bar.SelectedItem = windows;
 				Assert.Equal("Root/Computer/C:/Windows", Names(bar.VisiblePathItems));
@@ -122,7 +91,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		{
 			NLBreadCrumbItem computer, c, windows;
 			UserCrumb bar = Crumb(out computer, out c, out windows);
-			using (Form form = Show(bar))
+			using (Form form = Show(bar, 450, 100))
 			{
 				bar.SelectedItem = windows;
 				bar.ClickAt(Text(computer));
@@ -137,7 +106,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			NLBreadCrumbItem computer, c, windows;
 			UserCrumb bar = Crumb(out computer, out c, out windows);
 			bar.ItemStyle.ArrowColor = Color.Blue;
-			using (Form form = Show(bar))
+			using (Form form = Show(bar, 450, 100))
 			{
 				bar.SelectedItem = windows;
 				Point arrow = Arrow(c);
@@ -167,7 +136,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			NLBreadCrumbItem computer, c, windows;
 			UserCrumb bar = Crumb(out computer, out c, out windows);
 			bar.Width = 130;
-			using (Form form = Show(bar))
+			using (Form form = Show(bar, 450, 100))
 			{
 				bar.SelectedItem = windows;
 				Assert.Equal("Root/Computer", Names(bar.HiddenPathItems));
@@ -198,7 +167,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			states.PressedStyle.BackgroundSolidColor = Color.Orange;
 			states.HighlightStyle.BackgroundPaintType = PaintTypes.Solid;
 			states.HighlightStyle.BackgroundSolidColor = Color.Pink;
-			using (Form form = Show(bar))
+			using (Form form = Show(bar, 450, 100))
 			{
 				bar.SelectedItem = windows;
 				Point inside = new Point(computer.Bounds.Left + 2, 3);
@@ -249,7 +218,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			bool veto = true;
 			bar.SelectedItemChanging += delegate(object sender, NLBreadCrumbCancelEventArgs e) { events.Add("changing " + e.Item.Text); e.Cancel = veto; };
 			bar.SelectedItemChanged += delegate(object sender, NLBreadCrumbEventArgs e) { events.Add("changed " + e.Item.Text + " " + bar.SelectedItem.Text); };
-			using (Form form = Show(bar))
+			using (Form form = Show(bar, 450, 100))
 			{
 				bar.SelectedItem = windows;
 				Assert.Same(bar.RootItem, bar.SelectedItem);
@@ -268,7 +237,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			UserCrumb bar = Crumb(out computer, out c, out windows);
 			List<string> changed = new List<string>();
 			bar.SelectedItemChanged += delegate(object sender, NLBreadCrumbEventArgs e) { changed.Add(e.Item.Text); };
-			using (Form form = Show(bar))
+			using (Form form = Show(bar, 450, 100))
 			{
 				bar.SelectedItem = windows;
 				int left = c.Bounds.Left;
@@ -390,33 +359,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			public bool ShowToolWindow(Guid toolWindow) { return false; }
 		}
 
-		private static NLBreadCrumb Drop(IDesignerHost host)
-		{
-			NLBreadCrumb bar = new NLBreadCrumb();
-			host.Container.Add(bar);
-			((IComponentInitializer)host.GetDesigner(bar)).InitializeNewComponent(new Hashtable { { "Parent", host.RootComponent } });
-			return bar;
-		}
-
-		private static ContextMenuStrip Menu(IDesignerHost host, IComponent component)
-		{
-			QuickAccessMenuButton button = (QuickAccessMenuButton)typeof(KBaseControlDesigner)
-				.GetProperty("MyQAMButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host.GetDesigner(component), null);
-			button.ShowMenu(Point.Empty);
-			button.MyQAMMenu.Close();
-			return button.MyQAMMenu;
-		}
-
 		private static void EditItems(IDesignerHost host, NLBreadCrumb bar)
 		{
-			ToolStripItem item = Menu(host, bar).Items["MnEditItems"];
-			typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-				.Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
-		}
-
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+			Choose(QuickAccessMenu(host, bar, true), "MnEditItems");
 		}
 
 		/// <summary>Presses a button of the dialog; a confirmation box that opens is answered Yes.</summary>
@@ -465,7 +410,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			using (DesignSurface surface = new DesignSurface(services, typeof(Form)))
 			{
 				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
-				NLBreadCrumb bar = Drop(host);
+				NLBreadCrumb bar = Drop(host, new NLBreadCrumb(), host.RootComponent);
 				Assert.Same(host.RootComponent, bar.Parent);
 				Assert.Equal("Root", bar.RootItem.Text);
 				Assert.Equal(7, bar.BorderStyle.EdgeRadius);
@@ -522,8 +467,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			using (DesignSurface surface = new DesignSurface(typeof(Form)))
 			{
 				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
-				NLBreadCrumb bar = Drop(host);
-				ToolStripMenuItem style = (ToolStripMenuItem)Menu(host, bar).Items["MnStyle"];
+				NLBreadCrumb bar = Drop(host, new NLBreadCrumb(), host.RootComponent);
+				ToolStripMenuItem style = (ToolStripMenuItem)QuickAccessMenu(host, bar, true).Items["MnStyle"];
 				List<string> applied = new List<string>();
 				foreach (ToolStripItem item in ((ToolStripMenuItem)style.DropDownItems["MnOffice2007Style"]).DropDownItems)
 				{

@@ -1,13 +1,12 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using System.Reflection;
 using System.Windows.Forms;
 using Draterio.Windows.Forms.v1.Common;
 using Draterio.Windows.Forms.v1.Common.Design;
 using Xunit;
+using static Draterio.Windows.Forms.v1.NavigationLib.Tests.TestSupport;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 {
@@ -17,9 +16,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		/// <summary>Sites a geo container on the surface's form as a toolbox drop does, and logs transactions and changes.</summary>
 		private static NLGeoContainer Drop(IDesignerHost host, List<string> log)
 		{
-			NLGeoContainer geo = new NLGeoContainer();
-			host.Container.Add(geo);
-			((IComponentInitializer)host.GetDesigner(geo)).InitializeNewComponent(new Hashtable { { "Parent", host.RootComponent } });
+			NLGeoContainer geo = TestSupport.Drop(host, new NLGeoContainer(), host.RootComponent);
 			host.TransactionOpened += delegate { log.Add("open"); };
 			host.TransactionClosed += delegate(object sender, DesignerTransactionCloseEventArgs e) { log.Add(e.TransactionCommitted ? "commit" : "cancel"); };
 			IComponentChangeService changes = (IComponentChangeService)host.GetService(typeof(IComponentChangeService));
@@ -36,9 +33,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
 				List<string> log = new List<string>();
 				NLGeoContainer geo = Drop(host, log);
-				object designer = host.GetDesigner(geo);
-				QuickAccessMenuButton button = (QuickAccessMenuButton)designer.GetType().GetProperty("MyQAMButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(designer, null);
-				ToolStripMenuItem style = (ToolStripMenuItem)button.MyQAMMenu.Items["MnStyle"];
+				ToolStripMenuItem style = (ToolStripMenuItem)QuickAccessMenu(host, geo).Items["MnStyle"];
 				Assert.Equal("MnStyle", style.Name);
 				ToolStripMenuItem office2007 = (ToolStripMenuItem)style.DropDownItems["MnOffice2007Style"];
 				Assert.NotNull(office2007.DropDownItems["MnOffice2007ModernBlackStyle"]);
@@ -64,41 +59,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
 				List<string> log = new List<string>();
 				NLGeoContainer geo = Drop(host, log);
-				EventHandler idle = null;
-				idle = delegate
-				{
-					foreach (Form form in Application.OpenForms)
-					{
-						if (form.Modal)
-						{
-							Application.Idle -= idle;
-							Click(form, "Add");
-							Click(form, "OK");
-							return;
-						}
-					}
-				};
-				Application.Idle += idle;
-				EditorServiceContext.EditValue((ComponentDesigner)host.GetDesigner(geo), geo, "GeoItems");
+				AddOneInTheEditor(() => EditorServiceContext.EditValue((ComponentDesigner)host.GetDesigner(geo), geo, "GeoItems"));
 				Assert.Equal(1, geo.GeoItems.Count);
 				Assert.Contains("changed", log);
 				Assert.True(log.IndexOf("changing") < log.IndexOf("changed"));
 			}
-		}
-
-		private static bool Click(Control parent, string text)
-		{
-			foreach (Control child in parent.Controls)
-			{
-				if (child is Button && child.Text.Replace("&", "") == text)
-				{
-					((Button)child).PerformClick();
-					return true;
-				}
-				if (Click(child, text))
-					return true;
-			}
-			return false;
 		}
 	}
 }

@@ -4,18 +4,16 @@
  * alignment and the hit-testing by the button's visual style.
  */
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Draterio.Windows.Forms.v1.Common;
-using Draterio.Windows.Forms.v1.Common.Design;
 using Xunit;
+using static Draterio.Windows.Forms.v1.NavigationLib.Tests.TestSupport;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 {
@@ -58,14 +56,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		{
 			MyForm.Show();
 			Application.DoEvents();
-			Snap().Dispose();
-		}
-
-		private Bitmap Snap()
-		{
-			Bitmap bitmap = new Bitmap(MyBar.Width, MyBar.Height);
-			MyBar.DrawToBitmap(bitmap, new Rectangle(Point.Empty, MyBar.Size));
-			return bitmap;
+			Draw(MyBar).Dispose();
 		}
 
 		private NLMessageBarButton AddButton(string text, NLMessageBarButtonTypes type, Color face)
@@ -79,24 +70,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 
 		private Color Face(NLMessageBarButton button)
 		{
-			using (Bitmap bitmap = Snap())
+			using (Bitmap bitmap = Draw(MyBar))
 				return bitmap.GetPixel(button.Bounds.X + 3, button.Bounds.Y + 3);
-		}
-
-		private static Point Center(Rectangle r)
-		{
-			return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
-		}
-
-		private static bool PumpUntil(Func<bool> condition)
-		{
-			DateTime end = DateTime.Now.AddSeconds(3);
-			while (!condition() && DateTime.Now < end)
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(5);
-			}
-			return condition();
 		}
 
 		#endregion
@@ -117,18 +92,18 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Equal(new Rectangle(249, 2, 24, 24), more.Bounds);
 			Assert.Equal(248, allow.Bounds.Right);
 			Assert.True(allow.Bounds.Width > 24);
-			using (Bitmap bitmap = Snap())
+			using (Bitmap bitmap = Draw(MyBar))
 			{
-				Assert.Equal(Color.Red.ToArgb(), bitmap.GetPixel(close.Bounds.X + 3, 5).ToArgb());
-				Assert.Equal(Color.Lime.ToArgb(), bitmap.GetPixel(more.Bounds.X + 3, 5).ToArgb());
-				Assert.Equal(Color.Cyan.ToArgb(), bitmap.GetPixel(allow.Bounds.X + 3, 5).ToArgb());
+				AssertColor(Color.Red, bitmap, close.Bounds.X + 3, 5);
+				AssertColor(Color.Lime, bitmap, more.Bounds.X + 3, 5);
+				AssertColor(Color.Cyan, bitmap, allow.Bounds.X + 3, 5);
 				int dark = 0;
 				for (int x = 2; x < allow.Bounds.Left; x++)
 					for (int y = 2; y < 26; y++)
 						if (bitmap.GetPixel(x, y).GetBrightness() < 0.4f)
 							dark++;
 				Assert.True(dark > 30, "the text is painted left of the buttons");
-				Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(150, 1).ToArgb());
+				AssertColor(Color.White, bitmap, 150, 1);
 			}
 		}
 
@@ -246,46 +221,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Null(other.StyleManager);
 		}
 
-		private static readonly string[] Presets = { "Office2007ModernBlue", "Office2007ClassicBlue", "Office2007ModernSilver",
-			"Office2007ClassicSilver", "Office2007ModernBlack", "Office2007ClassicBlack", "Office2003", "CoolBlue", "SoftXP",
-			"BurningRed", "IceBlue", "LiveGreen" };
-
-		/// <summary>Chooses "Edit Buttons" and there clicks Add, then OK; returns the editor's title.</summary>
-		private static string AddOneButtonInTheEditor(ContextMenuStrip menu)
-		{
-			string title = null;
-			EventHandler idle = null;
-			idle = delegate
-			{
-				foreach (Form form in Application.OpenForms)
-				{
-					if (form.Modal)
-					{
-						Application.Idle -= idle;
-						title = form.Text;
-						FindButton(form, "Add").PerformClick();
-						FindButton(form, "OK").PerformClick();
-						return;
-					}
-				}
-			};
-			Application.Idle += idle;
-			typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-				.Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(menu.Items["MnEditButtons"]) });
-			return title;
-		}
-
-		private static Button FindButton(Control parent, string text)
-		{
-			foreach (Control child in parent.Controls)
-			{
-				Button found = (child is Button && child.Text.Replace("&", "") == text) ? (Button)child : FindButton(child, text);
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
-
 		[Fact]
 		public void M5_OnADesignSurface_EditButtonsAddsAButton_EachPresetApplies_AndRemovingTheBarDestroysItsButtons()
 		{
@@ -293,17 +228,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			{
 				// Dropped as the toolbox does: sited, then its designer sets the defaults.
 				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
-				NLMessageBar bar = new NLMessageBar();
-				host.Container.Add(bar);
-				((IComponentInitializer)host.GetDesigner(bar)).InitializeNewComponent(new Hashtable { { "Parent", host.RootComponent } });
+				NLMessageBar bar = Drop(host, new NLMessageBar(), host.RootComponent);
 				Assert.Same(host.RootComponent, bar.Parent);
 				Assert.Equal("None, None, None, None", bar.BorderStyle.BorderShape.ToString());
 
-				object designer = host.GetDesigner(bar);
-				Assert.IsType<Design.NLMessageBarDesigner>(designer);
-				ContextMenuStrip menu = ((QuickAccessMenuButton)designer.GetType().GetProperty("MyQAMButton", BindingFlags.NonPublic | BindingFlags.Instance)
-					.GetValue(designer, null)).MyQAMMenu;
-				Assert.Contains("NLMessageBarButton", AddOneButtonInTheEditor(menu));
+				Assert.IsType<Design.NLMessageBarDesigner>(host.GetDesigner(bar));
+				ContextMenuStrip menu = QuickAccessMenu(host, bar);
+				Assert.Contains("NLMessageBarButton", AddOneInTheEditor(menu, "MnEditButtons"));
 				Assert.Equal(1, bar.ButtonStyle.Buttons.Count);
 				NLMessageBarButton button = bar.ButtonStyle.Buttons[0];
 				Assert.Same(host.Container, button.Site.Container);

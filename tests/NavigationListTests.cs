@@ -13,6 +13,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Draterio.Windows.Forms.v1.Common;
 using Xunit;
+using static Draterio.Windows.Forms.v1.NavigationLib.Tests.TestSupport;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 {
@@ -67,23 +68,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			public void Commit(object collection, params object[] items) { SetItems(collection, items); }
 		}
 
-		private static Point Center(Rectangle r)
-		{
-			return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
-		}
-
 		private static Color Pixel(Control control, Point p)
 		{
-			using (Bitmap shot = new Bitmap(control.Width, control.Height))
-			{
-				control.DrawToBitmap(shot, new Rectangle(Point.Empty, control.Size));
+			using (Bitmap shot = Draw(control))
 				return shot.GetPixel(p.X, p.Y);
-			}
-		}
-
-		private static object Field(object owner, string name)
-		{
-			return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 		}
 
 		private static void Call(object owner, string method, params object[] args)
@@ -328,7 +316,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			list.Click(Center(list.NavigationModeCaption.CollapseButtonRect));
 			Assert.Equal(list.NavigationModeCollapsedWidth, list.Width);
 			list.Click(Center(screen.Bounds));
-			ItemsCollapsedContainer drop = (ItemsCollapsedContainer)Field(screen, "PItemsCollapContainer");
+			ItemsCollapsedContainer drop = Field<ItemsCollapsedContainer>(screen, "PItemsCollapContainer");
 			Assert.NotNull(drop.Parent);
 			Assert.Equal(4, drop.ItemsList.Count);
 			Assert.Null(drop.ItemsList[1].Item);
@@ -375,7 +363,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			// Chevron menu: Show fewer / Show more, the overflow groups, Add or Remove Group.
 			list.Width = 60;
 			NavigationBottomPanel panel = list.NavigationModeBottomPanel;
-			ContextMenuStrip menu = (ContextMenuStrip)Field(panel, "PContextMenuStrip");
+			ContextMenuStrip menu = Field<ContextMenuStrip>(panel, "PContextMenuStrip");
 			list.Click(Center(panel.CustomButtonRect));
 			menu.Items[1].PerformClick();
 			Assert.Equal(3, list.NavigationModeDisplayedGroupCount);
@@ -461,7 +449,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				Assert.Same(g1, selection.PrimarySelection);
 				Assert.Equal(1, list.SelectedIndexGroup);
 				list.Down(Center(g1.CaptionRectangle), MouseButtons.Right);
-				ContextMenuStrip menu = (ContextMenuStrip)Field(list, "PContextMenuStrip");
+				ContextMenuStrip menu = Field<ContextMenuStrip>(list, "PContextMenuStrip");
 				Assert.Equal("Add ButtonItem", menu.Items[0].Text);
 				menu.Items[0].PerformClick();
 				NLNavigationListBaseItem item = g1.Items[0];

@@ -1,15 +1,13 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Draterio.Windows.Forms.v1.Common;
-using Draterio.Windows.Forms.v1.Common.Design;
 using Xunit;
+using static Draterio.Windows.Forms.v1.NavigationLib.Tests.TestSupport;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 {
@@ -32,29 +30,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			public void Move(Point p) { OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0)); }
 			public void ClickAt(Point p) { Move(p); OnClick(EventArgs.Empty); }
 			public void DoubleClickAt(Point p) { Move(p); OnDoubleClick(EventArgs.Empty); }
-		}
-
-		private static Form Show(Control control)
-		{
-			Form form = new Form();
-			form.BackColor = Color.White;
-			form.ClientSize = new Size(400, 400);
-			form.Controls.Add(control);
-			form.Show();
-			Application.DoEvents();
-			return form;
-		}
-
-		private static Bitmap Draw(Control control)
-		{
-			Bitmap bitmap = new Bitmap(control.Width, control.Height);
-			control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
-			return bitmap;
-		}
-
-		private static void AssertColor(Color expected, Bitmap bitmap, int x, int y)
-		{
-			Assert.Equal(expected.ToArgb(), bitmap.GetPixel(x, y).ToArgb());
 		}
 
 		/// <summary>A 300x80 navigator painted by its own styles: white ground, red 16x16 signs, a blue 4 px line.</summary>
@@ -101,72 +76,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 
 		#region Design-time helpers
 
-		private static readonly string[] Presets = { "Office2007ModernBlue", "Office2007ClassicBlue", "Office2007ModernSilver",
-			"Office2007ClassicSilver", "Office2007ModernBlack", "Office2007ClassicBlack", "Office2003", "CoolBlue", "SoftXP",
-			"BurningRed", "IceBlue", "LiveGreen" };
-
-		/// <summary>
-		/// Drops a control on the surface's form as the toolbox does: the host sites it, its designer is
-		/// created, then InitializeNewComponent sets the defaults. The caller creates the control with new,
-		/// inside the library's assembly like every control of these tests, so the licence check lets it
-		/// through (the toolbox would create it by reflection, from outside).
-		/// </summary>
-		private static T Drop<T>(IDesignerHost host, T control, IComponent parent) where T : Control
-		{
-			host.Container.Add(control);
-			((IComponentInitializer)host.GetDesigner(control)).InitializeNewComponent(new Hashtable { { "Parent", parent } });
-			return control;
-		}
-
-		private static ContextMenuStrip QuickAccessMenu(IDesignerHost host, IComponent component)
-		{
-			object designer = host.GetDesigner(component);
-			PropertyInfo button = designer.GetType().GetProperty("MyQAMButton", BindingFlags.NonPublic | BindingFlags.Instance);
-			return ((QuickAccessMenuButton)button.GetValue(designer, null)).MyQAMMenu;
-		}
-
-		/// <summary>Chooses a top-level menu command, as a click on it raises ItemClicked.</summary>
-		private static void Choose(ContextMenuStrip menu, string name)
-		{
-			MethodInfo onItemClicked = typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.NonPublic | BindingFlags.Instance);
-			onItemClicked.Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(menu.Items[name]) });
-		}
-
-		/// <summary>Chooses a command that opens a collection editor, and there clicks Add, then OK.</summary>
-		private static string AddOneInTheEditor(ContextMenuStrip menu, string name)
-		{
-			string title = null;
-			EventHandler idle = null;
-			idle = delegate
-			{
-				foreach (Form form in Application.OpenForms)
-				{
-					if (form.Modal)
-					{
-						Application.Idle -= idle;
-						title = form.Text;
-						FindButton(form, "Add").PerformClick();
-						FindButton(form, "OK").PerformClick();
-						return;
-					}
-				}
-			};
-			Application.Idle += idle;
-			Choose(menu, name);
-			return title;
-		}
-
-		private static Button FindButton(Control parent, string text)
-		{
-			foreach (Control child in parent.Controls)
-			{
-				Button found = (child is Button && child.Text.Replace("&", "") == text) ? (Button)child : FindButton(child, text);
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
-
 		/// <summary>
 		/// Clicks each of the 12 presets in the Style submenu (the Office 2007 ones in its submenu) and checks
 		/// that the control then holds every plain value the preset's XML sets on it.
@@ -204,7 +113,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		public void S1_StepsSitInEqualCellsOnTheLine_ByOrientation_AndRightToLeftMirrors()
 		{
 			UserNavigator nav = Navigator(3);
-			using (Form form = Show(nav))
+			using (Form form = Show(nav, 400, 400))
 			using (Bitmap bitmap = Draw(nav))
 			{
 				// Cells of 100: signs centred at 50, 150 and 250, the line between them, ground elsewhere.
@@ -238,7 +147,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		{
 			UserNavigator nav = Navigator(2);
 			nav.ItemStyle.TextStyle.TextAlign = ContentAlignment.MiddleCenter;
-			using (Form form = Show(nav))
+			using (Form form = Show(nav, 400, 400))
 			{
 				Rectangle above = new Rectangle(0, 0, 150, 30), below = new Rectangle(0, 50, 150, 30);
 				using (Bitmap after = Draw(nav))
@@ -256,10 +165,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				nav.BackgroundStyle.SolidColor = Color.Khaki;
 				nav.BorderStyle.BorderType = BorderTypes.RoundedRectangle;
 				nav.BorderStyle.EdgeRadius = 20;
-				Bitmap green = new Bitmap(8, 8);
-				using (Graphics g = Graphics.FromImage(green))
-					g.Clear(Color.Lime);
-				nav.BackgroundImage = green;
+				nav.BackgroundImage = Square(Color.Lime, 8);
 				using (Bitmap image = Draw(nav))
 				{
 					AssertColor(Color.Lime, image, 150, 75);
@@ -274,7 +180,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			UserNavigator nav = Navigator(3);
 			nav.ItemStyle.StateStyles.HoverStyle.SignBackgroundSolidColor = Color.Lime;
 			nav.ItemStyle.StateStyles.PressedStyle.SignBackgroundSolidColor = Color.Yellow;
-			using (Form form = Show(nav))
+			using (Form form = Show(nav, 400, 400))
 			{
 				Draw(nav).Dispose();
 				Point second = Centre(nav.Items[1]);
@@ -302,7 +208,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		{
 			UserNavigator nav = Navigator(3);
 			nav.ItemStyle.StateStyles.SelectedStyle.SignBackgroundSolidColor = Color.Lime;
-			using (Form form = Show(nav))
+			using (Form form = Show(nav, 400, 400))
 			{
 				nav.SelectedIndex = 2;
 				Assert.Same(nav.Items[2], nav.SelectedItem);
@@ -333,7 +239,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			{
 				seen.Add("changed " + e.Item.Text + " at " + nav.SelectedIndex);
 			};
-			using (Form form = Show(nav))
+			using (Form form = Show(nav, 400, 400))
 			{
 				Draw(nav).Dispose();
 				nav.Move(Centre(nav.Items[1]));
@@ -352,7 +258,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			int clicks = 0, doubleClicks = 0;
 			nav.Click += delegate { clicks++; };
 			nav.DoubleClick += delegate { doubleClicks++; };
-			using (Form form = Show(nav))
+			using (Form form = Show(nav, 400, 400))
 			{
 				Draw(nav).Dispose();
 				nav.ClickAt(new Point(1, 1));
@@ -429,7 +335,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		public void AnItemRepaintsTheNavigatorWhileItBelongsToIt()
 		{
 			UserNavigator nav = Navigator(1);
-			using (Form form = Show(nav))
+			using (Form form = Show(nav, 400, 400))
 			{
 				NLStepNavigatorItem item = nav.Items[0];
 				int invalidated = 0;
@@ -468,7 +374,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			child.BackColor = Color.Transparent;
 			child.SetBounds(40, 40, 60, 20);
 			geo.Controls.Add(child);
-			using (Form form = Show(geo))
+			using (Form form = Show(geo, 400, 400))
 			{
 				using (Bitmap plain = Draw(geo))
 				{
@@ -480,10 +386,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				using (Bitmap seen = Draw(child))
 					AssertColor(Color.Yellow, seen, 55, 2);
 
-				Bitmap red = new Bitmap(8, 8);
-				using (Graphics g = Graphics.FromImage(red))
-					g.Clear(Color.Red);
-				geo.BackgroundImage = red;
+				geo.BackgroundImage = Square(Color.Red, 8);
 				using (Bitmap image = Draw(geo))
 				{
 					AssertColor(Color.Red, image, 100, 50);
@@ -521,7 +424,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			corner.Alignment = ContentAlignment.TopLeft;
 			corner.PaintStyle.PaintType = PaintTypes.SolidColor;
 			corner.PaintStyle.SolidColor = Color.Green;
-			using (Form form = Show(geo))
+			using (Form form = Show(geo, 400, 400))
 			{
 				int invalidated = 0;
 				geo.Invalidated += delegate { invalidated++; };
@@ -558,7 +461,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			int clicks = 0;
 			geo.Click += delegate { clicks++; };
 			geo.DoubleClick += delegate { clicks++; };
-			using (Form form = Show(geo))
+			using (Form form = Show(geo, 400, 400))
 			{
 				Draw(geo).Dispose();
 				geo.Enter();

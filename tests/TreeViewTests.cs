@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
@@ -8,9 +7,9 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using Draterio.Windows.Forms.v1.Common;
-using Draterio.Windows.Forms.v1.Common.Design;
 using Draterio.Windows.Forms.v1.NavigationLib.Design;
 using Xunit;
+using static Draterio.Windows.Forms.v1.NavigationLib.Tests.TestSupport;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 {
@@ -248,9 +247,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			b.Expand();
 			Assert.False(b.Expanded);
 
-			Bitmap closed = new Bitmap(16, 16), open = new Bitmap(16, 16);
-			using (Graphics g = Graphics.FromImage(closed)) g.Clear(Color.Blue);
-			using (Graphics g = Graphics.FromImage(open)) g.Clear(Color.Red);
+			Bitmap closed = Square(Color.Blue), open = Square(Color.Red);
 			a.Image = closed;
 			a.ExpandedImage = open;
 			Assert.Equal(256, Count(Render(tree.Inner), Visible(tree, a.PImageBounds), Color.Blue));
@@ -424,8 +421,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			ImageList images = new ImageList(), signs = new ImageList();
 			foreach (Color color in new[] { Color.Blue, Color.Red })
 			{
-				Bitmap bitmap = new Bitmap(16, 16);
-				using (Graphics g = Graphics.FromImage(bitmap)) g.Clear(color);
+				Bitmap bitmap = Square(color);
 				images.Images.Add(color.Name, bitmap);
 				signs.Images.Add(color.Name, (Bitmap)bitmap.Clone());
 			}
@@ -663,33 +659,28 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			using (DesignSurface surface = new DesignSurface(typeof(Form)))
 			{
 				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
-				NLTreeView tree = new NLTreeView();
-				host.Container.Add(tree);
-				((IComponentInitializer)host.GetDesigner(tree)).InitializeNewComponent(new Hashtable { { "Parent", host.RootComponent } });
+				NLTreeView tree = Drop(host, new NLTreeView(), host.RootComponent);
 				Assert.Equal(Color.SteelBlue, tree.NodeStyle.CheckBoxStyle.ForeColor);
 				Assert.Equal(4, tree.NodeStyle.SelectionStyle.SelectedStyle.BorderStyle.EdgeRadius);
 				tree.Nodes.Add("Old");
 
 				int changes = 0;
 				((IComponentChangeService)host.GetService(typeof(IComponentChangeService))).ComponentChanged += (s, e) => changes++;
-				object designer = host.GetDesigner(tree);
-				ContextMenuStrip menu = ((QuickAccessMenuButton)designer.GetType().GetProperty("MyQAMButton", Hidden).GetValue(designer, null)).MyQAMMenu;
-				MethodInfo itemClicked = typeof(ToolStrip).GetMethod("OnItemClicked", Hidden);
+				ContextMenuStrip menu = QuickAccessMenu(host, tree);
 
 				// Add a root and a child, move the child left and up, remove it (answering Yes), OK.
 				string[] steps = { "BtnAddRootNode", "BtnAddChildNode", "BtnMoveLeft", "BtnMovePrevious", "BtnRemoveNode", "Yes", "BtnOk" };
-				RunDialog(steps, () => itemClicked.Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(menu.Items["MnEditNodes"]) }));
+				RunDialog(steps, () => Choose(menu, "MnEditNodes"));
 				Assert.Equal("Old NLTreeNode", Texts(tree.Nodes));
 				Assert.Equal(1, changes);
 
-				RunDialog(new[] { "BtnAddRootNode", "BtnCancel" }, () => itemClicked.Invoke(menu, new object[] { new ToolStripItemClickedEventArgs(menu.Items["MnEditNodes"]) }));
+				RunDialog(new[] { "BtnAddRootNode", "BtnCancel" }, () => Choose(menu, "MnEditNodes"));
 				Assert.Equal(2, tree.Nodes.Count);
 				Assert.Equal(1, changes);
 
 				ToolStripMenuItem style = (ToolStripMenuItem)menu.Items["MnStyle"];
 				ToolStripMenuItem office2007 = (ToolStripMenuItem)style.DropDownItems["MnOffice2007Style"];
-				foreach (string preset in new[] { "Office2007ModernBlue", "Office2007ClassicBlue", "Office2007ModernSilver", "Office2007ClassicSilver",
-					"Office2007ModernBlack", "Office2007ClassicBlack", "Office2003", "CoolBlue", "SoftXP", "BurningRed", "IceBlue", "LiveGreen" })
+				foreach (string preset in Presets)
 				{
 					(preset.StartsWith("Office2007") ? office2007.DropDownItems : style.DropDownItems)["Mn" + preset + "Style"].PerformClick();
 					XmlDocument xml = new XmlDocument();
@@ -736,17 +727,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Application.Idle += idle;
 			open();
 			Assert.Equal(steps.Length, step);
-		}
-
-		private static Button FindButton(Control parent, string text)
-		{
-			foreach (Control child in parent.Controls)
-			{
-				Button found = (child is Button && child.Text.Replace("&", "") == text) ? (Button)child : FindButton(child, text);
-				if (found != null)
-					return found;
-			}
-			return null;
 		}
 
 		#endregion

@@ -11,8 +11,8 @@ using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
 using Draterio.Windows.Forms.v1.Common;
-using Draterio.Windows.Forms.v1.Common.Design;
 using Xunit;
+using static Draterio.Windows.Forms.v1.NavigationLib.Tests.TestSupport;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 {
@@ -74,13 +74,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 					shown = page;
 				}
 			return shown;
-		}
-
-		private static Bitmap Snap(Control control)
-		{
-			Bitmap bitmap = new Bitmap(control.Width, control.Height);
-			control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
-			return bitmap;
 		}
 
 		private static bool SameArea(Bitmap a, Bitmap b, Rectangle area)
@@ -281,15 +274,15 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				string text = page.Text, description = page.DescriptionText;
 				page.Text = page.DescriptionText = "";
 				Application.DoEvents();
-				using (Bitmap empty = Snap(MyWizard))
+				using (Bitmap empty = Draw(MyWizard))
 				{
 					page.Text = text;
 					Application.DoEvents();
-					using (Bitmap titled = Snap(MyWizard))
+					using (Bitmap titled = Draw(MyWizard))
 					{
 						page.DescriptionText = "Some description";
 						Application.DoEvents();
-						using (Bitmap described = Snap(MyWizard))
+						using (Bitmap described = Draw(MyWizard))
 						{
 							Rectangle header = new Rectangle(page.Left, 0, page.Width, 60);
 							Assert.False(SameArea(empty, titled, header));
@@ -329,12 +322,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				royal = reference.GetPixel(480, 40);
 			}
 			Assert.NotEqual(royal, silver);
-			using (Bitmap shot = Snap(MyWizard))
+			using (Bitmap shot = Draw(MyWizard))
 			{
 				Assert.Equal(silver, shot.GetPixel(480, 40));
-				Assert.Equal(Color.Lime.ToArgb(), shot.GetPixel(250, 80).ToArgb());
-				Assert.Equal(Color.Lime.ToArgb(), shot.GetPixel(250, 310).ToArgb());
-				Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(5, 340).ToArgb());
+				AssertColor(Color.Lime, shot, 250, 80);
+				AssertColor(Color.Lime, shot, 250, 310);
+				AssertColor(Color.Red, shot, 5, 340);
 			}
 		}
 
@@ -351,9 +344,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Equal(100, MyNext.Left);
 			Assert.Equal(185, MyBack.Left);
 			Assert.Equal(15, MyPages[0].Left);
-			using (Bitmap shot = Snap(MyWizard))
+			using (Bitmap shot = Draw(MyWizard))
 			{
-				Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(MyWizard.Width - 10, 100).ToArgb());
+				AssertColor(Color.Red, shot, MyWizard.Width - 10, 100);
 				Assert.NotEqual(Color.Red.ToArgb(), shot.GetPixel(10, 100).ToArgb());
 			}
 
@@ -401,23 +394,23 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				Assert.Equal(new Rectangle(410, 323, 75, 23), ((Control)wizard.CancelButton).Bounds);
 				Assert.Equal("&Next >", ((Control)wizard.NextFinishButton).Text);
 
-				ContextMenuStrip menu = Menu(host, wizard);
+				ContextMenuStrip menu = QuickAccessMenu(host, wizard, true);
 				Click(((ToolStripMenuItem)menu.Items["MnAddPage"]).DropDownItems["MnAddPageAfterCurrent"]);
 				NLWizardBasePage added = wizard.Pages[1];
 				Assert.Equal(4, wizard.Pages.Count);
 				Assert.Same(added, wizard.ActivePage);
 				Assert.Equal(added.Name, added.Text);
 
-				ToolStripItemCollection switchTo = ((ToolStripMenuItem)Menu(host, wizard).Items["MnSwitchTo"]).DropDownItems;
+				ToolStripItemCollection switchTo = ((ToolStripMenuItem)QuickAccessMenu(host, wizard, true).Items["MnSwitchTo"]).DropDownItems;
 				Assert.Equal(4, switchTo.Count);
 				Click(switchTo[3]);
 				Assert.Same(wizard.Pages[3], wizard.ActivePage);
 
 				NLWizardBasePage second = wizard.Pages[2];
-				Click(((ToolStripMenuItem)Menu(host, second).Items["MnMoveTo"]).DropDownItems["MnMoveToPrevious"]);
+				Click(((ToolStripMenuItem)QuickAccessMenu(host, second, true).Items["MnMoveTo"]).DropDownItems["MnMoveToPrevious"]);
 				Assert.Same(second, wizard.Pages[1]);
 				Assert.Same(second, wizard.ActivePage);
-				Click(Menu(host, second).Items["MnRemovePage"]);
+				Click(QuickAccessMenu(host, second, true).Items["MnRemovePage"]);
 				Assert.Equal(3, wizard.Pages.Count);
 				Assert.Null(second.Site);
 				Assert.Same(wizard.Pages[0], wizard.ActivePage);
@@ -440,7 +433,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			{
 				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
 				NLWizard wizard = Drop(host);
-				ToolStripMenuItem style = (ToolStripMenuItem)Menu(host, wizard).Items["MnStyle"];
+				ToolStripMenuItem style = (ToolStripMenuItem)QuickAccessMenu(host, wizard, true).Items["MnStyle"];
 				ToolStripItemCollection office2007 = ((ToolStripMenuItem)style.DropDownItems["MnOffice2007Style"]).DropDownItems;
 				List<string> applied = new List<string>();
 				foreach (ToolStripItem item in office2007)
@@ -471,28 +464,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		{
 			Form root = (Form)host.RootComponent;
 			root.ClientSize = new Size(500, 360);
-			NLWizard wizard = new NLWizard();
-			host.Container.Add(wizard);
-			((IComponentInitializer)host.GetDesigner(wizard)).InitializeNewComponent(new Hashtable { { "Parent", root } });
-			return wizard;
-		}
-
-		/// <summary>The quick-access menu of a component's designer, opened as the user opens it.</summary>
-		private static ContextMenuStrip Menu(IDesignerHost host, IComponent component)
-		{
-			QuickAccessMenuButton button = (QuickAccessMenuButton)typeof(KBaseParentControlDesigner)
-				.GetProperty("MyQAMButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(host.GetDesigner(component), null);
-			button.ShowMenu(Point.Empty);
-			button.MyQAMMenu.Close();
-			return button.MyQAMMenu;
+			return TestSupport.Drop(host, new NLWizard(), root);
 		}
 
 		/// <summary>A click on a menu item: its own Click, or the menu's ItemClicked for a top-level item.</summary>
 		private static void Click(ToolStripItem item)
 		{
 			if (item.Owner is ContextMenuStrip)
-				typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-					.Invoke(item.Owner, new object[] { new ToolStripItemClickedEventArgs(item) });
+				Choose(item);
 			else
 				item.PerformClick();
 		}
