@@ -261,7 +261,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     {
                         MyShadowDropDown.Show(location.X+PShadowOffset.X,location.Y+PShadowOffset.Y);
                     }
-                    MyRealDropDown.Show(location);
+                    // The BottomToTop / RightToLeft slides start at the bottom / right edge set above
+                    MyRealDropDown.Show((MyTempControlLocation!=Point.Empty)?MyTempControlLocation:location);
                     if((PAnimationType==DropDownAnimationType.OnOpening)||(PAnimationType==DropDownAnimationType.OnOpeningAndClosing))
                     {
                         if((PAnimationEffect!=DropDownAnimationEffect.None)&&(MyTimer!=null))

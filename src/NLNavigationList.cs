@@ -1038,6 +1038,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				}
 			}
 
+			//The bottom panel first: an open group shown there as an icon paints its client area, under its items
+			if(this.NavigationListType == NavigationListTypes.NavigationBar && this.PNavigationBottomPanel != null)
+				this.PNavigationBottomPanel.OnPaint(g);
             if (PSelectedIndexGroup >= 0 && PGroups.Count > PSelectedIndexGroup)
                 selectedGroup = PGroups[PSelectedIndexGroup];
 			//Paint selected group items
@@ -1065,9 +1068,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				this.PNavigationCollapsedScreen.OnPaint(g);
 			if(this.NavigationListType == NavigationListTypes.NavigationBar)
 			{
-				if(this.PNavigationBottomPanel != null)
-					this.PNavigationBottomPanel.OnPaint(g);
-				
 				if(this.PNavigationSplitter != null)
 					this.PNavigationSplitter.OnPaint(g);
 				

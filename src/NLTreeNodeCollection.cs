@@ -73,6 +73,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// </summary>
         public void Clear()
         {
+            foreach (NLTreeNode Node in InnerList)
+                Node.PCollection = null;
             InnerList.Clear();
             Update();
         }

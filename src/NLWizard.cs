@@ -419,9 +419,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			set
 			{
 				this.PNextText = value;
-				// Only relabels the button while a non-finish page is active; otherwise the new
-				// text is applied the next time ActivatePage shows a page that is not last.
-				if ((this.PActivePage != null) && !(this.PActivePage is NLWizardFinishPage) && this.PNextFinishButton is Control)
+				// Only relabels the button while it reads Next by ActivatePage's rule (a page before
+				// the last, not a finish page); otherwise ActivatePage applies the text later.
+				if ((this.PActivePage != null) && (this.ActivePageIndex < (PPages.Count - 1)) && !(this.PActivePage is NLWizardFinishPage) && this.PNextFinishButton is Control)
 				{ (this.PNextFinishButton as Control).Text = this.PNextText; }
 			}
 		}
@@ -436,8 +436,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			set
 			{
 				this.PFinishText = value;
-				// The Finish label is pushed to the button now only while a finish page is active.
-				if ((this.PActivePage != null) && this.PActivePage is NLWizardFinishPage && this.PNextFinishButton is Control)
+				// The Finish label is pushed to the button now only while the last page is active,
+				// where ActivatePage gives the button the Finish label.
+				if ((this.PActivePage != null) && (this.ActivePageIndex == (PPages.Count - 1)) && this.PNextFinishButton is Control)
 				{ (this.PNextFinishButton as Control).Text = this.PFinishText; }
 			}
 		}
@@ -776,11 +777,16 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		}
 
 		/// <summary>
-		/// Mirrors the three navigation buttons horizontally whenever the reading direction flips.
+		/// Mirrors the three navigation buttons horizontally whenever the reading direction flips;
+		/// not between BeginInit and EndInit, where designer code gives them their saved, already
+		/// mirrored places.
 		/// </summary>
 		protected override void OnRightToLeftChanged(System.EventArgs e)
 		{
 			base.OnRightToLeftChanged(e);
+
+			if (this.Initializing)
+			{ return; }
 
 			if (this.PCancelButton != null)
 			{ ChangeControlRightToLeft((Control)this.PCancelButton); }

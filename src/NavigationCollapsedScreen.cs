@@ -132,7 +132,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                             return;
                         // The panel leaves the list for the drop-down; the close handler gives it back.
                         PDroppedItemHost = LSelectedGroup.ItemsContainer;
-                        LSelectedGroup.ItemsContainer.Size = new Size(200, OwnerListBar.SelectedGroupHeight);
+                        LSelectedGroup.ItemsContainer.Bounds = new Rectangle(0, 0, 200, OwnerListBar.SelectedGroupHeight);
+                        // The collapsed list hid the panel (its client area is empty): the drop-down shows it, from its top
+                        LSelectedGroup.ItemsContainer.Visible = true;
                         PDropDownContainerOpened = true;
                         PDropDownContainer.ShowDropDown((Control)LSelectedGroup.ItemsContainer, GetDropDownLocation(),255);
                     }

@@ -209,6 +209,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			MyAlert.Show(item);
 			ToolStripDropDown dropDown = (ToolStripDropDown)host.TopLevelControl;
 			Rectangle final = new Rectangle(CellOf(0, 0, new Size(256, 96)), new Size(256, 96));
+			// The slides towards the top and the left start at the cell's bottom and right edges.
+			Assert.True(animation != AlertAnimationTypes.BottomToTop || dropDown.Top > final.Bottom - 20);
+			Assert.True(animation != AlertAnimationTypes.RightToLeft || dropDown.Left > final.Right - 20);
 
 			switch (animation)
 			{

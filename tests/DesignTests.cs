@@ -33,7 +33,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
 				List<string> log = new List<string>();
 				NLGeoContainer geo = Drop(host, log);
-				ToolStripMenuItem style = (ToolStripMenuItem)QuickAccessMenu(host, geo).Items["MnStyle"];
+				ToolStripMenuItem style = (ToolStripMenuItem)QuickAccessMenu(host, geo, true).Items["MnStyle"];
 				Assert.Equal("MnStyle", style.Name);
 				ToolStripMenuItem office2007 = (ToolStripMenuItem)style.DropDownItems["MnOffice2007Style"];
 				Assert.NotNull(office2007.DropDownItems["MnOffice2007ModernBlackStyle"]);

@@ -123,6 +123,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Equal(4, list.SelectedIndexGroup);
 			Assert.Equal("G4", list.NavigationModeCaption.Caption);
 			Assert.Same(g[4].Items[1], g[4].GetItemAt(Center(g[4].Items[1].Bounds)));
+			// Its items are drawn over its client area.
+			list.VisualStyle = ControlVisualStyles.Standard;
+			list.ItemStyle.ButtonItemStyle.BackgroundStyle.PaintType = PaintTypes.OneColor;
+			list.ItemStyle.ButtonItemStyle.BackgroundStyle.SolidColor = Color.Lime;
+			Assert.Equal(Color.Lime.ToArgb(), Pixel(list, new Point(190, g[4].Items[1].Bounds.Top + 4)).ToArgb());
 		}
 
 		[Fact]
@@ -330,6 +335,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			list.SelectedIndexGroup = 1;
 			list.Click(Center(screen.Bounds));
 			Assert.NotSame(list, g[1].ItemsContainer.Parent);
+			Assert.True(g[1].ItemsContainer.Visible);
+			Assert.Equal(Point.Empty, g[1].ItemsContainer.Location);
 			screen.CloseDropDown();
 			Application.DoEvents();
 			Assert.Same(list, g[1].ItemsContainer.Parent);

@@ -393,6 +393,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Rectangle view = new Rectangle(inner.HorizontalValue, inner.VerticalValue, inner.ContainerRectangle.Width, inner.ContainerRectangle.Height);
 			Assert.True(view.Top <= last.PBoundsNode.Top && last.PBoundsNode.Bottom <= view.Bottom);
 			Assert.Same(last, inner.GetNodeAt(At(tree, last.PLabelBounds)));
+			// A node cut by the top or the bottom edge scrolls fully into view too.
+			NLTreeNode first = parent.Nodes[0], middle = parent.Nodes[20];
+			inner.VerticalValue = first.PBoundsNode.Top + 2;
+			first.EnsureVisible();
+			Assert.Equal(first.PBoundsNode.Top, inner.VerticalValue);
+			inner.VerticalValue = middle.PBoundsNode.Top + 2 - inner.ContainerRectangle.Height;
+			middle.EnsureVisible();
+			Assert.Equal(middle.PBoundsNode.Bottom - inner.ContainerRectangle.Height, inner.VerticalValue);
 
 			VScrollBar bar = null;
 			foreach (Control child in inner.Controls)

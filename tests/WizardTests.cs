@@ -260,6 +260,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 
 			MyWizard.ChangeToPage(MyPages[3]);
 			Assert.Equal("Complete", MyNext.Text);
+
+			// Without the finish page an interior page is the last one, and its button reads Finish.
+			MyWizard.Pages.Remove(MyPages[3]);
+			MyWizard.NextText = "Onward";
+			Assert.Equal("Complete", MyNext.Text);
+			MyWizard.FinishText = "End";
+			Assert.Equal("End", MyNext.Text);
 		}
 
 		// W6
@@ -353,6 +360,31 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			MyForm.Width += 100;
 			Application.DoEvents();
 			Assert.Equal(15, MyCancel.Left);
+		}
+
+		/// <summary>
+		/// The designer's code for a right-to-left wizard: the buttons at their saved, already mirrored
+		/// places, then RightToLeft and the size, between BeginInit and EndInit.
+		/// </summary>
+		[Fact]
+		public void RightToLeftLoadedFromDesignerCodeKeepsTheSavedButtonPlaces()
+		{
+			MyWizard = new NLWizard();
+			MyWizard.BeginInit();
+			MyWizard.SuspendLayout();
+			MyCancel = new Button { Anchor = AnchorStyles.Bottom | AnchorStyles.Left, Bounds = new Rectangle(15, 323, 75, 23) };
+			MyWizard.Controls.Add(MyCancel);
+			MyWizard.CancelButton = MyCancel;
+			MyWizard.RightToLeft = RightToLeft.Yes;
+			MyWizard.Size = new Size(500, 360);
+			MyForm.Controls.Add(MyWizard);
+			MyForm.RightToLeft = RightToLeft.Yes;
+			MyWizard.EndInit();
+			MyWizard.ResumeLayout(false);
+			MyForm.Show();
+			Application.DoEvents();
+
+			Assert.Equal(new Rectangle(15, 323, 75, 23), MyCancel.Bounds);
 		}
 
 		private void ExteriorBannerRed()

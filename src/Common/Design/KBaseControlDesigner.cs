@@ -184,10 +184,9 @@ namespace Draterio.Windows.Forms.v1.Common.Design
 			{
 				return false;
 			}
-			if (m.Msg == WM_LBUTTONDOWN)
-			{
-				button.OnMouseDown(MyPoint);
-			}
+			// A click soon after another one (the click that selected the control) may come as a
+			// double click: it opens the menu too.
+			button.OnMouseDown(MyPoint);
 			return true;
 		}
 
