@@ -114,15 +114,16 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			}
 		}
 
-		private static RelationItemsRectangles Layout(TextImageRelation relation, RightToLeft rightToLeft)
+		private static RelationItemsRectangles Layout(TextImageRelation relation, RightToLeft rightToLeft,
+			ContentAlignment textAlign = ContentAlignment.MiddleLeft, ContentAlignment imageAlign = ContentAlignment.MiddleLeft)
 		{
 			TextStyle style = new TextStyle();
 			style.TextImageRelation = relation;
-			style.TextAlign = ContentAlignment.MiddleLeft;
+			style.TextAlign = textAlign;
 			using (Bitmap bitmap = new Bitmap(1, 1))
 			using (Graphics graphics = Graphics.FromImage(bitmap))
 			{
-				return style.CalculateTextImageItemRectangle(graphics, "Text", new Size(16, 16), new Rectangle(0, 0, 200, 60), rightToLeft, ContentAlignment.MiddleLeft);
+				return style.CalculateTextImageItemRectangle(graphics, "Text", new Size(16, 16), new Rectangle(0, 0, 200, 60), rightToLeft, imageAlign);
 			}
 		}
 
@@ -143,6 +144,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Equal(new Rectangle(0, 0, 200, 60), overlay.TextRectangle);
 			Assert.Equal(0, overlay.ImageRectangle.Left);
 			Assert.Equal(22, overlay.ImageRectangle.Top);
+
+			// an image not at its outer edge moves with the text, as one block placed by the text alignment
+			RelationItemsRectangles right = Layout(TextImageRelation.ImageBeforeText, RightToLeft.No, ContentAlignment.BottomRight, ContentAlignment.TopCenter);
+			Assert.Equal(200, right.TextRectangle.Right);
+			Assert.True(right.ImageRectangle.Right <= right.TextRectangle.Left && right.ImageRectangle.Left > 100);
+			Assert.Equal(0, right.ImageRectangle.Top);
 
 			RelationItemsRectangles mirrored = Layout(TextImageRelation.ImageBeforeText, RightToLeft.Yes);
 			Assert.Equal(200 - before.ImageRectangle.Right, mirrored.ImageRectangle.Left);
