@@ -13,16 +13,39 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			return path;
 		}
 
+		private class SavedKeyContext : LicenseContext
+		{
+			public override string GetSavedLicenseKey(Type type, Assembly resourceAssembly)
+			{
+				return type.FullName + " is a licensed component.";
+			}
+		}
+
 		[Fact]
-		public void BuiltLibraryRefusesAControlCreatedFromAnotherAssembly()
+		public void BuiltLibraryRefusesAControlCreatedFromAnotherAssemblyWhateverLicenceFileOrKey()
 		{
 			string dll = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(ThisFile()),
 				"..", "src", "bin", "Release", "net48", "Draterio.Windows.Forms.v1.NavigationLib.dll"));
 			Assembly library = Assembly.LoadFrom(dll);
 			Assert.NotSame(typeof(LicenceTests).Assembly, library);
-			Type geo = library.GetType("Draterio.Windows.Forms.v1.NavigationLib.NLGeoContainer", true);
-			var e = Assert.Throws<TargetInvocationException>(() => Activator.CreateInstance(geo));
-			Assert.IsType<LicenseException>(e.InnerException);
+			Type step = library.GetType("Draterio.Windows.Forms.v1.NavigationLib.NLStepNavigator", true);
+			// The licence file that the framework's licence-file provider would accept.
+			string lic = Path.Combine(Path.GetDirectoryName(dll), step.FullName + ".lic");
+			File.WriteAllText(lic, step.FullName + " is a licensed component.");
+			LicenseContext context = LicenseManager.CurrentContext;
+			try
+			{
+				var e = Assert.Throws<TargetInvocationException>(() => Activator.CreateInstance(step));
+				Assert.IsType<LicenseException>(e.InnerException);
+				LicenseManager.CurrentContext = new SavedKeyContext();
+				e = Assert.Throws<TargetInvocationException>(() => Activator.CreateInstance(step));
+				Assert.IsType<LicenseException>(e.InnerException);
+			}
+			finally
+			{
+				LicenseManager.CurrentContext = context;
+				File.Delete(lic);
+			}
 		}
 	}
 }

@@ -1,9 +1,9 @@
 /*
- * The licence providers named in the controls' [LicenseProvider] attributes. They are the .NET
- * licence-file provider: a control is licensed only when a valid key is found (saved in the
- * application's licence context, or in the control's licence file beside its assembly).
- * No key is shipped, so without one the check refuses and LicenseManager.Validate throws a
- * LicenseException. CheckLicense is what the controls call from their constructors.
+ * The licence providers named in the controls' [LicenseProvider] attributes. No key exists for this
+ * library, so they grant no licence at all: GetLicense returns none for every type, instance, context
+ * and key (no licence file or saved key unlocks it), and LicenseManager.Validate throws a
+ * LicenseException whenever the check runs. CheckLicense is what the controls call from their
+ * constructors.
  */
 using System;
 using System.ComponentModel;
@@ -13,9 +13,17 @@ namespace Draterio.Windows.Forms.v1.Common
 	/// <summary>
 	/// The licence provider of the library's controls.
 	/// </summary>
-	public class KWF1LicenseProvider : LicFileLicenseProvider
+	public class KWF1LicenseProvider : LicenseProvider
 	{
 		#region Methods
+
+		/// <summary>
+		/// Grants no licence: returns null for every type, instance and context.
+		/// </summary>
+		public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
+		{
+			return null;
+		}
 
 		/// <summary>
 		/// Validates the licence of a control through the provider named in its
