@@ -1318,7 +1318,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				else if (MyDragged.PCollection != null && MyDragged.PCollection.Contains(MyDragged))
 				{
 					MyDragged.Remove();
-					if (MyDragged.PCollection.Contains(MyDragged))
+					if (MyDragged.PCollection != null)
 						return;
 				}
 				switch (MyArgs.DragDropLocation)

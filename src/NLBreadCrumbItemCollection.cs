@@ -92,6 +92,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 }
 		        set
                 {
+                    value.OwnerCollection = this;
                     List[index] = value;
                 }
             }

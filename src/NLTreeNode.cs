@@ -355,10 +355,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			if(this.Collection!=null)
 			{
 				this.Collection.Remove(this);
-				if(!this.Collection.Contains(this))
-				{
-					this.Update();
-				}
 			}
 		}
 
@@ -378,10 +374,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						TreeView.BeginUpdate();
 					}
 					NLTreeNode TempNode=Collection[index];
+					NLTreeNodeCollection MyCollection=Collection;
 					Collection.RemoveAt(index);
-					if(!Collection.Contains(this))
+					if(!MyCollection.Contains(this))
 					{
-						Collection.Insert(0,TempNode);
+						MyCollection.Insert(0,TempNode);
 					}
 					if(TreeView!=null)
 					{
@@ -407,10 +404,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						TreeView.BeginUpdate();
 					}
 					NLTreeNode TempNode=Collection[index];
+					NLTreeNodeCollection MyCollection=Collection;
 					Collection.RemoveAt(index);
-					if(!Collection.Contains(this))
+					if(!MyCollection.Contains(this))
 					{
-						Collection.Insert(Collection.Count,TempNode);
+						MyCollection.Insert(MyCollection.Count,TempNode);
 					}
 					if(TreeView!=null)
 					{
@@ -437,10 +435,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						TreeView.BeginUpdate();
 					}
 					NLTreeNode TempNode=Collection[index];
+					NLTreeNodeCollection MyCollection=Collection;
 					Collection.RemoveAt(index);
-					if(!Collection.Contains(this))
+					if(!MyCollection.Contains(this))
 					{
-						Collection.Insert(index+1,TempNode);
+						MyCollection.Insert(index+1,TempNode);
 					}
 					if(TreeView!=null)
 					{
@@ -466,10 +465,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						TreeView.BeginUpdate();
 					}
 					NLTreeNode TempNode=Collection[index];
+					NLTreeNodeCollection MyCollection=Collection;
 					Collection.RemoveAt(index);
-					if(!Collection.Contains(this))
+					if(!MyCollection.Contains(this))
 					{
-						Collection.Insert(index-1,TempNode);
+						MyCollection.Insert(index-1,TempNode);
 					}
 					if(TreeView!=null)
 					{
@@ -494,10 +494,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						TreeView.BeginUpdate();
 					}
 					NLTreeNode TempNode=Collection[index];
+					NLTreeNodeCollection MyCollection=Collection;
 					Collection.Remove(this);
-					if(!Collection.Contains(this))
+					if(!MyCollection.Contains(this))
 					{
-						Collection[index-1].Nodes.Add(TempNode);
+						MyCollection[index-1].Nodes.Add(TempNode);
 					}
 					if(TreeView!=null)
 					{
@@ -525,10 +526,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 							TreeView.BeginUpdate();
 						}
 						NLTreeNode TempNode=Collection[Collection.IndexOf(this)];
+						NLTreeNodeCollection MyCollection=Collection;
 						Collection.Remove(this);
-						if(!Collection.Contains(this))
+						if(!MyCollection.Contains(this))
 						{
-							(Collection.ParentObject as NLTreeNode).Collection.Insert(index+1,TempNode);
+							(MyCollection.ParentObject as NLTreeNode).Collection.Insert(index+1,TempNode);
 						}
 						if(TreeView!=null)
 						{

@@ -152,12 +152,16 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     if (!InnerTree.CheckNodeRemoving(Node))
                     {
                         InnerList.Remove(Node);
+                        Node.PCollection = null;
                         Update();
                         InnerTree.RaiseNodeRemoved(Node);
                     }
                 }
                 else
+                {
                     InnerList.Remove(Node);
+                    Node.PCollection = null;
+                }
             }
             else
                 throw new NullReferenceException();

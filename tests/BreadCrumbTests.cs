@@ -264,6 +264,24 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			}
 		}
 
+		[Fact]
+		public void AnItemPutInByTheIndexerCanBeChosenFromItsParentsMenu()
+		{
+			NLBreadCrumbItem computer, c, windows;
+			UserCrumb bar = Crumb(out computer, out c, out windows);
+			NLBreadCrumbItem e = new NLBreadCrumbItem("E:");
+			computer.Items[1] = e;
+			using (Form form = Show(bar, 450, 100))
+			{
+				bar.SelectedItem = c;
+				bar.ClickAt(Arrow(computer));
+				bar.MyMenu.Items[1].PerformClick();
+				Application.DoEvents();
+				Assert.Same(e, bar.SelectedItem);
+				Assert.Equal("Root/Computer/E:", Names(bar.VisiblePathItems));
+			}
+		}
+
 		#endregion
 
 		#region Rules
@@ -434,6 +452,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 					return DialogResult.Cancel;
 				};
 				EditItems(host, bar);
+				Assert.Contains(bar, host.Container.Components.Cast<IComponent>());
 				Assert.Equal("A", Names(bar.RootItem.Items));
 				Assert.Equal(0, changes);
 
@@ -482,8 +501,35 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				}
 				Assert.Equal(new[] { "Office2007 ModernBlue", "Office2007 Blue", "Office2007 Common", "Office2007 Common",
 					"Office2007 Black", "Office2007 Black", "System Classic " + SystemColors.ControlDark.ToArgb().ToString("X"),
-					"Office2003 Office2003 " + SystemColors.ControlDark.ToArgb().ToString("X"), "CoolBlue Classic FF3B619C",
+					"Office2003 Office2003 FF808080", "CoolBlue Classic FF3B619C",
 					"SoftXP Classic FFACA899", "BurningRed Classic FF991C0A", "IceBlue Classic FF78AED4", "LiveGreen Classic FF468832" }, applied);
+			}
+		}
+
+		[Fact]
+		public void AnOfficePresetAfterAColourPresetLooksAsOnAFreshBar()
+		{
+			using (DesignSurface surface = new DesignSurface(typeof(Form)))
+			{
+				IDesignerHost host = (IDesignerHost)surface.GetService(typeof(IDesignerHost));
+				NLBreadCrumb fresh = Drop(host, new NLBreadCrumb(), host.RootComponent), green = Drop(host, new NLBreadCrumb(), host.RootComponent);
+				Action<NLBreadCrumb, string> choose = delegate(NLBreadCrumb bar, string preset)
+				{
+					ToolStripMenuItem style = (ToolStripMenuItem)QuickAccessMenu(host, bar, true).Items["MnStyle"];
+					(preset.StartsWith("Office2007") ? ((ToolStripMenuItem)style.DropDownItems["MnOffice2007Style"]).DropDownItems : style.DropDownItems)["Mn" + preset + "Style"].PerformClick();
+				};
+				foreach (NLBreadCrumb bar in new[] { fresh, green })
+					bar.RootItem.Items.Add(new NLBreadCrumbItem("A"));
+				foreach (string preset in Presets.Where(p => p.StartsWith("Office")))
+				{
+					choose(green, "LiveGreen");
+					choose(green, preset);
+					choose(fresh, preset);
+					using (Bitmap expected = Draw(fresh), actual = Draw(green))
+						for (int x = 0; x < expected.Width; x++)
+							for (int y = 0; y < expected.Height; y++)
+								Assert.Equal(expected.GetPixel(x, y).ToArgb(), actual.GetPixel(x, y).ToArgb());
+				}
 			}
 		}
 

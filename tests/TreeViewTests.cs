@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
@@ -162,9 +163,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		{
 			NLTreeView tree = Sample();
 			List<string> log = Log(tree);
-			tree.SelectedNode = tree.Nodes[0].Nodes[0];
-			tree.Nodes[0].Nodes[0].Remove();
+			NLTreeNode a1 = tree.SelectedNode = tree.Nodes[0].Nodes[0];
+			a1.Remove();
 			tree.Nodes.RemoveAt(2);
+			Assert.Null(a1.ParentNode);
+			Assert.Null(a1.TreeView);
 			Assert.Equal("removing A1,removed A1,removing C,removed C", string.Join(",", log.ToArray()));
 			Assert.Null(tree.SelectedNode);
 			Assert.Equal("A A2 B", Rows(tree));
@@ -683,6 +686,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				Assert.Equal(1, changes);
 
 				RunDialog(new[] { "BtnAddRootNode", "BtnCancel" }, () => Choose(menu, "MnEditNodes"));
+				Assert.Contains(tree, host.Container.Components.Cast<IComponent>());
 				Assert.Equal(2, tree.Nodes.Count);
 				Assert.Equal(1, changes);
 

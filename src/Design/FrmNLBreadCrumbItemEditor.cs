@@ -19,6 +19,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
         {
             if (disposing && components != null)
             {
+                // The grid lets go of the bar's Site first: disposed with it, the designer would remove the bar.
+                PGrid.Site = null;
                 components.Dispose();
             }
             base.Dispose(disposing);

@@ -279,6 +279,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			// finalizer path.
 			if (disposing && (this.components != null))
 			{
+				// The grid lets go of the tree's Site first: disposed with it, the designer would remove the tree.
+				this.PGrid.Site = null;
 				this.components.Dispose();
 			}
 			base.Dispose(disposing);
