@@ -49,7 +49,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Example
 				wizard.Pages.AddRange(pages);
 				wizard.Controls.AddRange(pages);
 
-				// The buttons where the designer puts them: in the footer, right-aligned.
+				dialog.Controls.Add(wizard);
+
+				// The buttons where the designer puts them once the wizard fills the dialog: in the footer, right-aligned.
 				Button back = new Button { Bounds = new Rectangle(260, 343, 75, 23), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
 				Button next = new Button { Bounds = new Rectangle(345, 343, 75, 23), Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
 				Button cancel = new Button { Bounds = new Rectangle(430, 343, 75, 23), Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Text = wizard.CancelText };
@@ -58,7 +60,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Example
 				wizard.BackButton = back;
 				wizard.NextFinishButton = next;
 				wizard.CancelButton = cancel;
-				dialog.Controls.Add(wizard);
 
 				string canceledOn = "";
 				wizard.Canceled += delegate(object sender, NLWizardEventArgs e) { canceledOn = e.Page.Text; };

@@ -777,9 +777,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		}
 
 		/// <summary>
-		/// Mirrors the three navigation buttons horizontally whenever the reading direction flips;
-		/// not between BeginInit and EndInit, where designer code gives them their saved, already
-		/// mirrored places.
+		/// Mirrors the three navigation buttons horizontally and repaints the banner and the titles
+		/// whenever the reading direction flips; not between BeginInit and EndInit, where designer code
+		/// gives them their saved, already mirrored places and EndInit repaints.
 		/// </summary>
 		protected override void OnRightToLeftChanged(System.EventArgs e)
 		{
@@ -796,6 +796,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
 			if (this.PBackButton != null)
 			{ ChangeControlRightToLeft((Control)this.PBackButton); }
+
+			this.Invalidate(true);
 		}
 
 		/// <summary>

@@ -36,6 +36,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 ControlStyles.UserMouse |
                 ControlStyles.AllPaintingInWmPaint |
                 ControlStyles.DoubleBuffer, true);
+            base.BackColor = Color.Transparent;
 
         }
 

@@ -338,6 +338,27 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			}
 		}
 
+		[Fact]
+		public void PageBackgroundStylesShowInsideThePages()
+		{
+			Show();
+			NLWizardStyle style = MyWizard.WizardStyle;
+			style.ExteriorPageStyle.VisualStyle = style.InteriorPageStyle.VisualStyle = ControlVisualStyles.Default;
+			style.ExteriorPageStyle.BackgroundStyle.PaintType = style.InteriorPageStyle.BackgroundStyle.PaintType = PaintTypes.SolidColor;
+			style.ExteriorPageStyle.BackgroundStyle.SolidColor = Color.Lime;
+			style.InteriorPageStyle.BackgroundStyle.SolidColor = Color.Yellow;
+			// On the screen: DrawToBitmap leaves the pages, child controls, out.
+			foreach (int index in new[] { 0, 1 })
+			{
+				MyWizard.ChangeToPage(MyPages[index]);
+				Point inside = MyWizard.PointToScreen(Center(MyPages[index].Bounds));
+				int expected = (index == 0 ? Color.Lime : Color.Yellow).ToArgb();
+				using (Bitmap shot = new Bitmap(1, 1))
+				using (Graphics g = Graphics.FromImage(shot))
+					Assert.True(PumpUntil(() => { g.CopyFromScreen(inside, Point.Empty, shot.Size); return shot.GetPixel(0, 0).ToArgb() == expected; }));
+			}
+		}
+
 		// W8
 		[Fact]
 		public void RightToLeftMovesTheBannerAndMirrorsTheButtonsInTheWizard()
