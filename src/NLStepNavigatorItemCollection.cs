@@ -97,30 +97,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		}
 
 		/// <summary>
-		/// Inserts the specified item at the specified index.
-		/// </summary>
-		public void Insert(int index, NLStepNavigatorItem item)
-		{
-			List.Insert(index, item);
-		}
-
-		/// <summary>
-		/// Removes the specified item from the collection.
-		/// </summary>
-		public void Remove(NLStepNavigatorItem item)
-		{
-			List.Remove(item);
-		}
-
-		/// <summary>
-		/// Indicates whether the collection contains the specified item.
-		/// </summary>
-		public bool Contains(NLStepNavigatorItem item)
-		{
-			return List.Contains(item);
-		}
-
-		/// <summary>
 		/// Returns the index of the specified item, or -1 when it is not in the collection.
 		/// </summary>
 		public int IndexOf(NLStepNavigatorItem item)

@@ -188,12 +188,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
 		#region Tree properties and methods
 
-		/// <summary>The node area.</summary>
-		internal InnerTreeView Inner
-		{
-			get { return PInner; }
-		}
-
 		/// <summary>The top-level nodes.</summary>
 		[Category("Data")]
 		[Description("The top-level nodes of the tree.")]

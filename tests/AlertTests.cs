@@ -502,17 +502,16 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		}
 
 		[Fact]
-		public void StyleManagerIncludesAndExcludesAlertAndButton()
+		public void DisposingTheStyleManagerReleasesTheAlertAndItsButton()
 		{
 			KStyleManager manager = new KStyleManager();
 			NLAlertButton button = new NLAlertButton();
 
 			MyAlert.StyleManager = manager;
 			button.StyleManager = manager;
-			Assert.Equal(new IStyleManager[] { MyAlert, button }, manager.ManagedClasses);
-			MyAlert.StyleManager = null;
-			Assert.Equal(new IStyleManager[] { button }, manager.ManagedClasses);
 			manager.Dispose();
+			Assert.Null(MyAlert.StyleManager);
+			Assert.Null(button.StyleManager);
 		}
 
 		// J12
@@ -606,7 +605,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		{
 			NLAlertButton button = AddButton("Go", NLAlertButtonTypes.Standard);
 			button.VisualStyle = style;
-			button.BorderType = BorderTypes.RoundedRectangle;
+			button.BorderType = BorderTypes.Single;
 			MyAlert.AlertStyle.TitleButtonStyle.ButtonSize = new Size(40, 20);
 			NLAlertItem item = Add("Item");
 			MyAlert.Show(item);

@@ -182,7 +182,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		}
 
 		[Fact]
-		public void M4_ButtonStyleRoundTripsThroughEveryStore_AndTheStyleManagerIncludesAndExcludesIt()
+		public void M4_ButtonStyleRoundTripsThroughEveryStore_AndDisposingTheStyleManagerReleasesIt()
 		{
 			NLMessageBarButton button = new NLMessageBarButton { ButtonType = NLMessageBarButtonTypes.DropDown, VisualStyle = EditorButtonVisualStyles.Office2003, BorderColor = Color.Green, ForeColor = Color.Red };
 			button.StateStyles.HoverStyle.BackgroundSolidColor = Color.Blue;
@@ -211,14 +211,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			File.Delete(file);
 
 			KStyleManager manager = new KStyleManager();
-			NLMessageBarButton other = new NLMessageBarButton();
 			button.StyleManager = manager;
-			other.StyleManager = manager;
-			Assert.Equal(new IStyleManager[] { button, other }, manager.ManagedClasses);
-			button.StyleManager = null;
-			Assert.Equal(new IStyleManager[] { other }, manager.ManagedClasses);
 			manager.Dispose();
-			Assert.Null(other.StyleManager);
+			Assert.Null(button.StyleManager);
 		}
 
 		[Fact]
@@ -284,16 +279,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		}
 
 		[Fact]
-		public void AButtonIsHitByItsRectangleForSystem_ByItsDrawnOutlineOtherwise_AndNeverWhenDisabledOrOfAnotherStyle()
+		public void AButtonIsHitByItsRectangleForSystem_ByItsDrawnOutlineOtherwise_AndNeverWhenDisabled()
 		{
 			MyBar.ButtonStyle.ButtonAlignment = LeftRightAlignment.Left;
 			MyBar.ButtonStyle.ButtonGap = 10;
 			NLMessageBarButton system = AddButton("S", NLMessageBarButtonTypes.Standard, Color.Lime);
 			system.VisualStyle = EditorButtonVisualStyles.System;
 			NLMessageBarButton rounded = AddButton("R", NLMessageBarButtonTypes.Standard, Color.Lime);
-			rounded.BorderType = BorderTypes.RoundedRectangle;
-			NLMessageBarButton other = AddButton("K", NLMessageBarButtonTypes.Standard, Color.Lime);
-			other.VisualStyle = EditorButtonVisualStyles.KWF;
+			rounded.BorderType = BorderTypes.Single;
 			NLMessageBarButton disabled = AddButton("D", NLMessageBarButtonTypes.Standard, Color.Lime);
 			disabled.Enabled = false;
 			Show();
@@ -302,10 +295,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Equal(ControlStates.Hover, hover(system, system.Bounds.Location));
 			Assert.Equal(ControlStates.Normal, hover(rounded, rounded.Bounds.Location));
 			Assert.Equal(ControlStates.Hover, hover(rounded, Center(rounded.Bounds)));
-			Assert.Equal(ControlStates.Normal, hover(other, Center(other.Bounds)));
 			Assert.Equal(ControlStates.Disabled, hover(disabled, Center(disabled.Bounds)));
 			MyBar.Down(Center(disabled.Bounds));
-			MyBar.Down(Center(other.Bounds));
 			Assert.Empty(MyLog);
 		}
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
@@ -163,7 +164,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				}
 
 				nav.BackgroundStyle.SolidColor = Color.Khaki;
-				nav.BorderStyle.BorderType = BorderTypes.RoundedRectangle;
+				nav.BorderStyle.BorderType = BorderTypes.Single;
 				nav.BorderStyle.EdgeRadius = 20;
 				nav.BackgroundImage = Square(Color.Lime, 8);
 				using (Bitmap image = Draw(nav))
@@ -315,13 +316,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			nav.SelectedIndex = 2;
 			NLStepNavigatorItem selected = nav.Items[2];
 
-			nav.Items.Insert(0, new NLStepNavigatorItem());
+			((IList)nav.Items).Insert(0, new NLStepNavigatorItem());
 			Assert.Equal(3, nav.SelectedIndex);
 			nav.Items.RemoveAt(0);
-			nav.Items.Remove(nav.Items[3]);
+			nav.Items.RemoveAt(3);
 			Assert.Same(selected, nav.SelectedItem);
 
-			nav.Items.Remove(selected);
+			nav.Items.RemoveAt(nav.Items.IndexOf(selected));
 			Assert.Equal(-1, nav.SelectedIndex);
 			Assert.Null(changed[changed.Count - 1]);
 

@@ -114,7 +114,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		{
 			object designer = host.GetDesigner(component);
 			PropertyInfo property = designer.GetType().GetProperty("MyQAMButton", BindingFlags.NonPublic | BindingFlags.Instance);
-			QuickAccessMenuButton button = (QuickAccessMenuButton)property.GetValue(designer, null);
+			QuickAccessMenuButton button = (QuickAccessMenuButton)(property != null ? property.GetValue(designer, null)
+				: typeof(BaseEditorButtonDesigner).GetField("PQAMButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(designer));
 			if (open)
 			{
 				button.ShowMenu(Point.Empty);

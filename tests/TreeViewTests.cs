@@ -26,6 +26,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			typeof(Control).GetMethod(handler, Hidden).Invoke(control, new object[] { args });
 		}
 
+		/// <summary>The node area of a tree.</summary>
+		private static InnerTreeView Inner(NLTreeView tree)
+		{
+			return (InnerTreeView)typeof(NLTreeView).GetField("PInner", Hidden).GetValue(tree);
+		}
+
 		/// <summary>A 200x200 tree on a shown form, without header, footer or border: the node area is the whole control.</summary>
 		private static NLTreeView Tree()
 		{
@@ -59,7 +65,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		/// <summary>The centre of a part of a node, in the node area's control coordinates.</summary>
 		private static Point At(NLTreeView tree, Rectangle part)
 		{
-			return new Point(part.X + part.Width / 2 - tree.Inner.HorizontalValue, part.Y + part.Height / 2 - tree.Inner.VerticalValue);
+			return new Point(part.X + part.Width / 2 - Inner(tree).HorizontalValue, part.Y + part.Height / 2 - Inner(tree).VerticalValue);
 		}
 
 		private static MouseEventArgs Mouse(MouseButtons button, Point p)
@@ -70,9 +76,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		/// <summary>A full click: press, release, click.</summary>
 		private static void Click(NLTreeView tree, Point p, MouseButtons button = MouseButtons.Left)
 		{
-			Call(tree.Inner, "OnMouseDown", Mouse(button, p));
-			Call(tree.Inner, "OnMouseUp", Mouse(button, p));
-			Call(tree.Inner, "OnMouseClick", Mouse(button, p));
+			Call(Inner(tree), "OnMouseDown", Mouse(button, p));
+			Call(Inner(tree), "OnMouseUp", Mouse(button, p));
+			Call(Inner(tree), "OnMouseClick", Mouse(button, p));
 		}
 
 		/// <summary>Paints a control into a bitmap through its own handlers (Mono's DrawToBitmap clips by the control's Bounds).</summary>
@@ -104,7 +110,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 
 		private static Rectangle Visible(NLTreeView tree, Rectangle part)
 		{
-			part.Offset(-tree.Inner.HorizontalValue, -tree.Inner.VerticalValue);
+			part.Offset(-Inner(tree).HorizontalValue, -Inner(tree).VerticalValue);
 			return part;
 		}
 
@@ -129,7 +135,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		private static string Rows(NLTreeView tree)
 		{
 			List<string> rows = new List<string>();
-			foreach (InnerTreeView.Row row in tree.Inner.PRows)
+			foreach (InnerTreeView.Row row in Inner(tree).PRows)
 				rows.Add(row.Node.Text);
 			return string.Join(" ", rows.ToArray());
 		}
@@ -253,9 +259,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Bitmap closed = Square(Color.Blue), open = Square(Color.Red);
 			a.Image = closed;
 			a.ExpandedImage = open;
-			Assert.Equal(256, Count(Render(tree.Inner), Visible(tree, a.PImageBounds), Color.Blue));
+			Assert.Equal(256, Count(Render(Inner(tree)), Visible(tree, a.PImageBounds), Color.Blue));
 			a.Expand();
-			Assert.Equal(256, Count(Render(tree.Inner), Visible(tree, a.PImageBounds), Color.Red));
+			Assert.Equal(256, Count(Render(Inner(tree)), Visible(tree, a.PImageBounds), Color.Red));
 		}
 
 		[Fact]
@@ -292,7 +298,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Equal("Checked Checked Checked", a2.Nodes[0].CheckState + " " + a2.Nodes[1].CheckState + " " + a2.Nodes[1].Nodes[0].CheckState);
 			Click(tree2, At(tree2, a2.Nodes[0].PCheckBoxBounds));
 			Assert.Equal(CheckState.Indeterminate, a2.CheckState);
-			Bitmap bitmap = Render(tree2.Inner);
+			Bitmap bitmap = Render(Inner(tree2));
 			Assert.True(Count(bitmap, Visible(tree2, a2.PCheckBoxBounds), SystemColors.ControlText) > 4);
 		}
 
@@ -338,15 +344,15 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Click(tree, At(tree, b.PLabelBounds));
 			tree.SelectedNode = c;
 			Assert.Equal(new[] { b, c }, changes.ToArray());
-			Assert.True(Count(Render(tree.Inner), Visible(tree, c.PSelectedBounds), Color.Red) > 20);
+			Assert.True(Count(Render(Inner(tree)), Visible(tree, c.PSelectedBounds), Color.Red) > 20);
 
-			Call(tree.Inner, "OnMouseMove", Mouse(MouseButtons.None, At(tree, b.PLabelBounds)));
-			Assert.Same(b, tree.Inner.EnterNode);
-			Bitmap bitmap = Render(tree.Inner);
+			Call(Inner(tree), "OnMouseMove", Mouse(MouseButtons.None, At(tree, b.PLabelBounds)));
+			Assert.Same(b, Inner(tree).EnterNode);
+			Bitmap bitmap = Render(Inner(tree));
 			Assert.True(Count(bitmap, Visible(tree, b.PSelectedBounds), Color.Lime) > 20);
 			Assert.True(Count(bitmap, Visible(tree, c.PSelectedBounds), Color.Red) > 20);
-			Call(tree.Inner, "OnMouseLeave", EventArgs.Empty);
-			Assert.Null(tree.Inner.EnterNode);
+			Call(Inner(tree), "OnMouseLeave", EventArgs.Empty);
+			Assert.Null(Inner(tree).EnterNode);
 		}
 
 		[Fact]
@@ -355,30 +361,30 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			NLTreeView tree = Sample();
 			NLTreeNode b = tree.Nodes[1];
 			b.BeginEdit();
-			Assert.Equal(3, tree.Inner.Controls.Count);
+			Assert.Equal(3, Inner(tree).Controls.Count);
 			tree.AllowEdit = true;
 			List<string> log = new List<string>();
 			tree.NodeEditing += (s, e) => log.Add("editing " + e.Node.Text);
 			tree.NodeEdited += (s, e) => log.Add("edited " + e.Node.Text);
 
 			b.BeginEdit();
-			TextBox box = (TextBox)tree.Inner.Controls[3];
+			TextBox box = (TextBox)Inner(tree).Controls[3];
 			Assert.Equal(Visible(tree, b.PLabelBounds).Location, box.Location);
 			box.Text = "Bee";
 			Call(box, "OnKeyDown", new KeyEventArgs(Keys.Return));
 			Assert.Equal("Bee", b.Text);
-			Assert.Equal(3, tree.Inner.Controls.Count);
+			Assert.Equal(3, Inner(tree).Controls.Count);
 
 			b.BeginEdit();
-			((TextBox)tree.Inner.Controls[3]).Text = "Wasp";
-			Call(tree.Inner.Controls[3], "OnKeyDown", new KeyEventArgs(Keys.Escape));
+			((TextBox)Inner(tree).Controls[3]).Text = "Wasp";
+			Call(Inner(tree).Controls[3], "OnKeyDown", new KeyEventArgs(Keys.Escape));
 			Assert.Equal("Bee", b.Text);
 			Assert.Equal("editing B,edited Bee,editing Bee", string.Join(",", log.ToArray()));
 
 			tree.NodeEditing += (s, e) => e.Cancel = true;
 			tree.SelectedNode = b;
-			Call(tree.Inner, "OnKeyDown", new KeyEventArgs(Keys.F2));
-			Assert.Equal(3, tree.Inner.Controls.Count);
+			Call(Inner(tree), "OnKeyDown", new KeyEventArgs(Keys.F2));
+			Assert.Equal(3, Inner(tree).Controls.Count);
 		}
 
 		[Fact]
@@ -390,7 +396,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				parent.Nodes.Add("Child " + i + " with a long text that is wider than the tree");
 			NLTreeNode last = parent.Nodes[39];
 			last.EnsureVisible();
-			InnerTreeView inner = tree.Inner;
+			InnerTreeView inner = Inner(tree);
 			Assert.True(parent.Expanded);
 			Assert.True(inner.VerticalValue > 0);
 			Rectangle view = new Rectangle(inner.HorizontalValue, inner.VerticalValue, inner.ContainerRectangle.Width, inner.ContainerRectangle.Height);
@@ -421,10 +427,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			NLTreeView tree = Sample();
 			NLTreeNode a = tree.Nodes[0], b = tree.Nodes[1], c = tree.Nodes[2];
 			b.DescriptionText = "about B";
-			Rectangle description = tree.Inner.GetDescriptionBounds(b);
+			Rectangle description = Inner(tree).GetDescriptionBounds(b);
 			Assert.True(description.X > b.PLabelBounds.Right && description.Y < b.PLabelBounds.Bottom);
 			tree.NodeStyle.DescriptionAlignment = NLTreeNodeDescriptionTextAlignment.Below;
-			description = tree.Inner.GetDescriptionBounds(b);
+			description = Inner(tree).GetDescriptionBounds(b);
 			Assert.Equal(b.PLabelBounds.X, description.X);
 			Assert.Equal(b.PLabelBounds.Bottom, description.Y);
 			Assert.True(b.PBoundsNode.Height >= b.MyTextSize.Height + b.MyDescriptionTextSize.Height);
@@ -445,7 +451,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			a.CheckStyle.BackgroundPaintType = PaintTypes.SolidColor;
 			a.CheckStyle.BackgroundSolidColor = Color.Yellow;
 			tree.NodeStyle.PlusMinusStyle.BorderStyle.SolidColor = Color.Magenta;
-			Bitmap shot = Render(tree.Inner);
+			Bitmap shot = Render(Inner(tree));
 			Assert.Equal(256, Count(shot, Visible(tree, b.PImageBounds), Color.Red));
 			Assert.Equal(256, Count(shot, Visible(tree, c.PImageBounds), Color.Blue));
 			Assert.Equal(256, Count(shot, Visible(tree, c.PBoundsSignImage), Color.Red));
@@ -464,13 +470,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			NLTreeView tree = Sample();
 			NLTreeNode b = tree.Nodes[1];
 			b.ToolTipText = "This is B";
-			Call(tree.Inner, "OnMouseMove", Mouse(MouseButtons.None, At(tree, b.PLabelBounds)));
-			Assert.Equal("This is B", tree.Inner.PToolTip.GetToolTip(tree.Inner));
-			Call(tree.Inner, "OnMouseMove", Mouse(MouseButtons.None, At(tree, tree.Nodes[2].PLabelBounds)));
-			Assert.Equal("", tree.Inner.PToolTip.GetToolTip(tree.Inner));
+			Call(Inner(tree), "OnMouseMove", Mouse(MouseButtons.None, At(tree, b.PLabelBounds)));
+			Assert.Equal("This is B", Inner(tree).PToolTip.GetToolTip(Inner(tree)));
+			Call(Inner(tree), "OnMouseMove", Mouse(MouseButtons.None, At(tree, tree.Nodes[2].PLabelBounds)));
+			Assert.Equal("", Inner(tree).PToolTip.GetToolTip(Inner(tree)));
 			tree.ShowToolTips = false;
-			Call(tree.Inner, "OnMouseMove", Mouse(MouseButtons.None, At(tree, b.PLabelBounds)));
-			Assert.Equal("", tree.Inner.PToolTip.GetToolTip(tree.Inner));
+			Call(Inner(tree), "OnMouseMove", Mouse(MouseButtons.None, At(tree, b.PLabelBounds)));
+			Assert.Equal("", Inner(tree).PToolTip.GetToolTip(Inner(tree)));
 
 			ContextMenuStrip menu = new ContextMenuStrip();
 			menu.Items.Add("Rename");
@@ -485,14 +491,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		{
 			DataObject data = new DataObject();
 			data.SetData(typeof(NLTreeNode), dragged);
-			Point screen = tree.Inner.PointToScreen(p);
+			Point screen = Inner(tree).PointToScreen(p);
 			return new DragEventArgs(data, keys, screen.X, screen.Y, DragDropEffects.Move | DragDropEffects.Copy, DragDropEffects.None);
 		}
 
 		private static Point Quarter(NLTreeView tree, NLTreeNode target, int quarter)
 		{
 			Rectangle row = target.PBoundsNode;
-			return new Point(At(tree, target.PLabelBounds).X, row.Y + row.Height * quarter / 8 - tree.Inner.VerticalValue);
+			return new Point(At(tree, target.PLabelBounds).X, row.Y + row.Height * quarter / 8 - Inner(tree).VerticalValue);
 		}
 
 		[Fact]
@@ -507,28 +513,28 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			tree.NodeDropping += (s, e) => { log.Add("dropping " + e.DragDropLocation + " " + (e.Node == null ? "-" : e.Node.Text)); e.Cancel = e.Node == b; };
 			tree.NodeDropped += (s, e) => log.Add("dropped " + e.Node.Text);
 
-			Call(tree.Inner, "OnMouseDown", Mouse(MouseButtons.Left, At(tree, c.PLabelBounds)));
-			Call(tree.Inner, "OnMouseMove", Mouse(MouseButtons.Left, At(tree, c.PLabelBounds) + new Size(20, 0)));
+			Call(Inner(tree), "OnMouseDown", Mouse(MouseButtons.Left, At(tree, c.PLabelBounds)));
+			Call(Inner(tree), "OnMouseMove", Mouse(MouseButtons.Left, At(tree, c.PLabelBounds) + new Size(20, 0)));
 
 			DragEventArgs over = Drag(tree, c, Quarter(tree, a1, 1));
-			Call(tree.Inner, "OnDragOver", over);
+			Call(Inner(tree), "OnDragOver", over);
 			Assert.Equal(DragDropEffects.Move, over.Effect);
-			Assert.Equal(NodeDragDropLocations.Before, tree.Inner.PDropLocation);
+			Assert.Equal(NodeDragDropLocations.Before, Inner(tree).PDropLocation);
 			Rectangle line = new Rectangle(a1.PSelectedBounds.X, a1.PBoundsNode.Y, a1.PSelectedBounds.Width, 3);
-			Assert.True(Count(Render(tree.Inner), Visible(tree, line), Color.Red) > 20);
-			Call(tree.Inner, "OnDragDrop", Drag(tree, c, Quarter(tree, a1, 1)));
+			Assert.True(Count(Render(Inner(tree)), Visible(tree, line), Color.Red) > 20);
+			Call(Inner(tree), "OnDragDrop", Drag(tree, c, Quarter(tree, a1, 1)));
 			Assert.Equal("A(C A1 A2(A21)) B", Texts(tree.Nodes));
 			Assert.Same(c, tree.SelectedNode);
 
-			Call(tree.Inner, "OnDragDrop", Drag(tree, c, Quarter(tree, a2, 7)));
-			Call(tree.Inner, "OnDragDrop", Drag(tree, a1, Quarter(tree, b, 4)));
-			Call(tree.Inner, "OnDragDrop", Drag(tree, b, Quarter(tree, a, 4), 8));
-			Call(tree.Inner, "OnDragDrop", Drag(tree, a1, new Point(5, 190)));
+			Call(Inner(tree), "OnDragDrop", Drag(tree, c, Quarter(tree, a2, 7)));
+			Call(Inner(tree), "OnDragDrop", Drag(tree, a1, Quarter(tree, b, 4)));
+			Call(Inner(tree), "OnDragDrop", Drag(tree, b, Quarter(tree, a, 4), 8));
+			Call(Inner(tree), "OnDragDrop", Drag(tree, a1, new Point(5, 190)));
 			Assert.Equal("A(A2(A21) C B) B A1", Texts(tree.Nodes));
 			Assert.Equal("start C,dropping Before A1,dropped C,dropping After A2,dropped C,dropping Under B,dropping Under A,dropped B,dropping Control -,dropped A1", string.Join(",", log.ToArray()));
 
 			DragEventArgs intoItself = Drag(tree, a, Quarter(tree, a2, 4));
-			Call(tree.Inner, "OnDragOver", intoItself);
+			Call(Inner(tree), "OnDragOver", intoItself);
 			Assert.Equal(DragDropEffects.None, intoItself.Effect);
 		}
 
@@ -545,10 +551,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			tree.NodeMouseLeave += (s, e) => log.Add("leave " + e.Node.Text);
 			NLTreeNode a = tree.Nodes[0], b = tree.Nodes[1];
 
-			Call(tree.Inner, "OnMouseMove", Mouse(MouseButtons.None, At(tree, b.PLabelBounds)));
+			Call(Inner(tree), "OnMouseMove", Mouse(MouseButtons.None, At(tree, b.PLabelBounds)));
 			Click(tree, At(tree, b.PLabelBounds), MouseButtons.Right);
-			Call(tree.Inner, "OnMouseDoubleClick", Mouse(MouseButtons.Left, At(tree, a.PLabelBounds)));
-			Call(tree.Inner, "OnMouseMove", Mouse(MouseButtons.None, At(tree, a.PLabelBounds)));
+			Call(Inner(tree), "OnMouseDoubleClick", Mouse(MouseButtons.Left, At(tree, a.PLabelBounds)));
+			Call(Inner(tree), "OnMouseMove", Mouse(MouseButtons.None, At(tree, a.PLabelBounds)));
 			Click(tree, new Point(190, 190));
 			Assert.Equal("enter B,down B Right,up B,click B,double A,leave B,enter A", string.Join(",", log.ToArray()));
 			Assert.False(a.Expanded);
@@ -574,7 +580,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Equal(@"A\A2\A21", a21.FullPath);
 			tree.PathSeparator = "/";
 			Assert.Equal("A/A2", a2.FullPath);
-			Assert.Same(tree.Inner, a21.TreeView);
+			Assert.Same(Inner(tree), a21.TreeView);
 
 			a2.Key = 7;
 			a2.Tag = "tag";
@@ -594,7 +600,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		{
 			NLTreeView tree = Sample();
 			NLTreeNode a = tree.Nodes[0], a1 = a.Nodes[0], a2 = a.Nodes[1], b = tree.Nodes[1];
-			int indent = tree.Inner.LevelIndent;
+			int indent = Inner(tree).LevelIndent;
 			Assert.Equal(a.PBoundsNode.Bottom, a1.PBoundsNode.Top);
 			Assert.Equal(a1.PBoundsNode.Bottom, a2.PBoundsNode.Top);
 			Assert.Equal(a2.PBoundsNode.Bottom, b.PBoundsNode.Top);
@@ -608,7 +614,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Equal(a.PBoundsNode.X, a.PLabelBounds.X);
 			Assert.Equal(a.PBoundsNode.X + indent, a1.PBoundsNode.X);
 			Assert.Equal(InnerTreeView.Margin, a.PBoundsNode.Top);
-			Assert.Equal(tree.Nodes[2].PBoundsNode.Bottom + InnerTreeView.Margin, tree.Inner.VerticalMaximum);
+			Assert.Equal(tree.Nodes[2].PBoundsNode.Bottom + InnerTreeView.Margin, Inner(tree).VerticalMaximum);
 		}
 
 		[Fact]
@@ -627,13 +633,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			for (int i = 0; i < parts.Length; i++)
 			{
 				Assert.False(parts[i].IsEmpty);
-				Assert.Same(a, tree.Inner.HitTest(At(tree, parts[i]), out part));
+				Assert.Same(a, Inner(tree).HitTest(At(tree, parts[i]), out part));
 				Assert.Equal(expected[i], part);
 			}
-			Assert.Null(tree.Inner.HitTest(new Point(a.PSelectedBounds.Right + 5, At(tree, a.PLabelBounds).Y), out part));
-			Assert.Null(tree.Inner.HitTest(new Point(10, tree.Nodes[2].PBoundsNode.Bottom + 5), out part));
+			Assert.Null(Inner(tree).HitTest(new Point(a.PSelectedBounds.Right + 5, At(tree, a.PLabelBounds).Y), out part));
+			Assert.Null(Inner(tree).HitTest(new Point(10, tree.Nodes[2].PBoundsNode.Bottom + 5), out part));
 			tree.HighlightType = NLTreeViewNodeHighlightTypes.FullRow;
-			Assert.Same(a, tree.Inner.HitTest(new Point(a.PLabelBounds.Right + 30, At(tree, a.PLabelBounds).Y), out part));
+			Assert.Same(a, Inner(tree).HitTest(new Point(a.PLabelBounds.Right + 30, At(tree, a.PLabelBounds).Y), out part));
 			Assert.Equal(InnerTreeView.HitParts.Node, part);
 		}
 
@@ -648,16 +654,16 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			tree.FooterStyle.Visible = true;
 			tree.FooterStyle.Height = 20;
 			Assert.Equal("Header", tree.HeaderStyle.TextStyle.Text);
-			Assert.Equal(new Rectangle(0, 24, 200, 156), tree.Inner.Bounds);
+			Assert.Equal(new Rectangle(0, 24, 200, 156), Inner(tree).Bounds);
 			Assert.True(Count(Render(tree), new Rectangle(0, 0, 200, 24), Color.Navy) > 3000);
 
 			Call(tree, "OnMouseClick", Mouse(MouseButtons.Left, new Point(100, 10)));
 			Assert.False(tree.Expanded);
 			Assert.Equal(24, tree.Height);
-			Assert.False(tree.Inner.Visible);
+			Assert.False(Inner(tree).Visible);
 			tree.Expanded = true;
 			Assert.Equal(200, tree.Height);
-			Assert.Equal(new Rectangle(0, 24, 200, 156), tree.Inner.Bounds);
+			Assert.Equal(new Rectangle(0, 24, 200, 156), Inner(tree).Bounds);
 		}
 
 		#endregion

@@ -23,11 +23,6 @@ namespace Draterio.Windows.Forms.v1.Common
 		/// </summary>
 		public static Region ConvertBitmapToRegion(Bitmap MyBitmap, Color MyTransparentColor, TransparencyMode MyMode)
 		{
-			if (MyBitmap == null)
-			{
-				throw new ArgumentNullException("MyBitmap");
-			}
-
 			int MyWidth = MyBitmap.Width;
 			int MyHeight = MyBitmap.Height;
 			int MyTransparent = MyTransparentColor.ToArgb();

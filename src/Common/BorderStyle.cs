@@ -5,7 +5,7 @@
  * Rectangle and Rectangular border types are always the plain rectangle. The outline runs on the
  * outermost pixels of the rectangle, so stroking it stays inside.
  * The frame is drawn by BorderType: None draws nothing; the single-line types (Single,
- * FixedSingle, Solid, Line, Flat, Rectangle, Rectangular, RoundedRectangle) stroke the outline
+ * FixedSingle, Solid, Line, Flat, Rectangle, Rectangular) stroke the outline
  * with the style's colour or gradient; RaisedInner / SunkenOuter are one two-colour 3D line;
  * Raised / Sunken / Etched are two of them; the Tube types are the outline plus a light inner
  * line (TopHeavyTube / BottomHeavyTube make the inner line dark on the upper / lower half).
@@ -587,7 +587,7 @@ namespace Draterio.Windows.Forms.v1.Common
 						}
 						break;
 					default:
-						// Single, FixedSingle, Solid, Line, Flat, Rectangle, Rectangular, RoundedRectangle
+						// Single, FixedSingle, Solid, Line, Flat, Rectangle, Rectangular
 						DrawLine(graphics, outline, lineBrush);
 						break;
 				}

@@ -15,7 +15,7 @@ namespace Draterio.Windows.Forms.v1.Common
 	public enum ControlVisualStyles { Default, Blue, Classic, Office2003, Office2007, Omni, Standard }
 
 	/// <summary>The kind of border a BorderStyle draws.</summary>
-	public enum BorderTypes { None, BottomHeavyTube, Etched, FixedSingle, Flat, Line, Raised, RaisedInner, Rectangle, Rectangular, RoundedRectangle, Single, Solid, Sunken, SunkenOuter, TopHeavyTube, Tube }
+	public enum BorderTypes { None, BottomHeavyTube, Etched, FixedSingle, Flat, Line, Raised, RaisedInner, Rectangle, Rectangular, Single, Solid, Sunken, SunkenOuter, TopHeavyTube, Tube }
 
 	/// <summary>How a PaintStyle fills. Solid, SolidColor and OneColor are one fill under the names the files use.</summary>
 	public enum PaintTypes { OneColor, Solid = OneColor, SolidColor = OneColor, LinearGradient, BitmapInverted, Image, Empty, Transparent }
@@ -36,7 +36,7 @@ namespace Draterio.Windows.Forms.v1.Common
 	public enum BorderShapes { Rounded, None, Normal, Rectangle, Square }
 
 	/// <summary>How an editor button is drawn.</summary>
-	public enum EditorButtonVisualStyles { Standard, System, Office2003, Office2007, KWF, KWFNC, Button, Ellipse, Rhombus, Text }
+	public enum EditorButtonVisualStyles { Standard, System, Office2003, Office2007 }
 
 	/// <summary>The kind of Office 2007 surface to paint.</summary>
 	public enum Office2007BackgroundItem { Normal, Button, CaptionArea, Element, Form, Item, ItemCheck, MenuGroupCaption, NormalHeaderTab, StatusBar, Window }

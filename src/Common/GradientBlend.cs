@@ -88,26 +88,6 @@ namespace Draterio.Windows.Forms.v1.Common
 			return this.List.Add(value);
 		}
 
-		public void Remove(GradientBlend value)
-		{
-			this.List.Remove(value);
-		}
-
-		public bool Contains(GradientBlend value)
-		{
-			return this.List.Contains(value);
-		}
-
-		public int IndexOf(GradientBlend value)
-		{
-			return this.List.IndexOf(value);
-		}
-
-		public void Insert(int index, GradientBlend value)
-		{
-			this.List.Insert(index, value);
-		}
-
 		/// <summary>
 		/// Replaces the content of this collection by copies of the points of another one.
 		/// </summary>

@@ -156,26 +156,6 @@ namespace Draterio.Windows.Forms.v1.Common
 		}
 
 		/// <summary>
-		/// The horizontal page size in pixels; 0 means the visible width. It is capped at the
-		/// visible width so the end of the content stays reachable.
-		/// </summary>
-		[Browsable(false)]
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public int HorizontalLargeChange
-		{
-			get { return this.GetPage(this.PHorizontalLargeChange, this.ContainerRectangle.Width); }
-			set
-			{
-				value = Math.Max(0, value);
-				if (this.PHorizontalLargeChange == value)
-					return;
-				this.PHorizontalLargeChange = value;
-				if (!this.Initializing)
-					this.ShowScrollBars();
-			}
-		}
-
-		/// <summary>
 		/// How many pixels the content is scrolled up; from 0 to VerticalMaximum - VerticalLargeChange.
 		/// </summary>
 		[Browsable(false)]
@@ -187,7 +167,7 @@ namespace Draterio.Windows.Forms.v1.Common
 		}
 
 		/// <summary>
-		/// How many pixels the content is scrolled left; from 0 to HorizontalMaximum - HorizontalLargeChange.
+		/// How many pixels the content is scrolled left; from 0 to HorizontalMaximum less the visible width.
 		/// </summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

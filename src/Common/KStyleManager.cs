@@ -6,7 +6,6 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.ComponentModel;
 
 namespace Draterio.Windows.Forms.v1.Common
@@ -41,20 +40,6 @@ namespace Draterio.Windows.Forms.v1.Common
 
 		#endregion
 
-		#region Properties
-
-		/// <summary>
-		/// The classes whose style this manager manages, in the order they joined.
-		/// </summary>
-		[Browsable(false)]
-		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public ReadOnlyCollection<IStyleManager> ManagedClasses
-		{
-			get { return this.PManagedClasses.AsReadOnly(); }
-		}
-
-		#endregion
-
 		#region Methods
 
 		/// <summary>
@@ -62,10 +47,6 @@ namespace Draterio.Windows.Forms.v1.Common
 		/// </summary>
 		public void IncludeClass(IStyleManager styleClass)
 		{
-			if (styleClass == null)
-			{
-				throw new ArgumentNullException("styleClass");
-			}
 			if (!this.PManagedClasses.Contains(styleClass))
 			{
 				this.PManagedClasses.Add(styleClass);
@@ -77,10 +58,7 @@ namespace Draterio.Windows.Forms.v1.Common
 		/// </summary>
 		public void ExcludeClass(IStyleManager styleClass)
 		{
-			if (styleClass != null)
-			{
-				this.PManagedClasses.Remove(styleClass);
-			}
+			this.PManagedClasses.Remove(styleClass);
 		}
 
 		protected override void Dispose(bool disposing)

@@ -99,47 +99,17 @@ namespace Draterio.Windows.Forms.v1.Common
 		/// </summary>
 		/// <param name="value">The object whose properties are written.</param>
 		/// <param name="document">The document that receives the Class element.</param>
-		/// <param name="newDocument">True to start the document afresh (its content is replaced by an
-		/// XML declaration and an empty KWFControlStyle root); false to add the Class element to the
-		/// document's existing root, so that several objects share one document (the root is created
-		/// when the document has none). Either way a Class of the same type already in the root is
-		/// replaced.</param>
+		/// <param name="newDocument">True, as every caller passes: the document's content is replaced
+		/// by an XML declaration and a KWFControlStyle root holding the Class element.</param>
 		public static void SerializeObjectToXml(object value, XmlDocument document, bool newDocument)
 		{
-			if (value == null)
-			{
-				throw new ArgumentNullException("value");
-			}
-			if (document == null)
-			{
-				throw new ArgumentNullException("document");
-			}
-
-			if (newDocument)
-			{
-				document.RemoveAll();
-			}
-			XmlElement Root = document.DocumentElement;
-			if (Root == null)
-			{
-				document.AppendChild(document.CreateXmlDeclaration("1.0", "utf-8", null));
-				Root = document.CreateElement(RootElementName);
-				document.AppendChild(Root);
-			}
-
-			string TypeName = value.GetType().FullName;
-			foreach (XmlNode Node in Root.ChildNodes)
-			{
-				XmlElement Existing = Node as XmlElement;
-				if (Existing != null && Existing.Name == ClassElementName && Existing.GetAttribute(TypeAttributeName) == TypeName)
-				{
-					Root.RemoveChild(Existing);
-					break;
-				}
-			}
+			document.RemoveAll();
+			document.AppendChild(document.CreateXmlDeclaration("1.0", "utf-8", null));
+			XmlElement Root = document.CreateElement(RootElementName);
+			document.AppendChild(Root);
 
 			XmlElement ClassElement = document.CreateElement(ClassElementName);
-			ClassElement.SetAttribute(TypeAttributeName, TypeName);
+			ClassElement.SetAttribute(TypeAttributeName, value.GetType().FullName);
 			Root.AppendChild(ClassElement);
 
 			WriteProperties(value, ClassElement, 0, new List<object>());
@@ -257,15 +227,6 @@ namespace Draterio.Windows.Forms.v1.Common
 		/// </summary>
 		public static void DeSerializeObjectFromXML(object value, XmlDocument document)
 		{
-			if (value == null)
-			{
-				throw new ArgumentNullException("value");
-			}
-			if (document == null)
-			{
-				throw new ArgumentNullException("document");
-			}
-
 			XmlElement Root = document.DocumentElement;
 			if (Root == null)
 			{
@@ -284,15 +245,6 @@ namespace Draterio.Windows.Forms.v1.Common
 		/// </summary>
 		public static void DeSerializeObjectFromXML(object value, XmlElement element)
 		{
-			if (value == null)
-			{
-				throw new ArgumentNullException("value");
-			}
-			if (element == null)
-			{
-				throw new ArgumentNullException("element");
-			}
-
 			if (element.Name == RootElementName || element.Name == AlternateRootElementName)
 			{
 				XmlElement ClassElement = FindClassElement(element, value.GetType());

@@ -1,7 +1,7 @@
 /*
  * BaseEditorButtonDesigner: the designer base of the buttons drawn inside the library's controls
  * (NLAlertButton, NLMessageBarButton). Such a button is a component without a control of its own,
- * so nothing can be drawn on it: its quick-access menu (MyQAMButton) is opened by the "Quick Access
+ * so nothing can be drawn on it: its quick-access menu is opened by the "Quick Access
  * Menu" verb, which the design environment lists in the component's context menu and under the
  * property grid. The menu fills its Style submenu with the presets for which the subclass's
  * GetItemStyleXML returns XML and applies the chosen one to the button as one undoable step; it
@@ -28,14 +28,6 @@ namespace Draterio.Windows.Forms.v1.Common.Design
 		#endregion
 
 		#region Properties
-
-		/// <summary>
-		/// The quick-access menu of the button. Created by Initialize.
-		/// </summary>
-		protected QuickAccessMenuButton MyQAMButton
-		{
-			get { return this.PQAMButton; }
-		}
 
 		/// <summary>
 		/// The verbs of the designer: "Quick Access Menu", which opens the menu at the mouse.

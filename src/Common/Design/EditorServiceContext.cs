@@ -45,10 +45,6 @@ namespace Draterio.Windows.Forms.v1.Common.Design
 		/// </summary>
 		public EditorServiceContext(ComponentDesigner designer, object instance, PropertyDescriptor propertyDescriptor)
 		{
-			if (designer == null)
-			{
-				throw new ArgumentNullException("designer");
-			}
 			this.PDesigner = designer;
 			this.PInstance = instance;
 			this.PPropertyDescriptor = propertyDescriptor;
@@ -70,15 +66,7 @@ namespace Draterio.Windows.Forms.v1.Common.Design
 		/// <param name="propertyName">The name of the property.</param>
 		public static object EditValue(ComponentDesigner designer, object instance, string propertyName)
 		{
-			if (instance == null)
-			{
-				throw new ArgumentNullException("instance");
-			}
 			PropertyDescriptor MyProperty = TypeDescriptor.GetProperties(instance)[propertyName];
-			if (MyProperty == null)
-			{
-				throw new ArgumentException("The object has no property named " + propertyName + ".", "propertyName");
-			}
 
 			EditorServiceContext MyContext = new EditorServiceContext(designer, instance, MyProperty);
 			UITypeEditor MyEditor = (UITypeEditor)MyProperty.GetEditor(typeof(UITypeEditor));

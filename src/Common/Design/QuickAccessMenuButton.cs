@@ -104,10 +104,6 @@ namespace Draterio.Windows.Forms.v1.Common.Design
 		/// the Style submenu itself.</param>
 		public QuickAccessMenuButton(IComponent component, StylePresetSource presetSource)
 		{
-			if (component == null)
-			{
-				throw new ArgumentNullException("component");
-			}
 			this.PComponent = component;
 			this.PControl = component as Control;
 			this.PPresetSource = presetSource;
@@ -236,7 +232,7 @@ namespace Draterio.Windows.Forms.v1.Common.Design
 		/// </summary>
 		public void Paint(Graphics graphics)
 		{
-			if (!this.Visible || graphics == null)
+			if (!this.Visible)
 			{
 				return;
 			}
@@ -456,12 +452,7 @@ namespace Draterio.Windows.Forms.v1.Common.Design
 
 		private void PresetItem_Click(object sender, EventArgs e)
 		{
-			ToolStripItem MyItem = sender as ToolStripItem;
-			if (MyItem == null || this.PPresetSource == null)
-			{
-				return;
-			}
-			string MyXml = this.PPresetSource((string)MyItem.Tag);
+			string MyXml = this.PPresetSource((string)((ToolStripItem)sender).Tag);
 			if (string.IsNullOrEmpty(MyXml))
 			{
 				return;
@@ -539,10 +530,6 @@ namespace Draterio.Windows.Forms.v1.Common.Design
 		/// </summary>
 		public void ApplyStyle(XmlDocument styleDocument, string description)
 		{
-			if (styleDocument == null)
-			{
-				throw new ArgumentNullException("styleDocument");
-			}
 			IServiceProvider MyServices = this.PComponent.Site;
 			IDesignerHost MyHost = (MyServices != null) ? (IDesignerHost)MyServices.GetService(typeof(IDesignerHost)) : null;
 			IComponentChangeService MyChangeService = (MyServices != null) ? (IComponentChangeService)MyServices.GetService(typeof(IComponentChangeService)) : null;

@@ -1,16 +1,14 @@
 /*
  * The property editors named by the library's [Editor] attributes (namespace Common):
  * - GradientAngleUITypeEditor: the angle of a linear gradient (a float, -1 meaning "the style's
- *   own default"), chosen on a dial in a drop-down or typed in beside it; the grid shows a small
- *   gradient drawn at that angle.
+ *   own default"), chosen on a dial in a drop-down or typed in beside it.
  * - ObjectTypeUITypeEditor: the value of an object property such as Tag, which the grid cannot
  *   type in: a drop-down where the user picks a type (text, number, date, colour...) and enters
  *   the value as text, converted with the type's TypeConverter; "(none)" gives null.
  * - ImageIndexUITypeEditor / ImageKeyUITypeEditor: an image of the ImageList that goes with the
- *   property, by index or by key, picked from a drop-down list of the images; the grid shows the
- *   chosen image. The list is the instance's property named after the edited one (SignImageIndex
- *   -> SignImageList), else its ImageList, else the same properties of its owners (TreeView,
- *   Parent, Owner...), as WinForms' own ImageIndexEditor looks it up.
+ *   property, by index or by key, picked from a drop-down list of the images. The list is the
+ *   instance's property named after the edited one (SignImageIndex -> SignImageList), else its
+ *   ImageList, else the same properties of its TreeView.
  * All of them edit through the IWindowsFormsEditorService of the context, and return the value
  * unchanged when there is none or the user cancels (Escape).
  */
@@ -57,33 +55,6 @@ namespace Draterio.Windows.Forms.v1.Common
 				}
 				Type MyType = (value != null) ? value.GetType() : (context != null && context.PropertyDescriptor != null ? context.PropertyDescriptor.PropertyType : typeof(float));
 				return Convert.ChangeType(MySelector.Angle, MyType, CultureInfo.InvariantCulture);
-			}
-		}
-
-		public override bool GetPaintValueSupported(ITypeDescriptorContext context)
-		{
-			return true;
-		}
-
-		/// <summary>
-		/// Draws a small dark-to-light gradient at the angle (nothing for the default angle, -1).
-		/// </summary>
-		public override void PaintValue(PaintValueEventArgs e)
-		{
-			Rectangle MyBounds = e.Bounds;
-			if (MyBounds.Width <= 0 || MyBounds.Height <= 0)
-			{
-				return;
-			}
-			float MyAngle = ToAngle(e.Value);
-			if (MyAngle < 0f)
-			{
-				e.Graphics.FillRectangle(SystemBrushes.Window, MyBounds);
-				return;
-			}
-			using (LinearGradientBrush MyBrush = new LinearGradientBrush(MyBounds, SystemColors.ControlDarkDark, SystemColors.Window, MyAngle))
-			{
-				e.Graphics.FillRectangle(MyBrush, MyBounds);
 			}
 		}
 
@@ -539,8 +510,6 @@ namespace Draterio.Windows.Forms.v1.Common
 	/// </summary>
 	public abstract class ImageListItemUITypeEditor : UITypeEditor
 	{
-		/// <summary>The properties followed from an object to its owner when it has no image list.</summary>
-		private static readonly string[] OwnerPropertyNames = new string[] { "TreeView", "Parent", "Owner", "OwnerControl" };
 		private const int MaxOwnerDepth = 4;
 
 		private bool PUseKeys;
@@ -571,26 +540,10 @@ namespace Draterio.Windows.Forms.v1.Common
 			}
 		}
 
-		public override bool GetPaintValueSupported(ITypeDescriptorContext context)
-		{
-			return true;
-		}
-
-		/// <summary>Draws the chosen image.</summary>
-		public override void PaintValue(PaintValueEventArgs e)
-		{
-			ImageList MyImageList = FindImageList(e.Context);
-			int MyIndex = ImageListSelector.IndexOf(MyImageList, this.PUseKeys, e.Value);
-			if (MyIndex >= 0)
-			{
-				e.Graphics.DrawImage(MyImageList.Images[MyIndex], e.Bounds);
-			}
-		}
-
 		/// <summary>
 		/// The image list of the edited property: on the instance (or the first of several), the
-		/// list named by RelatedImageListAttribute, the one named after the property (SignImageIndex
-		/// -> SignImageList) or ImageList; failing that, the same on its owners.
+		/// one named after the property (SignImageIndex -> SignImageList) or ImageList; failing that,
+		/// the same on its TreeView.
 		/// </summary>
 		internal static ImageList FindImageList(ITypeDescriptorContext context)
 		{
@@ -608,11 +561,6 @@ namespace Draterio.Windows.Forms.v1.Common
 			List<string> MyNames = new List<string>();
 			if (context.PropertyDescriptor != null)
 			{
-				RelatedImageListAttribute MyRelated = (RelatedImageListAttribute)context.PropertyDescriptor.Attributes[typeof(RelatedImageListAttribute)];
-				if (MyRelated != null && !string.IsNullOrEmpty(MyRelated.RelatedImageList))
-				{
-					MyNames.Add(MyRelated.RelatedImageList);
-				}
 				string MyName = context.PropertyDescriptor.Name;
 				foreach (string MySuffix in new string[] { "ImageIndex", "ImageKey" })
 				{
@@ -634,17 +582,7 @@ namespace Draterio.Windows.Forms.v1.Common
 						return MyList;
 					}
 				}
-				object MyOwner = null;
-				foreach (string MyOwnerName in OwnerPropertyNames)
-				{
-					MyOwner = GetProperty(MyInstance, MyOwnerName);
-					if (MyOwner != null && MyOwner != MyInstance)
-					{
-						break;
-					}
-					MyOwner = null;
-				}
-				MyInstance = MyOwner;
+				MyInstance = GetProperty(MyInstance, "TreeView");
 			}
 			return null;
 		}
