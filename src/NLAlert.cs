@@ -370,6 +370,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 foreach (NLAlertItem MyItem in PItems)
                 {
                     MyItem.CloseNow();
+                    if (MyItem.DropDownContainer != null)
+                        MyItem.DropDownContainer.Dispose();
                     MyItem.AlertHostControl.Dispose();
                 }
             }

@@ -184,7 +184,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     MyRealControl=control;
                     MyControlLocation=location;
                     MyControlSize=control.Size;
-                    MyRealControlHost = new ToolStripControlHost(control);
+                    // The host holds a control of its own, which holds the control: a host keeps moving the control
+                    // it holds and disposes it with itself, so the control leaves it when the drop-down has closed.
+                    MyRealControlHost = new ToolStripControlHost(new Control(string.Empty,0,0,control.Width,control.Height));
+                    MyRealControlHost.Control.Controls.Add(control);
+                    control.Location=Point.Empty;
                     MyRealControlHost.AutoSize=false;
                     MyRealControlHost.Padding=new Padding(0);
                     MyRealControlHost.Margin=new Padding(0);
@@ -425,7 +429,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// </summary>
         private void MyRealDropDown_Closed(object sender,ToolStripDropDownClosedEventArgs e)
         {
-            MyRealControl.SizeChanged-=new EventHandler(MyRealControl_SizeChanged);
+            ReleaseControl();
             if (MyShadowDropDown!=null)
             {
                 MyShadowDropDown.Hide();
@@ -436,13 +440,30 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             }
         }
         /// <summary>
-        /// Keeps the host item (and so the drop-down) the size of the control while the slides
-        /// resize it: .NET does this itself, Mono leaves the item at its first size.
+        /// Lets go of the control: it leaves the host at its own size (set while it has a parent: Mono
+        /// sizes a control without one only later), and the drop-down and the host made for it are disposed.
+        /// </summary>
+        private void ReleaseControl()
+        {
+            if (MyRealDropDown!=null)
+            {
+                MyRealControl.SizeChanged-=new EventHandler(MyRealControl_SizeChanged);
+                MyRealControl.Size=MyControlSize;
+                MyRealControlHost.Control.Controls.Remove(MyRealControl);
+                MyRealDropDown.Dispose();
+                MyRealControlHost.Dispose();
+                MyRealDropDown=null;
+            }
+        }
+        /// <summary>
+        /// Keeps the host's own control and the host item (and so the drop-down) the size of the
+        /// control while the slides resize it: Mono leaves the item at its first size.
         /// </summary>
         private void MyRealControl_SizeChanged(object sender,EventArgs e)
         {
             if (MyRealControlHost.Size!=MyRealControl.Size)
             {
+                MyRealControlHost.Control.Size=MyRealControl.Size;
                 MyRealControlHost.Size=MyRealControl.Size;
             }
         }
@@ -810,6 +831,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             catch
             {
             }
+            ReleaseControl();
         }
 	}
 }

@@ -603,6 +603,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 // Reset Host's size...
                 PAlertHost.Size = this.Size;
             }
+
+            ((NLAlertDropDownContainer)sender).Dispose();
         }
 
 

@@ -228,6 +228,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         protected void DropDownContainer_DropDownClosed(object sender, EventArgs e)
         {
+            ((NLAlertDropDownContainer)sender).Dispose();
             PDropDownContainerOpened = false;
             if (PDroppedItemHost != null && POwnerListBar != null)
             {

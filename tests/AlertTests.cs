@@ -247,6 +247,25 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Equal(final.Size, host.Size);
 		}
 
+		// J5: an item of Items is shown again, and sits where it sat the first time.
+		[Fact]
+		public void ReshownAlertSitsWhereItSatTheFirstTime()
+		{
+			NLAlertItem item = Add("Again", AlertAnimationTypes.BottomToTop);
+			Rectangle[] bounds = new Rectangle[2];
+			for (int i = 0; i < 2; i++)
+			{
+				MyAlert.Show(item);
+				Assert.True(PumpUntil(() => item.AlertHostControl.Height == 96));
+				Pump(300);
+				bounds[i] = ScreenBounds(item);
+				item.Close();
+				Assert.True(PumpUntil(() => !Shown(item)));
+				Pump(300);
+			}
+			Assert.Equal(bounds[0], bounds[1]);
+		}
+
 		// J6
 		[Fact]
 		public void AutoCloseIntervalClosesTheAlertAndZeroNever()
@@ -353,7 +372,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.True(PumpUntil(() => panel.Visible));
 			Mouse(item, "OnMouseMove", Center(panelButton.Bounds));
 			Mouse(item, "OnMouseDown", Center(panelButton.Bounds), MouseButtons.Left);
-			Assert.True(PumpUntil(() => !panel.Visible));
+			Assert.True(PumpUntil(() => panel.Parent == null));
 
 			Mouse(item, "OnMouseDown", Center(menuButton.Bounds), MouseButtons.Left);
 			Assert.True(PumpUntil(() => menu.Visible));
@@ -566,12 +585,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 
 			for (int i = 0; i < 5; i++)
 				MyAlert.Show(items[i]);
+			Application.DoEvents();
+			Assert.Equal(CellOf(0, 1, size), ScreenBounds(items[1]).Location);
 			MyAlert.Close(items[1]);
 			MyAlert.Show(items[5]);
 			Application.DoEvents();
 
 			Assert.Equal(CellOf(0, 0, size), ScreenBounds(items[0]).Location);
-			Assert.Equal(CellOf(0, 1, size), ScreenBounds(items[1]).Location);
 			Assert.Equal(CellOf(1, 0, size), ScreenBounds(items[2]).Location);
 			Assert.Equal(CellOf(1, 1, size), ScreenBounds(items[3]).Location);
 			Assert.Equal(CellOf(0, 0, size), ScreenBounds(items[4]).Location);

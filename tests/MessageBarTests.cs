@@ -131,7 +131,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Equal(MyBar.RectangleToScreen(panelButton.Bounds).Right, panel.RectangleToScreen(panel.ClientRectangle).Right);
 			Assert.Equal(ControlStates.Pressed, panelButton.MyControlState);
 			MyBar.Down(Center(panelButton.Bounds));
-			Assert.True(PumpUntil(() => !panel.Visible));
+			Assert.True(PumpUntil(() => panel.Parent == null));
 
 			MyBar.Down(Center(menuButton.Bounds));
 			Assert.True(PumpUntil(() => menu.Visible));
