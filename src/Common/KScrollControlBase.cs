@@ -36,7 +36,6 @@ namespace Draterio.Windows.Forms.v1.Common
 		protected int PVerticalMaximum;
 		protected int PHorizontalMaximum;
 		protected int PVerticalLargeChange;
-		protected int PHorizontalLargeChange;
 		protected int PVerticalValue;
 		protected int PHorizontalValue;
 
@@ -244,7 +243,7 @@ namespace Draterio.Windows.Forms.v1.Common
 			try
 			{
 				int MyPageV = this.GetPage(this.PVerticalLargeChange, MyViewHeight);
-				int MyPageH = this.GetPage(this.PHorizontalLargeChange, MyViewWidth);
+				int MyPageH = Math.Max(1, MyViewWidth);
 				this.PVerticalValue = this.Clamp(this.PVerticalValue, this.PVerticalMaximum, MyPageV);
 				this.PHorizontalValue = this.Clamp(this.PHorizontalValue, this.PHorizontalMaximum, MyPageH);
 
@@ -324,7 +323,7 @@ namespace Draterio.Windows.Forms.v1.Common
 			bool MyVertical = orientation == ScrollOrientation.Vertical;
 			int MyNewValue = MyVertical
 				? this.Clamp(value, this.PVerticalMaximum, this.GetPage(this.PVerticalLargeChange, MyView.Height))
-				: this.Clamp(value, this.PHorizontalMaximum, this.GetPage(this.PHorizontalLargeChange, MyView.Width));
+				: this.Clamp(value, this.PHorizontalMaximum, Math.Max(1, MyView.Width));
 			if (MyNewValue == (MyVertical ? this.PVerticalValue : this.PHorizontalValue))
 				return;
 
