@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Text;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
+using System.Reflection;
 using System.Windows.Forms;
 namespace Draterio.Windows.Forms.v1.NavigationLib
 {
@@ -442,6 +443,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// <summary>
         /// Lets go of the control: it leaves the host at its own size (set while it has a parent: Mono
         /// sizes a control without one only later), and the drop-down and the host made for it are disposed.
+        /// Mono's Application keeps a drop-down that Close() hid as its keyboard capture (the internal
+        /// ToolStrip.KeyboardActive) and asks it for its Handle at the next key or mouse press, so the
+        /// drop-down lets go of the capture before it is disposed.
         /// </summary>
         private void ReleaseControl()
         {
@@ -450,6 +454,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 MyRealControl.SizeChanged-=new EventHandler(MyRealControl_SizeChanged);
                 MyRealControl.Size=MyControlSize;
                 MyRealControlHost.Control.Controls.Remove(MyRealControl);
+                PropertyInfo MyKeyboardActive = typeof(ToolStrip).GetProperty("KeyboardActive",BindingFlags.Instance|BindingFlags.NonPublic);
+                if (MyKeyboardActive!=null)
+                {
+                    MyKeyboardActive.SetValue(MyRealDropDown,false,null);
+                }
                 MyRealDropDown.Dispose();
                 MyRealControlHost.Dispose();
                 MyRealDropDown=null;

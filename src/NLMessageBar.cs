@@ -59,6 +59,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// <summary>The DropDown button whose drop-down is open; it stays Pressed meanwhile.</summary>
 		private NLMessageBarButton MyDropDownButton;
 		private NLAlertDropDownContainer MyDropDownContainer;
+		/// <summary>
+		/// The DropDown button whose drop-down has just closed, until the message that closed it is handled:
+		/// under Application.Run a press on the button closes the drop-down before the bar gets that press,
+		/// which then does not open the drop-down again.
+		/// </summary>
+		private NLMessageBarButton MyClosedDropDownButton;
 		/// <summary>The bar's own cursor, kept while the cursor of a button is shown.</summary>
 		private Cursor MyBarCursor;
 
@@ -454,7 +460,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			switch (MyButton.ButtonType)
 			{
 				case NLMessageBarButtonTypes.DropDown:
-					if (MyDropDownButton == MyButton)
+					if (MyDropDownButton == MyButton || MyClosedDropDownButton == MyButton)
 					{
 						CloseDropDown();
 						return;
@@ -540,6 +546,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			{
 				SetButtonState(MyButton, MyButton.Enabled ? ControlStates.Normal : ControlStates.Disabled);
 				UpdateButtonStates(PointToClient(Control.MousePosition));
+				if (IsHandleCreated)
+				{
+					MyClosedDropDownButton = MyButton;
+					BeginInvoke((MethodInvoker)delegate { MyClosedDropDownButton = null; });
+				}
 			}
 		}
 

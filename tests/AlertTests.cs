@@ -352,6 +352,21 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Equal(new[] { "Opened Item", "TitleButtonClick Info Item", "Closed Item", "TitleButtonClick Close Item" }, MyLog);
 		}
 
+		// J8, in a program: the drop-down the alert showed in is gone, and the program goes on at the next click.
+		[Fact]
+		public void UnderApplicationRunAClickAfterTheCloseButtonClosedTheAlertLeavesTheProgramRunning()
+		{
+			NLAlertButton close = AddButton("Close", NLAlertButtonTypes.Close);
+			NLAlertItem item = Add("Item");
+			item.AutoCloseInterval = 0;
+			Form form = new Form { StartPosition = FormStartPosition.Manual, Location = Point.Empty, ClientSize = new Size(300, 200) };
+			Run(form,
+				() => MyAlert.Show(item),
+				() => Click(item.AlertHostControl.PointToScreen(Center(close.Bounds))),
+				() => Click(form.PointToScreen(new Point(150, 100))));
+			Assert.Equal(new[] { "Opened Item", "Closed Item", "TitleButtonClick Close Item" }, MyLog);
+		}
+
 		[Fact]
 		public void DropDownButtonShowsItsControlOrMenuAndASecondClickHidesIt()
 		{

@@ -146,6 +146,27 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			panel.Dispose();
 		}
 
+		// M2, in a program: the press on the button closes the drop-down before the bar gets it.
+		[Fact]
+		public void M2_UnderApplicationRunASecondPressOnTheDropDownButtonClosesItsDropDown()
+		{
+			NLMessageBarButton panelButton = AddButton("Panel", NLMessageBarButtonTypes.DropDown, Color.Lime);
+			Panel panel = new Panel { Size = new Size(120, 80) };
+			panelButton.DropDownControl = panel;
+			MyForm.StartPosition = FormStartPosition.Manual;
+			MyForm.Location = Point.Empty;
+			List<bool> opened = new List<bool>();
+			Run(MyForm,
+				() => Click(MyBar.PointToScreen(Center(panelButton.Bounds))),
+				() => opened.Add(panel.Parent != null),
+				// A second press, not a double click
+				() => Click(MyBar.PointToScreen(Center(panelButton.Bounds))),
+				() => { opened.Add(panel.Parent != null); Click(MyForm.PointToScreen(new Point(200, 150))); },
+				() => opened.Add(panel.Parent != null));
+			Assert.Equal(new[] { true, false, false }, opened);
+			panel.Dispose();
+		}
+
 		[Fact]
 		public void M3_ButtonsHaveHoverAndPressedLooksByTheirVisualStyle()
 		{

@@ -1,6 +1,7 @@
 /*
  * The helpers the test classes share (imported with "using static"): a control shown on a form and
- * drawn into a bitmap, the colour checks, the message pump, and the design-time user: a control
+ * drawn into a bitmap, the colour checks, the message pump, the user's clicks on a form run by
+ * Application.Run, and the design-time user: a control
  * dropped on a DesignSurface, its designer's quick-access menu, a command chosen there and a modal
  * collection editor answered Add, then OK.
  */
@@ -10,6 +11,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Draterio.Windows.Forms.v1.Common.Design;
 using Xunit;
@@ -85,6 +87,86 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 					return found;
 			}
 			return null;
+		}
+
+		#endregion
+
+		#region The user under Application.Run
+
+		[DllImport("libX11.so.6")]
+		private static extern IntPtr XOpenDisplay(IntPtr name);
+		[DllImport("libX11.so.6")]
+		private static extern int XFlush(IntPtr display);
+		[DllImport("libXtst.so.6")]
+		private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
+		[DllImport("libXtst.so.6")]
+		private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, UIntPtr delay);
+
+		private static IntPtr MyDisplay;
+
+		/// <summary>The mouse pointer to the screen point, through the X server (XTEST), as the user moves it.</summary>
+		internal static void MoveTo(Point screen)
+		{
+			if (MyDisplay == IntPtr.Zero)
+				MyDisplay = XOpenDisplay(IntPtr.Zero);
+			XTestFakeMotionEvent(MyDisplay, -1, screen.X, screen.Y, UIntPtr.Zero);
+			XFlush(MyDisplay);
+		}
+
+		/// <summary>A click of the left mouse button at the screen point, through the X server, as the user's.</summary>
+		internal static void Click(Point screen)
+		{
+			MoveTo(screen);
+			XTestFakeButtonEvent(MyDisplay, 1, true, UIntPtr.Zero);
+			XTestFakeButtonEvent(MyDisplay, 1, false, new UIntPtr(100));
+			XFlush(MyDisplay);
+		}
+
+		/// <summary>
+		/// Runs the form under Application.Run, as a program does (Mono's message loop, which DoEvents skips), takes
+		/// the steps 300 ms apart, then closes the form. What the loop or a step throws is thrown here.
+		/// </summary>
+		internal static void Run(Form form, params Action[] steps)
+		{
+			Exception failure = null;
+			int next = 0;
+			Point mouse = Cursor.Position;
+			using (Timer timer = new Timer { Interval = 300 })
+			{
+				timer.Tick += delegate
+				{
+					try
+					{
+						if (next < steps.Length)
+							steps[next++]();
+						else
+						{
+							timer.Stop();
+							form.Close();
+						}
+					}
+					catch (Exception e)
+					{
+						failure = e;
+						timer.Stop();
+						form.Close();
+					}
+				};
+				form.Shown += delegate { timer.Start(); };
+				// Mono's loop asks its keyboard capture for its Handle at each press: the drop-downs that earlier tests
+				// closed with Close() and disposed, without a loop to let go of them, are let go of first.
+				typeof(Application).GetProperty("KeyboardCapture", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null, null);
+				try
+				{
+					Application.Run(form);
+				}
+				finally
+				{
+					MoveTo(mouse);
+				}
+			}
+			if (failure != null)
+				throw new Exception("A step failed", failure);
 		}
 
 		#endregion
