@@ -642,7 +642,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
 
 
-			this.MyGraphicsPath.Reset();
+			this.MyGraphicsPath.Dispose();
 			// The path spans the whole control from (0,0) to Width by Height in the border's
 			// shape, matching the client coordinates that mouse events report.
 			this.MyGraphicsPath=PBorderStyle.GetGraphicsPath(new Rectangle(0,0,base.Width,base.Height));

@@ -771,7 +771,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		{
 			// The path is rebuilt from the border style on every paint. Hit tests between paints
 			// use this shape.
-			MyGraphicsPath.Reset();
+			MyGraphicsPath.Dispose();
 			MyGraphicsPath = PBorderStyle.GetGraphicsPath(new Rectangle(0, 0, Width, Height));
 
 			// Picks the background painter by visual style. A Transparent paint type always falls

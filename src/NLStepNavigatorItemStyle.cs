@@ -86,6 +86,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     PTextStyle.IsDefault &&
                     PImageStyle.IsDefault &&
                     (POffice2003Scheme == Office2003Schemes.Blue) &&
+                    (POffice2007Scheme == Office2007Schemes.Blue) &&
+                    (PSignSize == new Size(16, 16)) &&
+                    PStateStyles.IsDefault &&
                     (PCursor == Cursors.Hand));
             }
         }

@@ -333,6 +333,24 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		}
 
 		[Fact]
+		public void TheDesignerWritesTheItemStyle_WhenOnlyItsOffice2007Scheme_SignSizeOrStateStylesChanged()
+		{
+			PropertyDescriptor itemStyle = TypeDescriptor.GetProperties(typeof(NLStepNavigator))["ItemStyle"];
+			NLStepNavigator nav = new NLStepNavigator();
+			Assert.False(itemStyle.ShouldSerializeValue(nav));
+			nav.ItemStyle.Office2007Scheme = Office2007Schemes.Black;
+			Assert.True(itemStyle.ShouldSerializeValue(nav));
+
+			nav = new NLStepNavigator();
+			nav.ItemStyle.SignSize = new Size(24, 24);
+			Assert.True(itemStyle.ShouldSerializeValue(nav));
+
+			nav = new NLStepNavigator();
+			nav.ItemStyle.StateStyles.HoverStyle.TextForeColor = Color.Red;
+			Assert.True(itemStyle.ShouldSerializeValue(nav));
+		}
+
+		[Fact]
 		public void AnItemRepaintsTheNavigatorWhileItBelongsToIt()
 		{
 			UserNavigator nav = Navigator(1);
