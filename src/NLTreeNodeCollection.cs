@@ -16,7 +16,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// <returns>A shallow copy of this NLTreeNodeCollection</returns>
         public object Clone()
         {
-            NLTreeNodeCollection tNewNLTreeNodeCollection = (NLTreeNodeCollection)this.MemberwiseClone();
+            NLTreeNodeCollection tNewNLTreeNodeCollection = new NLTreeNodeCollection();
+            tNewNLTreeNodeCollection.PParentObject = PParentObject;
+            tNewNLTreeNodeCollection.InnerList.AddRange(InnerList);
 
             return tNewNLTreeNodeCollection;
         }

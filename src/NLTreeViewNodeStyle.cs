@@ -433,7 +433,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             get
             {
-                return PCheckBoxStyle.IsDefault && PRadioButtonStyle.IsDefault && PPlusMinusStyle.IsDefault && PSelectionStyle.IsDefault && PCheckSize.Width == 13 && PCheckSize.Height == 13 && PPlusMinusSize.Width == 9 && PPlusMinusSize.Height == 9 && PItemVisualStyle == TreeViewItemVisualStyles.Custom && PEnableThemes == true && PMinimumHeight == 16 && PPlusMinusSystemVisualStyle == PlusMinusSystemVisualStyles.Default && PTextAlignment == VerticalAlignment.Middle && PCheckAlignment == VerticalAlignment.Middle && PPlusMinusAlignment == VerticalAlignment.Middle && PImageAlignment == VerticalAlignment.Middle && PDragDropIndicatorColor == Color.Black && PIndent == 11;
+                return PCheckBoxStyle.IsDefault && PRadioButtonStyle.IsDefault && PPlusMinusStyle.IsDefault && PSelectionStyle.IsDefault && PCheckSize.Width == 13 && PCheckSize.Height == 13 && PPlusMinusSize.Width == 9 && PPlusMinusSize.Height == 9 && PItemVisualStyle == TreeViewItemVisualStyles.Custom && PEnableThemes == true && PMinimumHeight == 16 && PPlusMinusSystemVisualStyle == PlusMinusSystemVisualStyles.Default && PTextAlignment == VerticalAlignment.Middle && PCheckAlignment == VerticalAlignment.Middle && PPlusMinusAlignment == VerticalAlignment.Middle && PImageAlignment == VerticalAlignment.Middle && PDragDropIndicatorColor == Color.Black && PIndent == 11 && PDescriptionAlignment == NLTreeNodeDescriptionTextAlignment.After;
             }
         }
 

@@ -429,7 +429,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			b.DescriptionText = "about B";
 			Rectangle description = Inner(tree).GetDescriptionBounds(b);
 			Assert.True(description.X > b.PLabelBounds.Right && description.Y < b.PLabelBounds.Bottom);
+			Assert.False(TypeDescriptor.GetProperties(tree)["NodeStyle"].ShouldSerializeValue(tree));
 			tree.NodeStyle.DescriptionAlignment = NLTreeNodeDescriptionTextAlignment.Below;
+			// The changed alignment alone keeps the node style in what the designer saves.
+			Assert.True(TypeDescriptor.GetProperties(tree)["NodeStyle"].ShouldSerializeValue(tree));
 			description = Inner(tree).GetDescriptionBounds(b);
 			Assert.Equal(b.PLabelBounds.X, description.X);
 			Assert.Equal(b.PLabelBounds.Bottom, description.Y);

@@ -56,7 +56,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
                     context.OnComponentChanged();
 
                     //Return the new collection...
-                    return collForm.GetNodes();
+                    NLTreeNodeCollection newNodes = collForm.GetNodes();
+                    collForm.Dispose();
+                    return newNodes;
                 }
 
                 collForm.Dispose();
