@@ -436,9 +436,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			set
 			{
 				this.PFinishText = value;
-				// The Finish label is pushed to the button now only while the last page is active,
-				// where ActivatePage gives the button the Finish label.
-				if ((this.PActivePage != null) && (this.ActivePageIndex == (PPages.Count - 1)) && this.PNextFinishButton is Control)
+				// The Finish label is pushed to the button now only while the last page or a finish
+				// page is active, where ActivatePage gives the button the Finish label.
+				if ((this.PActivePage != null) && ((this.ActivePageIndex == (PPages.Count - 1)) || (this.PActivePage is NLWizardFinishPage)) && this.PNextFinishButton is Control)
 				{ (this.PNextFinishButton as Control).Text = this.PFinishText; }
 			}
 		}
@@ -575,8 +575,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				{ (PBackButton as Control).Enabled = false; }
 			}
 
-			// Example with 3 pages: at index 0 or 1 the button reads Next, at index 2 Finish; its
-			// DialogResult stays None, so only ChangeToNextPage closes the form, after Finishing.
+			// Example with 3 pages: at index 0 or 1 the button reads Next, at index 2 Finish, as on
+			// any finish page, where ChangeToNextPage finishes; its DialogResult stays None, so only
+			// ChangeToNextPage closes the form, after Finishing.
 			if ((PPages.IndexOf(PActivePage) < (PPages.Count - 1)) && !(PActivePage is NLWizardFinishPage))
 			{
 				if (PNextFinishButton is Control)
@@ -586,7 +587,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 					this.PNextFinishButton.DialogResult = DialogResult.None;
 				}
 			}
-			else if ((this.ActivePageIndex == (PPages.Count - 1)) && PNextFinishButton is Control)
+			else if (((this.ActivePageIndex == (PPages.Count - 1)) || (PActivePage is NLWizardFinishPage)) && PNextFinishButton is Control)
 			{
 				(PNextFinishButton as Control).Text = PFinishText;
 				(PNextFinishButton as Control).Enabled = true;

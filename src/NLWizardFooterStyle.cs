@@ -59,7 +59,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		public bool IsDefault
 		{
 			get{
-				return ((this.PBackgroundStyle.IsDefault) && (this.PBackgroundImageStyle.IsDefault) && (this.POffice2007Scheme == Office2007Schemes.Blue) && (this.POffice2003Scheme == Office2003Schemes.Office2003) && (this.PVisualStyle == ControlVisualStyles.Office2007));
+				return ((this.PBackgroundStyle.IsDefault) && (this.PBackgroundImageStyle.IsDefault) && (this.PHeight == 50) && (this.POffice2007Scheme == Office2007Schemes.Blue) && (this.POffice2003Scheme == Office2003Schemes.Office2003) && (this.PVisualStyle == ControlVisualStyles.Office2007));
 			}
 		}
 
@@ -81,7 +81,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			}
 		}
 
-		public bool ShouldSerializeFooterBackgroundStyle()
+		public bool ShouldSerializeBackgroundStyle()
 		{
 			return !this.PBackgroundStyle.IsDefault;
 		}
@@ -103,7 +103,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				this.DoRefresh();
 			}
 		}
-		public bool ShouldSerializeFooterBackgroundImageStyle()
+		public bool ShouldSerializeBackgroundImageStyle()
 		{
 			return !this.PBackgroundImageStyle.IsDefault;
 		}

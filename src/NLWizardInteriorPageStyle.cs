@@ -45,6 +45,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             this.PHeaderBackgroundStyle.Parent = this;
             this.PHeaderBackgroundImageStyle.Parent = this;
+            this.PHeaderForegroundImageStyle.Parent = this;
             this.PBackgroundImageStyle.Parent = this;
             this.PBackgroundStyle.Parent = this;
             this.PHeaderTitleTextStyle.Parent = this;
@@ -85,6 +86,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 return ((this.PHeaderHeight == 60) &&
                     this.PHeaderBackgroundStyle.IsDefault &&
                     this.PHeaderBackgroundImageStyle.IsDefault &&
+                    this.PHeaderForegroundImageStyle.IsDefault &&
                     this.PHeaderTitleTextStyle.IsDefault &&
                     this.PHeaderDescriptionTextStyle.IsDefault &&
                     this.PBackgroundImageStyle.IsDefault &&
@@ -167,7 +169,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 DoRefresh();
             }
         }
-        public bool ShouldSerializeForegroundImageStyle()
+        public bool ShouldSerializeHeaderForegroundImageStyle()
         {
             return this.PHeaderForegroundImageStyle.IsDefault ? false : true;
         }

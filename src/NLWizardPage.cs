@@ -64,6 +64,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             set
             {
                 PPageBackgroundImage = value;
+                PPageBackgroundImage.Parent = this;
 
                 if (OwnerWizard != null)
                 {
@@ -89,6 +90,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             set
             {
                 PHeaderBackgroundImage = value;
+                PHeaderBackgroundImage.Parent = this;
 
                 if (OwnerWizard != null)
                 {
@@ -114,6 +116,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             set
             {
                 PHeaderForegroundImage = value;
+                PHeaderForegroundImage.Parent = this;
 
                 if (OwnerWizard != null)
                 {

@@ -468,7 +468,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 					e.Graphics.ResetClip();
 				}
 				else
-					g.FillRectangle(new SolidBrush(SystemColors.Control), CenterPanel);
+					using (SolidBrush ControlBrush = new SolidBrush(SystemColors.Control))
+						g.FillRectangle(ControlBrush, CenterPanel);
 
 				// Top Line
 				Pen	LntPen = new Pen(PWizard.WizardStyle.DividerColor);

@@ -64,6 +64,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             set
             {
                 PPageBackgroundImage = value;
+                PPageBackgroundImage.Parent = this;
 
                 if (OwnerWizard != null)
                 {
@@ -90,6 +91,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             set
             {
                 PBannerBackgroundImage = value;
+                PBannerBackgroundImage.Parent = this;
 
                 if (OwnerWizard != null)
                 {
@@ -115,6 +117,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             set
             {
                 PBannerForegroundImage = value;
+                PBannerForegroundImage.Parent = this;
 
                 if (OwnerWizard != null)
                 {

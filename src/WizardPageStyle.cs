@@ -36,6 +36,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             PBannerBackgroundStyle.Parent = this;
             PBannerBackgroundImageStyle.Parent = this;
+            PBannerForegroundImageStyle.Parent = this;
             PBackgroundImageStyle.Parent = this;
             PBackgroundStyle.Parent = this;
             PTitleTextStyle.Parent = this;
@@ -68,6 +69,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                        (PBannerWidth == 180) &&
                        (PBannerBackgroundStyle.IsDefault) &&
                        (PBannerBackgroundImageStyle.IsDefault) &&
+                       (PBannerForegroundImageStyle.IsDefault) &&
                         (PTitleTextStyle.IsDefault) &&
                         (PDescriptionTextStyle.IsDefault) &&
                         (PBackgroundImageStyle.IsDefault) &&
@@ -149,7 +151,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 DoRefresh();
             }
         }
-        public bool ShouldSerializeForegroundImageStyle() { return !PBannerForegroundImageStyle.IsDefault; }
+        public bool ShouldSerializeBannerForegroundImageStyle() { return !PBannerForegroundImageStyle.IsDefault; }
 
         #endregion
 

@@ -359,6 +359,57 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			}
 		}
 
+		[Fact]
+		public void EditingTheHeaderForegroundImageStyleRepaintsTheHeader()
+		{
+			Show();
+			MyWizard.ChangeToPage(MyPages[1]);
+			((NLWizardPage)MyPages[1]).HeaderForegroundImage.Image = Square(Color.Red);
+			int red = Color.Red.ToArgb();
+			using (Bitmap shot = new Bitmap(1, 1))
+			using (Graphics g = Graphics.FromImage(shot))
+			{
+				Func<int, bool> redAt = x => { g.CopyFromScreen(MyWizard.PointToScreen(new Point(x, 5)), Point.Empty, shot.Size); return shot.GetPixel(0, 0).ToArgb() == red; };
+				Assert.True(PumpUntil(() => redAt(5)));
+
+				MyWizard.WizardStyle.InteriorPageStyle.HeaderForegroundImageStyle.ImageAlign = ContentAlignment.TopRight;
+
+				Assert.True(PumpUntil(() => redAt(MyWizard.Width - 5)));
+			}
+		}
+
+		/// <summary>What the designer's code serializer asks, property by property, before it writes a setting.</summary>
+		private static bool Serialized(object owner, params string[] path)
+		{
+			foreach (string name in path)
+			{
+				PropertyDescriptor property = TypeDescriptor.GetProperties(owner)[name];
+				if (!property.ShouldSerializeValue(owner))
+					return false;
+				owner = property.GetValue(owner);
+			}
+			return true;
+		}
+
+		[Fact]
+		public void AWizardStyleChangedOnlyInTheFooterHeightOrAForegroundImageStyleIsSerialized()
+		{
+			using (NLWizard footer = new NLWizard())
+			using (NLWizard header = new NLWizard())
+			using (NLWizard banner = new NLWizard())
+			{
+				Assert.False(Serialized(footer, "WizardStyle"));
+
+				footer.WizardStyle.FooterStyle.Height = 70;
+				header.WizardStyle.InteriorPageStyle.HeaderForegroundImageStyle.ImageAlign = ContentAlignment.MiddleRight;
+				banner.WizardStyle.ExteriorPageStyle.BannerForegroundImageStyle.ImageAlign = ContentAlignment.BottomLeft;
+
+				Assert.True(Serialized(footer, "WizardStyle", "FooterStyle", "Height"));
+				Assert.True(Serialized(header, "WizardStyle", "InteriorPageStyle", "HeaderForegroundImageStyle"));
+				Assert.True(Serialized(banner, "WizardStyle", "ExteriorPageStyle", "BannerForegroundImageStyle"));
+			}
+		}
+
 		// W8
 		[Fact]
 		public void RightToLeftMovesTheBannerAndMirrorsTheButtonsInTheWizard()

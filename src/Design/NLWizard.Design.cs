@@ -39,6 +39,16 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             MySelectionService = (ISelectionService)GetService(typeof(ISelectionService));
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && MyComponentChangeService != null)
+            {
+                MyComponentChangeService.ComponentRemoving -= MyComponentChangeService_ComponentRemoving;
+                MyComponentChangeService = null;
+            }
+            base.Dispose(disposing);
+        }
+
         protected override void PreFilterProperties(IDictionary properties)
         {
             base.PreFilterProperties(properties);
@@ -140,7 +150,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
                         XTran.Commit();
 
                         // Force a redraw
-                        tempWizard.Invalidate(true);
+                        if (tempWizard != null)
+                        {
+                            tempWizard.Invalidate(true);
+                        }
                         break;
                     }
 
@@ -250,6 +263,16 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             MyDesignerHost = (IDesignerHost)GetService(typeof(IDesignerHost));
             MyComponentChangeService = (IComponentChangeService)GetService(typeof(IComponentChangeService));
             MyComponentChangeService.ComponentRemoving += new ComponentEventHandler(MyComponentChangeService_ComponentRemoving);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && MyComponentChangeService != null)
+            {
+                MyComponentChangeService.ComponentRemoving -= new ComponentEventHandler(MyComponentChangeService_ComponentRemoving);
+                MyComponentChangeService = null;
+            }
+            base.Dispose(disposing);
         }
 
         private void MyComponentChangeService_ComponentRemoving(object sender, ComponentEventArgs e)
