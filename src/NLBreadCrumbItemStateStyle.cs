@@ -279,7 +279,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 this.DoRefresh();
             }
         }
-        public bool ShouldSerializeBArrowColor()
+        public bool ShouldSerializeArrowColor()
         {
             return this.PArrowColor.Equals(Color.Empty) == false;
         }

@@ -37,6 +37,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 
 					context.OnComponentChanged();
 
+					Editor.Dispose();
 					return value;
 				}
 				else 
