@@ -314,9 +314,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
             if (OwnerContainer != null)
             {
-                System.Drawing.Graphics g = OwnerContainer.CreateGraphics();
-                Size textSz = g.MeasureString(PText, new Font("Arial", 8)).ToSize();
-                return textSz.Width + 10;
+                using (System.Drawing.Graphics g = OwnerContainer.CreateGraphics())
+                using (Font font = new Font("Arial", 8))
+                {
+                    Size textSz = g.MeasureString(PText, font).ToSize();
+                    return textSz.Width + 10;
+                }
             }
             else
             {

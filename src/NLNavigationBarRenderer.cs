@@ -497,6 +497,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             LinearGradientBrush brush = new LinearGradientBrush(rectangle, Color.White, Color.SteelBlue, 90);
 
             graphic.FillRectangle(brush, rectangle);
+            brush.Dispose();
 
             if ((POwnerNLNavigationList != null) && POwnerNLNavigationList.Collapsed)
             {
@@ -513,6 +514,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     int left = rectangle.Left + (rectangle.Width - (int)size.Height) / 2;
 
                     graphic.DrawString(s, font, Brushes.Black, top, left);
+                    font.Dispose();
                     graphic.RotateTransform(-270);
                     graphic.TranslateTransform(0, -rectangle.Height);
                 }
@@ -653,6 +655,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             MyGraphics.FillPolygon(b, new Point[]{new Point(customButtonRect.Left + halfWidth - 2, customButtonRect.Top + halfHeight + 5),
                                                            new Point(customButtonRect.Left + halfWidth + (int)Math.Ceiling(2.5), customButtonRect.Top + halfHeight + 5),
                                                            new Point(customButtonRect.Left + halfWidth, customButtonRect.Top + halfHeight + 3 + 5)});
+            p.Dispose();
+            b.Dispose();
         }
 
         internal void DrawItemCollapsed(Graphics graphic, ItemCollapsed item)
@@ -685,9 +689,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
             if (item.Text != null && item.Text != String.Empty)
             {
-                Brush foreb = new SolidBrush(Color.Black);
-                if (!item.Enabled)
-                    foreb = new SolidBrush(Color.Gray);
+                Brush foreb = new SolidBrush(item.Enabled ? Color.Black : Color.Gray);
 
                 Rectangle rectText = item.TextRectangle;
 
@@ -698,6 +700,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 Font font = new Font("Arial", 8);
 
                 graphic.DrawString(item.Text, font, foreb, rectText, SF);
+                font.Dispose();
+                SF.Dispose();
+                foreb.Dispose();
             }
 
             Image image = item.Image;
@@ -716,6 +721,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 else
                     graphic.DrawImage(image, rectImage, srcrect, GraphicsUnit.Pixel);
             }
+            b.Dispose();
         }
 
         internal void DrawCollapsedContainer(Graphics graphic, ItemsCollapsedContainer itemsCollapsedContainer)

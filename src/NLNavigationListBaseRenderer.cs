@@ -112,6 +112,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             {
                 OwnerListBar.GroupStyle.ClientBorderStyle.Paint(MyGraphics, MyRectangle, OwnerListBar.VisualStyle == ControlVisualStyles.Office2003, Office2003BorderColors.Office);
             }
+            MyPath.Dispose();
         }
 
         /// <summary>

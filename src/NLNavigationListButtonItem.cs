@@ -155,6 +155,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 if (PVisible != value)
                 {
                     PVisible = value;
+                    // A hidden item takes no room: the items are laid out and drawn again
+                    if (OwnerGroup != null)
+                    {
+                        OwnerGroup.ItemsListChanged();
+                    }
                 }
             }
         }

@@ -94,7 +94,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
         public bool IsDefault {
             get {
                 return PBackgroundStyle.IsDefault && PTextStyle.IsDefault && PImageStyle.IsDefault 
-                    && POffice2003Scheme == Office2003Schemes.Blue
+                    && POffice2003Scheme == Office2003Schemes.Blue && POffice2007Scheme == Office2007Schemes.Blue
                     && PHeight == 30 && PBorderStyle.IsDefault && PStateStyles.IsDefault;
             }
         }

@@ -104,6 +104,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 return PCaptionBackgroundStyle.IsDefault && PTitleBackgroundStyle.IsDefault 
                     && PTitleTextStyle.IsDefault && PCaptionImageStyle.IsDefault 
                     && PCaptionTextStyle.IsDefault && POffice2003Scheme == Office2003Schemes.Blue
+                    && POffice2007Scheme == Office2007Schemes.Black
                     && PTitleOffice2007Scheme == Office2007Schemes.Black && PTitleOffice2003Scheme == Office2003Schemes.Silver 
                     && PSplitterBackgroundStyle.IsDefault && PNavigatorGripBackgroundStyle.IsDefault
                     && PNavigatorGripWidth == 24 && PCaptionHeight == 30 
@@ -500,7 +501,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 DoRefresh();
             }
         }
-        public bool ShouldSerializeBackgroundImageStyle()
+        public bool ShouldSerializeClientBackgroundImageStyle()
         {
             return !PClientBackgroundImageStyle.IsDefault;
         }

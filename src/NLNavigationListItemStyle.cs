@@ -52,7 +52,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		{
 			get
 			{
-				return PButtonItemStyle.IsDefault;
+				return PButtonItemStyle.IsDefault && PSeparatorItemStyle.IsDefault;
 			}
 		}
 
@@ -329,7 +329,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			switch (PAlignment)
 			{
 				case ContentAlignment.BottomCenter:
-					Pos = new Point((MyClientRectangle.Right - MyClientRectangle.Left) / 2, MyClientRectangle.Bottom);
+					Pos = new Point(MyClientRectangle.Left + MyClientRectangle.Width / 2, MyClientRectangle.Bottom);
 					break;
 				case ContentAlignment.BottomLeft:
 					Pos = new Point(MyClientRectangle.Left, MyClientRectangle.Bottom);
@@ -338,19 +338,19 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 					Pos = new Point(MyClientRectangle.Right, MyClientRectangle.Bottom);
 					break;
 				case ContentAlignment.MiddleCenter:
-					Pos = new Point((MyClientRectangle.Right - MyClientRectangle.Left) / 2, 
-						(MyClientRectangle.Bottom - MyClientRectangle.Top) / 2);
+					Pos = new Point(MyClientRectangle.Left + MyClientRectangle.Width / 2, 
+						MyClientRectangle.Top + MyClientRectangle.Height / 2);
 					break;
 				case ContentAlignment.MiddleLeft:
 					Pos = new Point(MyClientRectangle.Left,
-						(MyClientRectangle.Bottom - MyClientRectangle.Top) / 2);
+						MyClientRectangle.Top + MyClientRectangle.Height / 2);
 					break;
 				case ContentAlignment.MiddleRight:
 					Pos = new Point(MyClientRectangle.Right,
-						(MyClientRectangle.Bottom - MyClientRectangle.Top) / 2);
+						MyClientRectangle.Top + MyClientRectangle.Height / 2);
 					break;
 				case ContentAlignment.TopCenter:
-					Pos = new Point((MyClientRectangle.Right - MyClientRectangle.Left) / 2, MyClientRectangle.Top);
+					Pos = new Point(MyClientRectangle.Left + MyClientRectangle.Width / 2, MyClientRectangle.Top);
 					break;
 				case ContentAlignment.TopLeft:
 					Pos = new Point(MyClientRectangle.Left, MyClientRectangle.Top);

@@ -79,6 +79,19 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
 		}
 
+		/// <summary>Whether an event of the service (a delegate field of its class or a base) calls a method of the target.</summary>
+		private static bool Calls(object service, object target)
+		{
+			for (Type type = service.GetType(); type != null; type = type.BaseType)
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+				{
+					Delegate handlers = field.GetValue(service) as Delegate;
+					if (handlers != null && Array.Exists(handlers.GetInvocationList(), h => h.Target == target))
+						return true;
+				}
+			return false;
+		}
+
 		[Fact]
 		public void ListBarCaptionClickOpensTheGroupUnderItsCaption()
 		{
@@ -216,6 +229,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 
 			g0.Items.Remove(separator);
 			Assert.Equal(g0.Items[0].Bounds.Bottom, added.Bounds.Top);
+			// A hidden item gives its room to the next one; shown again, it takes it back.
+			NLNavigationListBaseItem first = g0.Items[0];
+			((NLNavigationListButtonItem)first).Visible = false;
+			Assert.Equal(first.Bounds.Top, added.Bounds.Top);
+			Assert.Same(added, g0.GetItemAt(Center(added.Bounds)));
+			((NLNavigationListButtonItem)first).Visible = true;
+			Assert.Equal(first.Bounds.Bottom, added.Bounds.Top);
+			Assert.Same(first, g0.GetItemAt(Center(first.Bounds)));
 
 			// Removing the open group's predecessor keeps it open; an inserted group gets its owner.
 			list.SelectedIndexGroup = 1;
@@ -417,6 +438,28 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 		}
 
 		[Fact]
+		public void StylesChangedOnlyInTheirSchemeOrSeparatorAreSaved()
+		{
+			// The designer saves a style when the list's ShouldSerialize says it differs from the default.
+			NLNavigationList list = new NLNavigationList();
+			PropertyDescriptor itemStyle = TypeDescriptor.GetProperties(list)["ItemStyle"];
+			PropertyDescriptor groupStyle = TypeDescriptor.GetProperties(list)["GroupStyle"];
+			Assert.False(itemStyle.ShouldSerializeValue(list));
+			Assert.False(groupStyle.ShouldSerializeValue(list));
+			Assert.False(TypeDescriptor.GetProperties(list.GroupStyle)["ClientBackgroundImageStyle"].ShouldSerializeValue(list.GroupStyle));
+
+			list.ItemStyle.ButtonItemStyle.Office2007Scheme = Office2007Schemes.Black;
+			Assert.True(itemStyle.ShouldSerializeValue(list));
+			Assert.True(TypeDescriptor.GetProperties(list.ItemStyle)["ButtonItemStyle"].ShouldSerializeValue(list.ItemStyle));
+			list.ItemStyle.ButtonItemStyle.Office2007Scheme = Office2007Schemes.Blue;
+			list.ItemStyle.SeparatorItemStyle.Height = 9;
+			Assert.True(itemStyle.ShouldSerializeValue(list));
+
+			list.GroupStyle.Office2007Scheme = Office2007Schemes.Blue;
+			Assert.True(groupStyle.ShouldSerializeValue(list));
+		}
+
+		[Fact]
 		public void DesignSurfaceAddsSelectsAndDeletesGroupsAndItems()
 		{
 			using (DesignSurface surface = new DesignSurface(typeof(Form)))
@@ -497,6 +540,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				host.DestroyComponent(added.ItemsContainer);
 				Assert.Equal(-1, list.Groups.IndexOf(added));
 				Assert.Null(added.Site);
+
+				// Deleting the list lets go of its designer: the services no longer call it.
+				object designer = host.GetDesigner(list);
+				Assert.True(Calls(selection, designer) && Calls(host, designer));
+				host.DestroyComponent(list);
+				Assert.False(Calls(selection, designer));
+				Assert.False(Calls(host, designer));
 			}
 		}
 	}

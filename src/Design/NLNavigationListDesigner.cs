@@ -78,6 +78,18 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
       this.PListBar = component as NLNavigationList;
     }
 
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing)
+      {
+        if (PChangeService != null)
+          PChangeService.ComponentRemoving -= new ComponentEventHandler(OnComponentRemoving);
+        if (PService != null)
+          PService.SelectionChanged -= new EventHandler(OnSelectionChanged);
+      }
+      base.Dispose(disposing);
+    }
+
     public override void InitializeNewComponent(System.Collections.IDictionary defaultValues)
     {
       base.InitializeNewComponent(defaultValues);

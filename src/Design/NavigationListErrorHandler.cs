@@ -143,7 +143,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             }
             public void ShowError()
             {
-                fErrorForm.ShowDialog();
+                using (fErrorForm)
+                    fErrorForm.ShowDialog();
             }
         }
         interface IErrorHandler
