@@ -86,6 +86,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
       {
         return (base.IsDefault &&
           PButtonType == NLAlertButtonTypes.Standard &&
+         PForeColor.Equals(System.Drawing.SystemColors.ControlText) &&
          PEnabled == true &&
          PDropDownControl == null &&
          PDropDownContextMenuStrip == null &&

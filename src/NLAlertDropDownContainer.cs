@@ -167,6 +167,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             {
                 if (location!=Point.Empty)
                 {
+                    // The timer, shadow, region and a drop-down still open from an earlier show go first
+                    Dispose();
                     MaxAlpha=alpha;
                     if (PRegionPath!=null)
                     {
@@ -182,6 +184,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     }
                     MyControlSize=Size.Empty;
                     MyTempControlLocation=Point.Empty;
+                    // A container shown again opens, whatever its last close left
+                    AnimationState=true;
+                    CurrentAnimationStep=0.0;
+                    IsClosing=false;
                     MyRealControl=control;
                     MyControlLocation=location;
                     MyControlSize=control.Size;
@@ -374,7 +380,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                                     MyShadowDropDown.Opacity=0.0;
                                 }
                                 AnimationState=false;
-                                CurrentAnimationStep=1.0;
+                                CurrentAnimationStep=MaxAlpha/255.0;
                                 MyTimer.Start();
                             }
                             break;
@@ -382,7 +388,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                             case DropDownAnimationEffect.TopToBottom:
                             {
                                 AnimationState=false;
-                                MyTempControlSize.Height=MyControlSize.Height;
+                                MyTempControlSize=MyControlSize;
+                                MyTempControlLocation=MyControlLocation;
                                 MyTimer.Start();
                             }
                             break;
@@ -390,7 +397,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                             case DropDownAnimationEffect.RightToLeft:
                             {
                                 AnimationState=false;
-                                MyTempControlSize.Width=MyControlSize.Width;
+                                MyTempControlSize=MyControlSize;
+                                MyTempControlLocation=MyControlLocation;
                                 MyTimer.Start();
                             }
                             break;
@@ -430,6 +438,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// </summary>
         private void MyRealDropDown_Closed(object sender,ToolStripDropDownClosedEventArgs e)
         {
+            PIsOpened=false;
             ReleaseControl();
             if (MyShadowDropDown!=null)
             {
@@ -518,12 +527,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// </summary>
         private void HandleFadeAnimation()
         {
-            if((AnimationState)&&(CurrentAnimationStep<1.0))
+            if((AnimationState)&&(CurrentAnimationStep<MaxAlpha/255.0))
             {
                 CurrentAnimationStep+=0.1;
-                if (CurrentAnimationStep>1.0)
+                if (CurrentAnimationStep>MaxAlpha/255.0)
                 {
-                    CurrentAnimationStep=1.0;
+                    CurrentAnimationStep=MaxAlpha/255.0;
                 }
             }
             else if((!AnimationState)&&(CurrentAnimationStep>0.0))
@@ -541,13 +550,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             catch
             {
             }
-            if((AnimationState)&&(CurrentAnimationStep==1.0))
+            if((AnimationState)&&(CurrentAnimationStep==MaxAlpha/255.0))
             {
                 if (MyShadowDropDown!=null)
                 {
                     MyShadowDropDown.Opacity=PShadowOpacity;
-                    PIsOpened=true;
                 }
+                PIsOpened=true;
             }
             else if((!AnimationState)&&(CurrentAnimationStep==0.0))
             {
@@ -619,8 +628,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 if (MyShadowDropDown!=null)
                 {
                     MyShadowDropDown.Opacity=PShadowOpacity;
-                    PIsOpened=true;
                 }
+                PIsOpened=true;
             }
             else if((!AnimationState)&&(MyTempControlSize.Height==0))
             {
@@ -674,8 +683,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 if (MyShadowDropDown!=null)
                 {
                     MyShadowDropDown.Opacity=PShadowOpacity;
-                    PIsOpened=true;
                 }
+                PIsOpened=true;
             }
             else if((!AnimationState)&&(MyTempControlSize.Height==0))
             {
@@ -729,8 +738,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 if (MyShadowDropDown!=null)
                 {
                     MyShadowDropDown.Opacity=PShadowOpacity;
-                    PIsOpened=true;
                 }
+                PIsOpened=true;
             }
             else if((!AnimationState)&&(MyTempControlSize.Width==0))
             {
@@ -803,8 +812,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 if (MyShadowDropDown!=null)
                 {
                     MyShadowDropDown.Opacity=PShadowOpacity;
-                    PIsOpened=true;
                 }
+                PIsOpened=true;
             }
             else if((!AnimationState)&&(MyTempControlSize.Width==0))
             {
@@ -841,6 +850,21 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             {
             }
             ReleaseControl();
+            if (MyShadowDropDown!=null)
+            {
+                MyShadowDropDown.Dispose();
+                MyShadowDropDown=null;
+            }
+            if (MyTimer!=null)
+            {
+                MyTimer.Dispose();
+                MyTimer=null;
+            }
+            if (MyRegion!=null)
+            {
+                MyRegion.Dispose();
+                MyRegion=null;
+            }
         }
 	}
 }

@@ -577,6 +577,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         protected void HandleDropDownClosed(object sender, EventArgs args)
         {
+            // Closed by losing focus as well as by Close: no later tick closes it again
+            PTimer.Stop();
+
             if (OwnerManager != null)
             {
                 NLAlert manager = OwnerManager;

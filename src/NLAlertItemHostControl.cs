@@ -634,6 +634,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
     private void MyDropDownContextMenuStrip_Closed(object sender, ToolStripDropDownClosedEventArgs e)
     {
+      ((ToolStripDropDown)sender).Closed -= new ToolStripDropDownClosedEventHandler(MyDropDownContextMenuStrip_Closed);
       if (MyDropDownButton != null)
       {
         Point MyCursorPosition = PointToClient(System.Windows.Forms.Cursor.Position);

@@ -174,6 +174,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 PForegroundImageStyle.IsDefault &&
                 PDescriptionTextStyle.IsDefault &&
                 POffice2003Scheme == Office2003Schemes.Silver &&
+                POffice2007Scheme == Office2007Schemes.Black &&
                 PVisualStyle == ControlVisualStyles.Omni &&
                 PTitleButtonStyle.IsDefault &&
                 PTitleHeight == 24 &&

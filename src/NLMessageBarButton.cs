@@ -84,6 +84,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             {
                 return base.IsDefault &&
                     PButtonType == NLMessageBarButtonTypes.Standard &&
+                    PForeColor.Equals(SystemColors.ControlText) &&
                     PEnabled &&
                     PDropDownControl == null &&
                     PDropDownContextMenuStrip == null &&

@@ -266,6 +266,60 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 			Assert.Equal(bounds[0], bounds[1]);
 		}
 
+		// J5, the drop-down container: shown again after a fading close, it fades in and stays open.
+		[Fact]
+		public void ADropDownContainerShownAgainAfterAFadingCloseOpensAgain()
+		{
+			NLAlertDropDownContainer container = new NLAlertDropDownContainer();
+			int closed = 0;
+			container.DropDownClosed += (s, e) => closed++;
+			Panel panel = new Panel { Size = new Size(120, 80) };
+			for (int i = 1; i <= 2; i++)
+			{
+				container.ShowDropDown(panel, new Point(200, 200), 255);
+				Assert.True(PumpUntil(() => panel.TopLevelControl is ToolStripDropDown && ((ToolStripDropDown)panel.TopLevelControl).Opacity == 1.0), "open " + i);
+				Pump(100);
+				Assert.Equal(i - 1, closed);
+				container.CloseDropDown();
+				Assert.True(PumpUntil(() => closed == i));
+			}
+			container.Dispose();
+			panel.Dispose();
+		}
+
+		// J5, the drop-down container: a slide on closing only shrinks the control inside the place it was shown in.
+		[Fact]
+		public void ASlideOnClosingOnlyShrinksTheControlInPlace()
+		{
+			foreach (DropDownAnimationEffect effect in new[] { DropDownAnimationEffect.BottomToTop, DropDownAnimationEffect.TopToBottom,
+				DropDownAnimationEffect.LeftToRight, DropDownAnimationEffect.RightToLeft })
+			{
+				NLAlertDropDownContainer container = new NLAlertDropDownContainer { AnimationType = DropDownAnimationType.OnClosing, AnimationEffect = effect };
+				bool closed = false;
+				container.DropDownClosed += (s, e) => closed = true;
+				Panel panel = new Panel { Size = new Size(120, 80) };
+				Rectangle shown = new Rectangle(200, 200, 120, 80);
+				container.ShowDropDown(panel, shown.Location, 255);
+				ToolStripDropDown dropDown = (ToolStripDropDown)panel.TopLevelControl;
+				Pump(100);
+				Assert.Equal(shown, new Rectangle(dropDown.Location, panel.Size));
+
+				List<Rectangle> seen = new List<Rectangle>();
+				panel.SizeChanged += (s, e) => { if (dropDown.Visible) seen.Add(new Rectangle(dropDown.Location, panel.Size)); };
+				container.CloseDropDown();
+				Assert.True(PumpUntil(() => closed), effect.ToString());
+				bool vertical = effect == DropDownAnimationEffect.BottomToTop || effect == DropDownAnimationEffect.TopToBottom;
+				Assert.Contains(seen, r => r.Size != shown.Size);
+				foreach (Rectangle r in seen)
+				{
+					Assert.True(shown.Contains(r), effect + " " + r);
+					Assert.Equal(vertical ? shown.Width : shown.Height, vertical ? r.Width : r.Height);
+				}
+				container.Dispose();
+				panel.Dispose();
+			}
+		}
+
 		// J6
 		[Fact]
 		public void AutoCloseIntervalClosesTheAlertAndZeroNever()
@@ -533,6 +587,16 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Tests
 				}
 			}
 			File.Delete(file);
+		}
+
+		// J11, for the designer: an AlertStyle changed only in its Office2007Scheme is written.
+		[Fact]
+		public void AnAlertStyleChangedOnlyInItsOffice2007SchemeIsSerialized()
+		{
+			System.ComponentModel.PropertyDescriptor style = System.ComponentModel.TypeDescriptor.GetProperties(MyAlert)["AlertStyle"];
+			Assert.False(style.ShouldSerializeValue(MyAlert));
+			MyAlert.AlertStyle.Office2007Scheme = Office2007Schemes.Blue;
+			Assert.True(style.ShouldSerializeValue(MyAlert));
 		}
 
 		[Fact]

@@ -39,6 +39,16 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             MyComponentChangeService.ComponentRemoving += new ComponentEventHandler(MyComponentChangeService_ComponentRemoving);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && MyComponentChangeService != null)
+            {
+                MyComponentChangeService.ComponentRemoving -= new ComponentEventHandler(MyComponentChangeService_ComponentRemoving);
+                MyComponentChangeService = null;
+            }
+            base.Dispose(disposing);
+        }
+
         void MyComponentChangeService_ComponentRemoving(object sender, ComponentEventArgs e)
         {
             if (e.Component == Component)
