@@ -1,263 +1,374 @@
+/*
+ * Builds the editor dialog's layout: a tree of items beside a property grid, add, remove and move
+ * buttons that start disabled and carry rich tooltips, and Ok and Cancel buttons that close the
+ * dialog with the matching result. Selection, click and property-change events are wired to
+ * handlers in the other half of the class, and disposal releases the shared component container.
+ */
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 {
-    internal partial class FrmNLBreadCrumbItemEditor : Form
+    partial class FrmNLBreadCrumbItemEditor
     {
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                // The grid lets go of the bar's Site first: disposed with it, the designer would remove the bar.
+                PGrid.Site = null;
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region " Windows Form Designer generated code "
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+
+            Draterio.Windows.Forms.v1.Common.KRichToolTipItem KRichToolTipItem1 = new Draterio.Windows.Forms.v1.Common.KRichToolTipItem();
+            Draterio.Windows.Forms.v1.Common.KRichToolTipItem KRichToolTipItem2 = new Draterio.Windows.Forms.v1.Common.KRichToolTipItem();
+            Draterio.Windows.Forms.v1.Common.KRichToolTipItem KRichToolTipItem3 = new Draterio.Windows.Forms.v1.Common.KRichToolTipItem();
+            Draterio.Windows.Forms.v1.Common.KRichToolTipItem KRichToolTipItem4 = new Draterio.Windows.Forms.v1.Common.KRichToolTipItem();
+            Draterio.Windows.Forms.v1.Common.KRichToolTipItem KRichToolTipItem5 = new Draterio.Windows.Forms.v1.Common.KRichToolTipItem();
+            Draterio.Windows.Forms.v1.Common.KRichToolTipItem KRichToolTipItem6 = new Draterio.Windows.Forms.v1.Common.KRichToolTipItem();
+            
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmNLBreadCrumbItemEditor));
+            
+            this.KFManager = new Draterio.Windows.Forms.v1.Common.KFormManager(this.components);
+            
+            this.BtnMoveRight = new System.Windows.Forms.Button();
+            this.BtnMovePrevious = new System.Windows.Forms.Button();
+            this.BtnMoveNext = new System.Windows.Forms.Button();
+            this.BtnOk = new System.Windows.Forms.Button();
+            this.LblTop = new System.Windows.Forms.Label();
+            this.BtnCancel = new System.Windows.Forms.Button();
+            this.MyNLTreeView = new NLTreeView();
+            this.PGrid = new Draterio.Windows.Forms.v1.Common.Design.KPropertyGrid();
+            this.kSimplePanel1 = new Draterio.Windows.Forms.v1.Common.Design.KSimplePanel();
+            this.LblClasses = new System.Windows.Forms.Label();
+            this.BtnMoveLeft = new System.Windows.Forms.Button();
+            this.label1 = new System.Windows.Forms.Label();
+            this.BtnRemoveItem = new System.Windows.Forms.Button();
+            this.BtnAddChildItem = new System.Windows.Forms.Button();
+            this.KRToolTip = new Draterio.Windows.Forms.v1.Common.KRichToolTip(this.components);
+            ((System.ComponentModel.ISupportInitialize)(this.KFManager)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.MyNLTreeView)).BeginInit();
+            this.kSimplePanel1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.KRToolTip)).BeginInit();
+            this.SuspendLayout(); 
+            // 
+            // KFManager
+            // 
+            this.KFManager.BackgroundImageStyle.Alpha = 100;
+            this.KFManager.BackgroundImageStyle.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.Edit128;
+            this.KFManager.BackgroundImageStyle.ImageEffect = Draterio.Windows.Forms.v1.Common.ImageEffect.TopRight;
+            this.KFManager.BorderShape.BottomLeft = Draterio.Windows.Forms.v1.Common.BorderShapes.None;
+            this.KFManager.BorderShape.BottomRight = Draterio.Windows.Forms.v1.Common.BorderShapes.None;
+            this.KFManager.MainContainer = this;
+            // 
+            // BtnMoveRight
+            // 
+            this.BtnMoveRight.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.BtnMoveRight.Enabled = false;
+            this.BtnMoveRight.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.RightArrow;
+            this.BtnMoveRight.Location = new System.Drawing.Point(177, 266);
+            this.BtnMoveRight.Name = "BtnMoveRight";
+            KRichToolTipItem1.MiddleText = "Move To Right";
+            this.KRToolTip.SetRichToolTip(this.BtnMoveRight, KRichToolTipItem1);
+            this.BtnMoveRight.Size = new System.Drawing.Size(25, 25);
+            this.BtnMoveRight.TabIndex = 21;
+            this.BtnMoveRight.UseVisualStyleBackColor = true;
+            this.BtnMoveRight.Click += new System.EventHandler(this.BtnMoveRight_Click);
+            // 
+            // BtnMovePrevious
+            // 
+            this.BtnMovePrevious.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.BtnMovePrevious.Enabled = false;
+            this.BtnMovePrevious.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.TopArrow;
+            this.BtnMovePrevious.Location = new System.Drawing.Point(152, 266);
+            this.BtnMovePrevious.Name = "BtnMovePrevious";
+            KRichToolTipItem2.MiddleText = "Move Up";
+            this.KRToolTip.SetRichToolTip(this.BtnMovePrevious, KRichToolTipItem2);
+            this.BtnMovePrevious.Size = new System.Drawing.Size(25, 25);
+            this.BtnMovePrevious.TabIndex = 20;
+            this.BtnMovePrevious.UseVisualStyleBackColor = true;
+            this.BtnMovePrevious.Click += new System.EventHandler(this.BtnMovePrevious_Click);
+            // 
+            // BtnMoveNext
+            // 
+            this.BtnMoveNext.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.BtnMoveNext.Enabled = false;
+            this.BtnMoveNext.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.BottomArrow;
+            this.BtnMoveNext.Location = new System.Drawing.Point(127, 266);
+            this.BtnMoveNext.Name = "BtnMoveNext";
+            KRichToolTipItem3.MiddleText = "Move Down";
+            this.KRToolTip.SetRichToolTip(this.BtnMoveNext, KRichToolTipItem3);
+            this.BtnMoveNext.Size = new System.Drawing.Size(25, 25);
+            this.BtnMoveNext.TabIndex = 19;
+            this.BtnMoveNext.UseVisualStyleBackColor = true;
+            this.BtnMoveNext.Click += new System.EventHandler(this.BtnMoveNext_Click);
+            // 
+            // BtnOk
+            // 
+            this.BtnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.BtnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.BtnOk.Location = new System.Drawing.Point(302, 323);
+            this.BtnOk.Name = "BtnOk";
+            this.BtnOk.Size = new System.Drawing.Size(75, 23);
+            this.BtnOk.TabIndex = 21;
+            this.BtnOk.Text = "Ok";
+            this.BtnOk.UseVisualStyleBackColor = true;
+            // 
+            // LblTop
+            // 
+            this.LblTop.AutoSize = true;
+            this.LblTop.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(162)));
+            this.LblTop.ForeColor = System.Drawing.Color.Navy;
+            this.LblTop.Location = new System.Drawing.Point(10, 6);
+            this.LblTop.Name = "LblTop";
+            this.LblTop.Size = new System.Drawing.Size(125, 13);
+            this.LblTop.TabIndex = 17;
+            this.LblTop.Text = "NLBreadCrumb Items";
+            // 
+            // BtnCancel
+            // 
+            this.BtnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.BtnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.BtnCancel.Location = new System.Drawing.Point(383, 323);
+            this.BtnCancel.Name = "BtnCancel";
+            this.BtnCancel.Size = new System.Drawing.Size(75, 23);
+            this.BtnCancel.TabIndex = 22;
+            this.BtnCancel.Text = "Cancel";
+            this.BtnCancel.UseVisualStyleBackColor = true;
+            // 
+            // MyNLTreeView
+            // 
+            this.MyNLTreeView.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right);
+            this.MyNLTreeView.ContainerStyle.BackgroundStyle.GradientAngle = 45F;
+            this.MyNLTreeView.ContainerStyle.BackgroundStyle.PaintType = Draterio.Windows.Forms.v1.Common.PaintTypes.Solid;
+            this.MyNLTreeView.ContainerStyle.BackgroundStyle.SolidColor = System.Drawing.SystemColors.Window;
+            this.MyNLTreeView.ContainerStyle.BorderStyle.BorderShape.BottomLeft = Draterio.Windows.Forms.v1.Common.BorderShapes.None;
+            this.MyNLTreeView.ContainerStyle.BorderStyle.BorderShape.BottomRight = Draterio.Windows.Forms.v1.Common.BorderShapes.None;
+            this.MyNLTreeView.ContainerStyle.BorderStyle.BorderShape.TopLeft = Draterio.Windows.Forms.v1.Common.BorderShapes.None;
+            this.MyNLTreeView.ContainerStyle.BorderStyle.BorderShape.TopRight = Draterio.Windows.Forms.v1.Common.BorderShapes.None;
+            this.MyNLTreeView.ContainerStyle.VisualStyle = Draterio.Windows.Forms.v1.Common.ControlVisualStyles.Default;
+            this.MyNLTreeView.Expanded = true;
+            this.MyNLTreeView.FooterStyle.BackgroundStyle.GradientAngle = 45F;
+            this.MyNLTreeView.FooterStyle.FlashStyle.GradientAngle = 0F;
+            this.MyNLTreeView.FooterStyle.FlashStyle.PaintType = Draterio.Windows.Forms.v1.Common.PaintTypes.Solid;
+            this.MyNLTreeView.FooterStyle.FlashStyle.SolidColor = System.Drawing.Color.FromArgb(((int)(((byte)(253)))), ((int)(((byte)(240)))), ((int)(((byte)(191)))));
+            this.MyNLTreeView.FooterStyle.TextStyle.Text = "Footer of nlTreeView1";
+            this.MyNLTreeView.FooterStyle.Visible = false;
+            this.MyNLTreeView.HeaderStyle.FlashStyle.PaintType = Draterio.Windows.Forms.v1.Common.PaintTypes.Solid;
+            this.MyNLTreeView.HeaderStyle.FlashStyle.SolidColor = System.Drawing.Color.FromArgb(((int)(((byte)(253)))), ((int)(((byte)(240)))), ((int)(((byte)(191)))));
+            this.MyNLTreeView.HeaderStyle.Height = 24;
+            this.MyNLTreeView.HeaderStyle.TextStyle.Text = "nlTreeView1";
+            this.MyNLTreeView.HeaderStyle.Visible = false;
+            this.MyNLTreeView.Location = new System.Drawing.Point(15, 51);
+            this.MyNLTreeView.Name = "MyNLTreeView";
+            this.MyNLTreeView.NodeStyle.CheckBoxStyle.BackgroundStyle.GradientAngle = 45F;
+            this.MyNLTreeView.NodeStyle.CheckBoxStyle.BackgroundStyle.GradientEndColor = System.Drawing.Color.LightSteelBlue;
+            this.MyNLTreeView.NodeStyle.CheckBoxStyle.BackgroundStyle.GradientStartColor = System.Drawing.Color.White;
+            this.MyNLTreeView.NodeStyle.CheckBoxStyle.BorderStyle.BorderShape.BottomLeft = Draterio.Windows.Forms.v1.Common.BorderShapes.None;
+            this.MyNLTreeView.NodeStyle.CheckBoxStyle.BorderStyle.BorderShape.BottomRight = Draterio.Windows.Forms.v1.Common.BorderShapes.None;
+            this.MyNLTreeView.NodeStyle.CheckBoxStyle.BorderStyle.BorderShape.TopLeft = Draterio.Windows.Forms.v1.Common.BorderShapes.None;
+            this.MyNLTreeView.NodeStyle.CheckBoxStyle.BorderStyle.BorderShape.TopRight = Draterio.Windows.Forms.v1.Common.BorderShapes.None;
+            this.MyNLTreeView.NodeStyle.CheckBoxStyle.BorderStyle.SolidColor = System.Drawing.Color.SteelBlue;
+            this.MyNLTreeView.NodeStyle.CheckBoxStyle.ForeColor = System.Drawing.Color.SteelBlue;
+            this.MyNLTreeView.NodeStyle.PlusMinusStyle.BackgroundStyle.GradientAngle = 45F;
+            this.MyNLTreeView.NodeStyle.PlusMinusStyle.BackgroundStyle.GradientEndColor = System.Drawing.Color.LightSteelBlue;
+            this.MyNLTreeView.NodeStyle.PlusMinusStyle.BackgroundStyle.GradientStartColor = System.Drawing.Color.White;
+            this.MyNLTreeView.NodeStyle.PlusMinusStyle.BorderStyle.EdgeRadius = 2;
+            this.MyNLTreeView.NodeStyle.PlusMinusStyle.BorderStyle.SolidColor = System.Drawing.Color.SteelBlue;
+            this.MyNLTreeView.NodeStyle.PlusMinusStyle.ForeColor = System.Drawing.Color.SteelBlue;
+            this.MyNLTreeView.NodeStyle.RadioButtonStyle.BackgroundStyle.GradientAngle = 45F;
+            this.MyNLTreeView.NodeStyle.RadioButtonStyle.BackgroundStyle.GradientEndColor = System.Drawing.Color.LightSteelBlue;
+            this.MyNLTreeView.NodeStyle.RadioButtonStyle.BackgroundStyle.GradientStartColor = System.Drawing.Color.White;
+            this.MyNLTreeView.NodeStyle.RadioButtonStyle.BorderStyle.BorderShape.BottomLeft = Draterio.Windows.Forms.v1.Common.BorderShapes.Square;
+            this.MyNLTreeView.NodeStyle.RadioButtonStyle.BorderStyle.BorderShape.BottomRight = Draterio.Windows.Forms.v1.Common.BorderShapes.Square;
+            this.MyNLTreeView.NodeStyle.RadioButtonStyle.BorderStyle.BorderShape.TopLeft = Draterio.Windows.Forms.v1.Common.BorderShapes.Square;
+            this.MyNLTreeView.NodeStyle.RadioButtonStyle.BorderStyle.BorderShape.TopRight = Draterio.Windows.Forms.v1.Common.BorderShapes.Square;
+            this.MyNLTreeView.NodeStyle.RadioButtonStyle.BorderStyle.SmoothingMode = Draterio.Windows.Forms.v1.Common.SmoothingModes.AntiAlias;
+            this.MyNLTreeView.NodeStyle.RadioButtonStyle.BorderStyle.SolidColor = System.Drawing.Color.SteelBlue;
+            this.MyNLTreeView.NodeStyle.RadioButtonStyle.ForeColor = System.Drawing.Color.SteelBlue;
+            this.MyNLTreeView.NodeStyle.RadioButtonStyle.ForeIndent = new System.Drawing.Point(3, 3);
+            this.MyNLTreeView.NodeStyle.SelectionStyle.HotTrackStyle.BorderStyle.EdgeRadius = 4;
+            this.MyNLTreeView.NodeStyle.SelectionStyle.SelectedStyle.BorderStyle.EdgeRadius = 4;
+            this.MyNLTreeView.Size = new System.Drawing.Size(187, 209);
+            this.MyNLTreeView.TabIndex = 0;
+            this.MyNLTreeView.NodeSelectionChanged += new NLTreeViewEventHandler(this.MyNLTreeView_NodeSelectionChanged);
+            // 
+            // PGrid
+            // 
+            this.PGrid.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.PGrid.CommandsVisibleIfAvailable = false;
+            this.PGrid.Location = new System.Drawing.Point(208, 51);
+            this.PGrid.Name = "PGrid";
+            this.PGrid.Size = new System.Drawing.Size(228, 240);
+            this.PGrid.TabIndex = 5;
+            this.PGrid.PropertyValueChanged += new System.Windows.Forms.PropertyValueChangedEventHandler(this.PGrid_PropertyValueChanged);
+            // 
+            // kSimplePanel1
+            // 
+            this.kSimplePanel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.kSimplePanel1.BackColor = System.Drawing.Color.Transparent;
+            this.kSimplePanel1.Controls.Add(this.BtnMoveRight);
+            this.kSimplePanel1.Controls.Add(this.BtnMovePrevious);
+            this.kSimplePanel1.Controls.Add(this.BtnMoveNext);
+            this.kSimplePanel1.Controls.Add(this.LblTop);
+            this.kSimplePanel1.Controls.Add(this.MyNLTreeView);
+            this.kSimplePanel1.Controls.Add(this.PGrid);
+            this.kSimplePanel1.Controls.Add(this.LblClasses);
+            this.kSimplePanel1.Controls.Add(this.BtnMoveLeft);
+            this.kSimplePanel1.Controls.Add(this.label1);
+            this.kSimplePanel1.Controls.Add(this.BtnRemoveItem);
+            this.kSimplePanel1.Controls.Add(this.BtnAddChildItem);
+            this.kSimplePanel1.Location = new System.Drawing.Point(12, 12);
+            this.kSimplePanel1.Name = "kSimplePanel1";
+            this.kSimplePanel1.Size = new System.Drawing.Size(446, 305);
+            this.kSimplePanel1.TabIndex = 20;
+            
+            // 
+            // LblClasses
+            // 
+            this.LblClasses.AutoSize = true;
+            this.LblClasses.BackColor = System.Drawing.Color.Transparent;
+            this.LblClasses.ForeColor = System.Drawing.Color.Navy;
+            this.LblClasses.Location = new System.Drawing.Point(12, 35);
+            this.LblClasses.Name = "LblClasses";
+            this.LblClasses.Size = new System.Drawing.Size(33, 13);
+            this.LblClasses.TabIndex = 4;
+            this.LblClasses.Text = "Item :";
+            // 
+            // BtnMoveLeft
+            // 
+            this.BtnMoveLeft.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.BtnMoveLeft.Enabled = false;
+            this.BtnMoveLeft.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.LeftArrow;
+            this.BtnMoveLeft.Location = new System.Drawing.Point(102, 266);
+            this.BtnMoveLeft.Name = "BtnMoveLeft";
+            KRichToolTipItem4.MiddleText = "Move To Left";
+            this.KRToolTip.SetRichToolTip(this.BtnMoveLeft, KRichToolTipItem4);
+            this.BtnMoveLeft.Size = new System.Drawing.Size(25, 25);
+            this.BtnMoveLeft.TabIndex = 4;
+            this.BtnMoveLeft.UseVisualStyleBackColor = true;
+            this.BtnMoveLeft.Click += new System.EventHandler(this.BtnMoveLeft_Click);
+            // 
+            // label1
+            // 
+            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.label1.AutoSize = true;
+            this.label1.BackColor = System.Drawing.Color.Transparent;
+            this.label1.ForeColor = System.Drawing.Color.Navy;
+            this.label1.Location = new System.Drawing.Point(208, 35);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(155, 13);
+            this.label1.TabIndex = 8;
+            this.label1.Text = "NLBreadCrumbItem Properties :";
+            // 
+            // BtnRemoveItem
+            // 
+            this.BtnRemoveItem.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.BtnRemoveItem.Enabled = false;
+            this.BtnRemoveItem.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.Remove16;
+            this.BtnRemoveItem.Location = new System.Drawing.Point(39, 266);
+            this.BtnRemoveItem.Name = "BtnRemoveItem";
+            KRichToolTipItem5.MiddleText = "Remove Node";
+            this.KRToolTip.SetRichToolTip(this.BtnRemoveItem, KRichToolTipItem5);
+            this.BtnRemoveItem.Size = new System.Drawing.Size(25, 25);
+            this.BtnRemoveItem.TabIndex = 3;
+            this.BtnRemoveItem.UseVisualStyleBackColor = true;
+            this.BtnRemoveItem.Click += new System.EventHandler(this.BtnRemoveItem_Click);
+            // 
+            // BtnAddChildItem
+            // 
+            this.BtnAddChildItem.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.BtnAddChildItem.Enabled = false;
+            this.BtnAddChildItem.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.AddChild;
+            this.BtnAddChildItem.Location = new System.Drawing.Point(15, 266);
+            this.BtnAddChildItem.Name = "BtnAddChildItem";
+            KRichToolTipItem6.MiddleText = "Add Child Node";
+            this.KRToolTip.SetRichToolTip(this.BtnAddChildItem, KRichToolTipItem6);
+            this.BtnAddChildItem.Size = new System.Drawing.Size(25, 25);
+            this.BtnAddChildItem.TabIndex = 2;
+            this.BtnAddChildItem.UseVisualStyleBackColor = true;
+            this.BtnAddChildItem.Click += new System.EventHandler(this.BtnAddChildItem_Click);
+            // 
+            // KRToolTip
+            // 
+            this.KRToolTip.ToolTipStyle.BorderStyle.EdgeRadius = 5;
+            this.KRToolTip.ToolTipStyle.FooterImageStyle.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.KRToolTip.ToolTipStyle.FooterTextStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
+            this.KRToolTip.ToolTipStyle.HeaderImageStyle.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.KRToolTip.ToolTipStyle.HeaderTextStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold);
+            this.KRToolTip.ToolTipStyle.MiddleImageStyle.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            // 
+            // FrmNLBreadCrumbItemEditor
+            // 
+            this.AcceptButton = this.BtnOk;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.CancelButton = this.BtnCancel;
+            this.ClientSize = new System.Drawing.Size(596, 354);
+            this.Controls.Add(this.BtnOk);
+            this.Controls.Add(this.BtnCancel);
+            this.Controls.Add(this.kSimplePanel1);
+            this.DoubleBuffered = true;
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.MinimumSize = new System.Drawing.Size(612, 390);
+            this.Name = "FrmNLBreadCrumbItemEditor";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "NLBreadCrumb Items Editor";
+            ((System.ComponentModel.ISupportInitialize)(this.KFManager)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.MyNLTreeView)).EndInit();
+            this.kSimplePanel1.ResumeLayout(false);
+            this.kSimplePanel1.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.KRToolTip)).EndInit();
+            this.ResumeLayout(false);
+        }
+
+        #endregion
+
         #region " Declarations "
 
-        private System.ComponentModel.ITypeDescriptorContext MyContext;
+        private System.ComponentModel.IContainer components;
 
-        #endregion
-
-        #region " Constructors "
-
-        public FrmNLBreadCrumbItemEditor(NLBreadCrumbItem MyRootItem, System.ComponentModel.ITypeDescriptorContext context)
-        {
-            this.MyContext = context;
-            InitializeComponent();
-
-            this.PGrid.Site = ((NLBreadCrumb)MyContext.Instance).Site;
-
-            MyNLTreeView.BeginUpdate();
-
-            NLBreadCrumbItem miItem = new NLBreadCrumbItem(MyRootItem.Text);
-            miItem.Image.Image = MyRootItem.Image.Image;
-            miItem.Image.ImageIndex = MyRootItem.Image.ImageIndex;
-            miItem.Image.ImageKey = MyRootItem.Image.ImageKey;
-            miItem.Image.ImageList = MyRootItem.Image.ImageList;
-            miItem.Tag = MyRootItem.Tag;
-            NLTreeNode miTreeNode = new NLTreeNode();
-            miTreeNode.Tag = miItem;
-            miTreeNode.Text = miItem.Text;
-            miTreeNode.Image = miItem.Image.GetImage();
-            MyNLTreeView.Nodes.Add(miTreeNode);
-
-            CloneItems(MyRootItem.Items, miTreeNode);
-
-            if (MyNLTreeView.Nodes.Count > 0)
-            {
-                MyNLTreeView.SelectedNode = MyNLTreeView.Nodes[0];
-            }
-
-            MyNLTreeView.EndUpdate();
-        }
-
-        #endregion
-
-        #region " Public Methods "
-
-        public NLBreadCrumbItem RootItem
-        {
-            get
-            {
-                return (NLBreadCrumbItem)MyNLTreeView.Nodes[0].Tag;
-            }
-        }
-
-        public NLBreadCrumbItem[] GetItems()
-        {
-            List<NLBreadCrumbItem> miItems = new List<NLBreadCrumbItem>();
-            NLBreadCrumbItem miNLBreadCrumbItem;
-            foreach (NLTreeNode miNode in MyNLTreeView.Nodes[0].Nodes)
-            {
-                miNLBreadCrumbItem = (NLBreadCrumbItem)miNode.Tag;
-                miNLBreadCrumbItem.Items.Clear();
-                miItems.Add(miNLBreadCrumbItem);
-                if (miNode.Nodes.Count > 0)
-                {
-                    GetSubItems(miNLBreadCrumbItem, miNode);
-                }
-            }
-            return miItems.ToArray();
-        }
-
-        #endregion
-
-        #region " Private Methods "
-
-        private void CloneItems(NLBreadCrumbItemCollection MyItems, NLTreeNode MyParentNode)
-        {
-            NLTreeNode miTreeNode;
-            foreach (NLBreadCrumbItem miItem in MyItems)
-            {
-                miTreeNode = new NLTreeNode(miItem.Text, miItem.Image.GetImage());
-                // A copy, so that the property grid edits reach the bar only on OK.
-                NLBreadCrumbItem miCopy = new NLBreadCrumbItem(miItem.Text);
-                miCopy.Image.Image = miItem.Image.Image;
-                miCopy.Image.ImageIndex = miItem.Image.ImageIndex;
-                miCopy.Image.ImageKey = miItem.Image.ImageKey;
-                miCopy.Image.ImageList = miItem.Image.ImageList;
-                miCopy.Tag = miItem.Tag;
-                miTreeNode.Tag = miCopy;
-                MyParentNode.Nodes.Add(miTreeNode);
-                if (miItem.Items.Count > 0)
-                {
-                    CloneItems(miItem.Items, miTreeNode);
-                }
-            }
-        }
-
-        private void GetSubItems(NLBreadCrumbItem MyParentItem, NLTreeNode MyParentNode)
-        {
-            NLBreadCrumbItem miNLBreadCrumbItem;
-            foreach (NLTreeNode miNode in MyParentNode.Nodes)
-            {
-                miNLBreadCrumbItem = (NLBreadCrumbItem)miNode.Tag;
-                miNLBreadCrumbItem.Items.Clear();
-                MyParentItem.Items.Add(miNLBreadCrumbItem);
-                if (MyParentNode.Nodes.Count > 0)
-                {
-                    GetSubItems(miNLBreadCrumbItem, miNode);
-                }
-            }
-        }
-
-        private void CheckButtonStates(NLTreeNode MyNode)
-        {
-            if (MyNode == null)
-            {
-                PGrid.SelectedObject = null;
-            }
-            else
-            {
-                PGrid.SelectedObject = MyNode.Tag;
-            }
-
-            if (MyNode != null)
-            {
-                if (MyNLTreeView.Nodes.Contains(MyNode))
-                {
-                    BtnRemoveItem.Enabled = false;
-                }
-                else
-                {
-                    BtnRemoveItem.Enabled = true;
-                }
-
-                BtnAddChildItem.Enabled = true;
-
-                if (MyNode.ParentNode != null)
-                {
-                    if (!MyNLTreeView.Nodes.Contains(MyNode.ParentNode))
-                    {
-                        BtnMoveLeft.Enabled = true;
-                    }
-                    else
-                    {
-                        BtnMoveLeft.Enabled = false;
-                    }
-                }
-                else
-                {
-                    BtnMoveLeft.Enabled = false;
-                }
-
-                if (MyNode.PrevNode != null)
-                {
-                    BtnMoveRight.Enabled = true;
-                    BtnMovePrevious.Enabled = true;
-                }
-                else
-                {
-                    BtnMoveRight.Enabled = false;
-                    BtnMovePrevious.Enabled = false;
-                }
-
-                if (MyNode.NextNode != null)
-                {
-                    BtnMoveNext.Enabled = true;
-                }
-                else
-                {
-                    BtnMoveNext.Enabled = false;
-                }
-            }
-            else
-            {
-                BtnAddChildItem.Enabled = false;
-                BtnRemoveItem.Enabled = false;
-                BtnMoveLeft.Enabled = false;
-                BtnMoveRight.Enabled = false;
-                BtnMovePrevious.Enabled = false;
-                BtnMoveNext.Enabled = false;
-            }
-        }
-
-        private void PGrid_PropertyValueChanged(object s, System.Windows.Forms.PropertyValueChangedEventArgs e)
-        {
-            if (MyNLTreeView.SelectedNode != null)
-            {
-                NLBreadCrumbItem miNLBreadCrumbItem = (NLBreadCrumbItem)MyNLTreeView.SelectedNode.Tag;
-                MyNLTreeView.BeginUpdate();
-                MyNLTreeView.SelectedNode.Text = miNLBreadCrumbItem.Text;
-                MyNLTreeView.SelectedNode.Image = miNLBreadCrumbItem.Image.GetImage();
-                MyNLTreeView.EndUpdate();
-            }
-        }
-
-        protected override object GetService(System.Type serviceType)
-        {
-            if (MyContext != null)
-                return MyContext.GetService(serviceType);
-            return null;
-        }
-
-        #endregion
-
-        #region " Events "
-
-        private void MyNLTreeView_NodeSelectionChanged(object sender, NLTreeViewEventArgs e)
-        {
-            CheckButtonStates(e.Node);
-        }
-
-        private void BtnAddChildItem_Click(object sender, EventArgs e)
-        {
-            NLTreeNode miTreeNode = new NLTreeNode();
-            miTreeNode.Tag = new NLBreadCrumbItem("Item");
-            miTreeNode.Text = "Item";
-            MyNLTreeView.SelectedNode.Nodes.Add(miTreeNode);
-            MyNLTreeView.SelectedNode = MyNLTreeView.SelectedNode.Nodes[MyNLTreeView.SelectedNode.Nodes.Count - 1];
-            CheckButtonStates(MyNLTreeView.SelectedNode);
-            MyNLTreeView.SelectedNode.EnsureVisible();
-        }
-
-        private void BtnRemoveItem_Click(object sender, EventArgs e)
-        {
-            if (MessageBox.Show(this, "Are you sure you want to remove this item?", "Item removal!", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
-            {
-                MyNLTreeView.SelectedNode.Remove();
-                CheckButtonStates(null);
-            }
-        }
-
-        private void BtnMoveLeft_Click(object sender, EventArgs e)
-        {
-            MyNLTreeView.SelectedNode.MoveLeft();
-            CheckButtonStates(MyNLTreeView.SelectedNode);
-        }
-
-        private void BtnMoveNext_Click(object sender, EventArgs e)
-        {
-            MyNLTreeView.SelectedNode.MoveDown();
-            CheckButtonStates(MyNLTreeView.SelectedNode);
-        }
-
-        private void BtnMovePrevious_Click(object sender, EventArgs e)
-        {
-            MyNLTreeView.SelectedNode.MoveUp();
-            CheckButtonStates(MyNLTreeView.SelectedNode);
-        }
-
-        private void BtnMoveRight_Click(object sender, EventArgs e)
-        {
-            MyNLTreeView.SelectedNode.MoveRight();
-            CheckButtonStates(MyNLTreeView.SelectedNode);
-        }
+        private Draterio.Windows.Forms.v1.Common.KFormManager KFManager;
+        protected Button BtnOk;
+        protected Button BtnCancel;
+        protected Draterio.Windows.Forms.v1.Common.Design.KSimplePanel kSimplePanel1;
+        protected Button BtnMoveRight;
+        private Draterio.Windows.Forms.v1.Common.KRichToolTip KRToolTip;
+        protected Button BtnMovePrevious;
+        protected Button BtnMoveNext;
+        private Label LblTop;
+        /// <summary>
+        /// Each node's Tag holds the NLBreadCrumbItem it shows, and the first top-level node stands
+        /// for the root item.
+        /// </summary>
+        private NLTreeView MyNLTreeView;
+        protected Draterio.Windows.Forms.v1.Common.Design.KPropertyGrid PGrid;
+        protected Label LblClasses;
+        protected Button BtnMoveLeft;
+        protected Label label1;
+        protected Button BtnRemoveItem;
+        protected Button BtnAddChildItem;
 
         #endregion
     }
