@@ -33,7 +33,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 	{
 		#region Constants
 
-		/// <summary>Width of the arrow zone of an item that has children (the renderer draws it 12 px wide).</summary>
+		/// <summary>Width of the arrow zone of an item that has children, where the renderer draws its arrow.</summary>
 		internal const int ArrowZoneWidth = 12;
 		/// <summary>Pixels added to the measured text width of an item.</summary>
 		private const int TextMargin = 6;

@@ -353,11 +353,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 {
                     if (POwnerCrumbBar.RightToLeft == RightToLeft.Yes)
                     {
-                        MyGraphics.DrawLine(rPen, new Point(rItem.Left + 12, rItem.Top), new Point(rItem.Left + 12, rItem.Bottom));
+                        MyGraphics.DrawLine(rPen, new Point(rItem.Left + NLBreadCrumb.ArrowZoneWidth, rItem.Top), new Point(rItem.Left + NLBreadCrumb.ArrowZoneWidth, rItem.Bottom));
                     }
                     else
                     {
-                        MyGraphics.DrawLine(rPen, new Point(rItem.Right - 12, rItem.Top), new Point(rItem.Right - 12, rItem.Bottom));
+                        MyGraphics.DrawLine(rPen, new Point(rItem.Right - NLBreadCrumb.ArrowZoneWidth, rItem.Top), new Point(rItem.Right - NLBreadCrumb.ArrowZoneWidth, rItem.Bottom));
                     }
                 }
 
@@ -365,9 +365,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 {
                     rHiddenItem = Rectangle.Empty;
                     if (POwnerCrumbBar.RightToLeft == RightToLeft.Yes)
-                    { rHiddenItem = new Rectangle(rItem.Left + 12, rItem.Top, rItem.Width - 12, rItem.Height); }
+                    { rHiddenItem = new Rectangle(rItem.Left + NLBreadCrumb.ArrowZoneWidth, rItem.Top, rItem.Width - NLBreadCrumb.ArrowZoneWidth, rItem.Height); }
                     else
-                    { rHiddenItem = new Rectangle(rItem.Left, rItem.Top, rItem.Width - 12, rItem.Height); }
+                    { rHiddenItem = new Rectangle(rItem.Left, rItem.Top, rItem.Width - NLBreadCrumb.ArrowZoneWidth, rItem.Height); }
 
                     rPaintStyle.Dispose();
                     rTextStyle.Dispose();
@@ -448,9 +448,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 Rectangle rItem = item.Bounds;
                 Rectangle rid = Rectangle.Empty;
                 if (POwnerCrumbBar.RightToLeft == RightToLeft.Yes)
-                { rid = new Rectangle(rItem.Left, rItem.Top, 12, rItem.Height); }
+                { rid = new Rectangle(rItem.Left, rItem.Top, NLBreadCrumb.ArrowZoneWidth, rItem.Height); }
                 else
-                { rid = new Rectangle(rItem.Right - 12, rItem.Top, 12, rItem.Height); }
+                { rid = new Rectangle(rItem.Right - NLBreadCrumb.ArrowZoneWidth, rItem.Top, NLBreadCrumb.ArrowZoneWidth, rItem.Height); }
                 int posx = ((rid.Width / 2) + rid.Left);
                 int posy = ((rid.Height / 2) + rid.Top);
                 Point[] MyPoints = new Point[3];
