@@ -47,10 +47,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 this.Parent.DoRefresh();
         }
 
-        public void DoRefresh(Rectangle RefreshRactangle)
+        public void DoRefresh(Rectangle RefreshRectangle)
         {
             if (this.Parent != null)
-                this.Parent.DoRefresh(RefreshRactangle);
+                this.Parent.DoRefresh(RefreshRectangle);
         }
 
 
