@@ -77,9 +77,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
             if (this.PBackgroundGradientBlend.Count > 0)
             {
-                ((System.Collections.CollectionBase)MyPaintStyle.GradientBlend).Clear();
+                MyPaintStyle.GradientBlend.Clear();
                 GradientBlend GradientBlendItem = null;
-                foreach (GradientBlend Blend in ((System.Collections.CollectionBase)this.PBackgroundGradientBlend))
+                foreach (GradientBlend Blend in this.PBackgroundGradientBlend)
                 {
                     GradientBlendItem = new GradientBlend();
                     GradientBlendItem.Factor = Blend.Factor;
