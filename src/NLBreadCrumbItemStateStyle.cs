@@ -15,9 +15,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         private Color PBackgroundGradientStartColor = Color.Empty;
         private Color PBackgroundGradientEndColor = Color.Empty;
         private Color PBackgroundSolidColor = Color.Empty;
-        private Common.GradientBlendCollection PBackgroundGradientBlend = new Common.GradientBlendCollection();
+        private GradientBlendCollection PBackgroundGradientBlend = new GradientBlendCollection();
         private float PBackgroundGradientAngle = -1f;
-        private Common.PaintTypes PBackgroundPaintType = Common.PaintTypes.LinearGradient;
+        private PaintTypes PBackgroundPaintType = PaintTypes.LinearGradient;
 
         private Color PBorderColor = Color.Empty;
         private Color PArrowColor = Color.Empty;    
@@ -342,20 +342,20 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
     }
 
     #region class NLAlertItemConverter
-    class NLAlertItemConverter : System.ComponentModel.ExpandableObjectConverter
+    class NLAlertItemConverter : ExpandableObjectConverter
     {
-        public override bool CanConvertTo(System.ComponentModel.ITypeDescriptorContext context, Type destType)
+        public override bool CanConvertTo(ITypeDescriptorContext context, Type destType)
         {
             if (destType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
                 return true;
 
             return base.CanConvertTo(context, destType);
         }
-        public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+        public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
         {
             if (destType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
             {
-                System.Reflection.ConstructorInfo constructorInfoObj = typeof(NLAlertItem).GetConstructor(System.Type.EmptyTypes);
+                System.Reflection.ConstructorInfo constructorInfoObj = typeof(NLAlertItem).GetConstructor(Type.EmptyTypes);
                 return new System.ComponentModel.Design.Serialization.InstanceDescriptor(constructorInfoObj, null, false);
             }
             if (destType == typeof(string))
@@ -368,20 +368,20 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
     #endregion class NLAlertItemConverter
 
     #region class NLAlertButtonStyleConverter
-    class NLAlertButtonStyleConverter : System.ComponentModel.ExpandableObjectConverter
+    class NLAlertButtonStyleConverter : ExpandableObjectConverter
     {
-        public override bool CanConvertTo(System.ComponentModel.ITypeDescriptorContext context, Type destType)
+        public override bool CanConvertTo(ITypeDescriptorContext context, Type destType)
         {
             if (destType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
                 return true;
 
             return base.CanConvertTo(context, destType);
         }
-        public override object ConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
+        public override object ConvertTo(ITypeDescriptorContext context, System.Globalization.CultureInfo culture, object value, Type destType)
         {
             if (destType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
             {
-                System.Reflection.ConstructorInfo constructorInfoObj = typeof(NLAlertButtonStyle).GetConstructor(System.Type.EmptyTypes);
+                System.Reflection.ConstructorInfo constructorInfoObj = typeof(NLAlertButtonStyle).GetConstructor(Type.EmptyTypes);
                 return new System.ComponentModel.Design.Serialization.InstanceDescriptor(constructorInfoObj, null, false);
             }
             if (destType == typeof(string))
