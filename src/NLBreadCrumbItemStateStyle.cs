@@ -135,7 +135,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     && PBackgroundGradientAngle == -1f 
                     && PBackgroundPaintType == PaintTypes.LinearGradient 
                     && PBorderColor == Color.Empty 
-                    && PBorderColor == Color.Empty 
                     && PArrowColor == Color.Empty
                     && PTextFont == null 
                     && PTextForeColor == Color.Empty 
