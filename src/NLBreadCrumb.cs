@@ -647,8 +647,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			if (OnHiddenArrows(e.Location))
 			{
 				HiddenArrowsPaintType = HiddenArrowsPaintTypes.Clicked;
-				Rectangle MyArrows = PRenderer.ArrowsRectangle;
-				ShowMenu(PHiddenPathItems, MyArrows);
+				ShowMenu(PHiddenPathItems, PRenderer.ArrowsRectangle);
 				return;
 			}
 			bool MyOnArrow;

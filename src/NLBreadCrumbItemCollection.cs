@@ -102,8 +102,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         public int Add(NLBreadCrumbItem value)
         {
             value.OwnerCollection = this;
-            int res = List.Add(value);           
-            return res;
+            return List.Add(value);
         }
 
         public void AddRange(NLBreadCrumbItem[] items)
@@ -117,8 +116,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         public int IndexOf(NLBreadCrumbItem value) 
         {
-            int index = List.IndexOf(value);
-            return index;
+            return List.IndexOf(value);
         }
 
         public void Insert(int index, NLBreadCrumbItem value)
@@ -140,8 +138,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         public Boolean Contains(NLBreadCrumbItem value)
         {
-            Boolean bRet = List.Contains(value);
-            return bRet;
+            return List.Contains(value);
         }
 
         protected override void OnInsertComplete(int index, object value)
