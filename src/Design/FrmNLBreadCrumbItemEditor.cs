@@ -187,7 +187,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             }
         }
 
-        private void PGrid_PropertyValueChanged(object s, System.Windows.Forms.PropertyValueChangedEventArgs e)
+        private void PGrid_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {
             if (MyNLTreeView.SelectedNode != null)
             {
@@ -199,7 +199,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             }
         }
 
-        protected override object GetService(System.Type serviceType)
+        protected override object GetService(Type serviceType)
         {
             if (MyContext != null)
                 return MyContext.GetService(serviceType);

@@ -11,7 +11,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
     public class NLBreadCrumbDesigner:KBaseControlDesigner
     {
         #region Public methods
-        public override void Initialize(System.ComponentModel.IComponent component)
+        public override void Initialize(IComponent component)
         {
             base.Initialize(component);
             CustomizeQuickAccessMenu();
@@ -25,7 +25,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             LNLBreadCrumb.RootItem.Text = "Root";
             LNLBreadCrumb.BorderStyle.EdgeRadius = 7;
             LNLBreadCrumb.BorderStyle.SmoothingMode = SmoothingModes.AntiAlias;
-            LNLBreadCrumb.ItemStyle.BackgroundStyle.PaintType = Draterio.Windows.Forms.v1.Common.PaintTypes.BitmapInverted ;
+            LNLBreadCrumb.ItemStyle.BackgroundStyle.PaintType = PaintTypes.BitmapInverted ;
         }
         #endregion
 
@@ -135,12 +135,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             doc.LoadXml(styleXml);
             if (this.Component.GetType().GetInterface("ISupportInitialize", true) != null)
             {
-                ((System.ComponentModel.ISupportInitialize)(this.Component)).BeginInit();
+                ((ISupportInitialize)(this.Component)).BeginInit();
             }
             XmlSerializer.DeSerializeObjectFromXML(this.Component, doc);
             if (this.Component.GetType().GetInterface("ISupportInitialize", true) != null)
             {
-                ((System.ComponentModel.ISupportInitialize)(this.Component)).EndInit();
+                ((ISupportInitialize)(this.Component)).EndInit();
             }
             
             this.RaiseComponentChanged(pdListBarVisualStyle, null, null);
