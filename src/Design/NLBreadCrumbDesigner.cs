@@ -127,9 +127,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             IDesignerHost host = (IDesignerHost)this.GetService(typeof(IDesignerHost));
             DesignerTransaction transaction = host.CreateTransaction("Apply Style");
 
-            MemberDescriptor pdListBarVisualStyle = TypeDescriptor.GetProperties(this.Component)["VisualStyle"];
+            MemberDescriptor pdVisualStyle = TypeDescriptor.GetProperties(this.Component)["VisualStyle"];
 
-            this.RaiseComponentChanging(pdListBarVisualStyle);
+            this.RaiseComponentChanging(pdVisualStyle);
 
             System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
             doc.LoadXml(styleXml);
@@ -143,7 +143,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
                 ((ISupportInitialize)(this.Component)).EndInit();
             }
             
-            this.RaiseComponentChanged(pdListBarVisualStyle, null, null);
+            this.RaiseComponentChanged(pdVisualStyle, null, null);
             transaction.Commit();
         }
         #endregion
