@@ -56,9 +56,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             this.MyNLTreeView = new NLTreeView();
             this.PGrid = new Draterio.Windows.Forms.v1.Common.Design.KPropertyGrid();
             this.kSimplePanel1 = new Draterio.Windows.Forms.v1.Common.Design.KSimplePanel();
-            this.LblClasses = new System.Windows.Forms.Label();
+            this.LblItems = new System.Windows.Forms.Label();
             this.BtnMoveLeft = new System.Windows.Forms.Button();
-            this.label1 = new System.Windows.Forms.Label();
+            this.LblProperties = new System.Windows.Forms.Label();
             this.BtnRemoveItem = new System.Windows.Forms.Button();
             this.BtnAddChildItem = new System.Windows.Forms.Button();
             this.KRToolTip = new Draterio.Windows.Forms.v1.Common.KRichToolTip(this.components);
@@ -234,9 +234,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             this.kSimplePanel1.Controls.Add(this.LblTop);
             this.kSimplePanel1.Controls.Add(this.MyNLTreeView);
             this.kSimplePanel1.Controls.Add(this.PGrid);
-            this.kSimplePanel1.Controls.Add(this.LblClasses);
+            this.kSimplePanel1.Controls.Add(this.LblItems);
             this.kSimplePanel1.Controls.Add(this.BtnMoveLeft);
-            this.kSimplePanel1.Controls.Add(this.label1);
+            this.kSimplePanel1.Controls.Add(this.LblProperties);
             this.kSimplePanel1.Controls.Add(this.BtnRemoveItem);
             this.kSimplePanel1.Controls.Add(this.BtnAddChildItem);
             this.kSimplePanel1.Location = new System.Drawing.Point(12, 12);
@@ -245,16 +245,16 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             this.kSimplePanel1.TabIndex = 20;
             
             // 
-            // LblClasses
+            // LblItems
             // 
-            this.LblClasses.AutoSize = true;
-            this.LblClasses.BackColor = System.Drawing.Color.Transparent;
-            this.LblClasses.ForeColor = System.Drawing.Color.Navy;
-            this.LblClasses.Location = new System.Drawing.Point(12, 35);
-            this.LblClasses.Name = "LblClasses";
-            this.LblClasses.Size = new System.Drawing.Size(33, 13);
-            this.LblClasses.TabIndex = 4;
-            this.LblClasses.Text = "Item :";
+            this.LblItems.AutoSize = true;
+            this.LblItems.BackColor = System.Drawing.Color.Transparent;
+            this.LblItems.ForeColor = System.Drawing.Color.Navy;
+            this.LblItems.Location = new System.Drawing.Point(12, 35);
+            this.LblItems.Name = "LblItems";
+            this.LblItems.Size = new System.Drawing.Size(33, 13);
+            this.LblItems.TabIndex = 4;
+            this.LblItems.Text = "Item :";
             // 
             // BtnMoveLeft
             // 
@@ -270,17 +270,17 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             this.BtnMoveLeft.UseVisualStyleBackColor = true;
             this.BtnMoveLeft.Click += new System.EventHandler(this.BtnMoveLeft_Click);
             // 
-            // label1
+            // LblProperties
             // 
-            this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label1.AutoSize = true;
-            this.label1.BackColor = System.Drawing.Color.Transparent;
-            this.label1.ForeColor = System.Drawing.Color.Navy;
-            this.label1.Location = new System.Drawing.Point(208, 35);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(155, 13);
-            this.label1.TabIndex = 8;
-            this.label1.Text = "NLBreadCrumbItem Properties :";
+            this.LblProperties.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.LblProperties.AutoSize = true;
+            this.LblProperties.BackColor = System.Drawing.Color.Transparent;
+            this.LblProperties.ForeColor = System.Drawing.Color.Navy;
+            this.LblProperties.Location = new System.Drawing.Point(208, 35);
+            this.LblProperties.Name = "LblProperties";
+            this.LblProperties.Size = new System.Drawing.Size(155, 13);
+            this.LblProperties.TabIndex = 8;
+            this.LblProperties.Text = "NLBreadCrumbItem Properties :";
             // 
             // BtnRemoveItem
             // 
@@ -364,9 +364,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
         /// </summary>
         private NLTreeView MyNLTreeView;
         protected Draterio.Windows.Forms.v1.Common.Design.KPropertyGrid PGrid;
-        protected Label LblClasses;
+        protected Label LblItems;
         protected Button BtnMoveLeft;
-        protected Label label1;
+        protected Label LblProperties;
         protected Button BtnRemoveItem;
         protected Button BtnAddChildItem;
 
