@@ -315,7 +315,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 }
 
                 //******
-                Rectangle rHiddenItem;
+                Rectangle rHighlightItem;
                 ControlVisualStyles MyVisualStyle = POwnerCrumbBar.ItemVisualStyle;
                 switch (MyVisualStyle)
                 {
@@ -363,11 +363,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
                 if (item.PaintType == ItemPaintTypes.PartiallyHovered)
                 {
-                    rHiddenItem = Rectangle.Empty;
+                    rHighlightItem = Rectangle.Empty;
                     if (POwnerCrumbBar.RightToLeft == RightToLeft.Yes)
-                    { rHiddenItem = new Rectangle(rItem.Left + NLBreadCrumb.ArrowZoneWidth, rItem.Top, rItem.Width - NLBreadCrumb.ArrowZoneWidth, rItem.Height); }
+                    { rHighlightItem = new Rectangle(rItem.Left + NLBreadCrumb.ArrowZoneWidth, rItem.Top, rItem.Width - NLBreadCrumb.ArrowZoneWidth, rItem.Height); }
                     else
-                    { rHiddenItem = new Rectangle(rItem.Left, rItem.Top, rItem.Width - NLBreadCrumb.ArrowZoneWidth, rItem.Height); }
+                    { rHighlightItem = new Rectangle(rItem.Left, rItem.Top, rItem.Width - NLBreadCrumb.ArrowZoneWidth, rItem.Height); }
 
                     rPaintStyle.Dispose();
                     rTextStyle.Dispose();
@@ -384,7 +384,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                             {
                                 if (MyItemState != ControlStates.Normal)
                                 {
-                                    rPaintStyle.PaintOffice2007Background(MyGraphics, rHiddenItem,
+                                    rPaintStyle.PaintOffice2007Background(MyGraphics, rHighlightItem,
                                             POwnerCrumbBar.ItemOffice2007Scheme, Office2007BackgroundItem.Button, ControlStates.Highlight);
                                     rPen.Color = rBorder.GetOffice2007BorderColor(POwnerCrumbBar.ItemOffice2007Scheme, MyItemState);
                                 }
@@ -396,7 +396,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                             {
                                 if (MyItemState != ControlStates.Normal)
                                 {
-                                    rPaintStyle.PaintOffice2003(MyGraphics, rHiddenItem, POwnerCrumbBar.Office2003Scheme, ControlStates.Highlight);
+                                    rPaintStyle.PaintOffice2003(MyGraphics, rHighlightItem, POwnerCrumbBar.Office2003Scheme, ControlStates.Highlight);
                                     rPen.Color = Office2003Colors.MenuBorder;
                                 }
 
@@ -404,10 +404,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                             }
 
                         case (ControlVisualStyles.Classic):
-                            { rPaintStyle.Paint(MyGraphics, rHiddenItem); break; }
+                            { rPaintStyle.Paint(MyGraphics, rHighlightItem); break; }
                     }
 
-                    MyGraphics.DrawLine(rPen, new Point(rHiddenItem.Left, rHiddenItem.Top), new Point(rHiddenItem.Left, rHiddenItem.Bottom));
+                    MyGraphics.DrawLine(rPen, new Point(rHighlightItem.Left, rHighlightItem.Top), new Point(rHighlightItem.Left, rHighlightItem.Bottom));
 
                     rTextStyle.PaintWithText(MyGraphics, rItem, POwnerCrumbBar.RightToLeft, item.Text);
                 }
@@ -446,13 +446,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 }
 
                 Rectangle rItem = item.Bounds;
-                Rectangle rid = Rectangle.Empty;
+                Rectangle rArrow = Rectangle.Empty;
                 if (POwnerCrumbBar.RightToLeft == RightToLeft.Yes)
-                { rid = new Rectangle(rItem.Left, rItem.Top, NLBreadCrumb.ArrowZoneWidth, rItem.Height); }
+                { rArrow = new Rectangle(rItem.Left, rItem.Top, NLBreadCrumb.ArrowZoneWidth, rItem.Height); }
                 else
-                { rid = new Rectangle(rItem.Right - NLBreadCrumb.ArrowZoneWidth, rItem.Top, NLBreadCrumb.ArrowZoneWidth, rItem.Height); }
-                int posx = ((rid.Width / 2) + rid.Left);
-                int posy = ((rid.Height / 2) + rid.Top);
+                { rArrow = new Rectangle(rItem.Right - NLBreadCrumb.ArrowZoneWidth, rItem.Top, NLBreadCrumb.ArrowZoneWidth, rItem.Height); }
+                int posx = ((rArrow.Width / 2) + rArrow.Left);
+                int posy = ((rArrow.Height / 2) + rArrow.Top);
                 Point[] MyPoints = new Point[3];
                 if ((this.POwnerCrumbBar.MouseDownItem != item) || ((this.POwnerCrumbBar.MouseDownItem == item)
                         && !this.POwnerCrumbBar.MenuDisplayed))
