@@ -29,7 +29,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// </summary>
 		internal ItemPaintTypes PPaintType;
 		/// <summary>
-		/// Stores the NLBreadCrumb owner of this item when this is a dropdown window.
+		/// Stores the NLBreadCrumb owner of this item when this is its root item.
 		/// </summary>
 		internal NLBreadCrumb MyParentBreadCrumb;
 		/// <summary>
