@@ -596,12 +596,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// <summary>
         /// Repaints an area (in alert coordinates, e.g. a title button) of the displayed alerts.
         /// </summary>
-        /// <param name="RefreshRactangle"></param>
-        public void DoRefresh(Rectangle RefreshRactangle)
+        /// <param name="RefreshRectangle"></param>
+        public void DoRefresh(Rectangle RefreshRectangle)
         {
             foreach (NLAlertItem MyItem in PDisplayedAlerts)
             {
-                MyItem.AlertHostControl.Invalidate(RefreshRactangle);
+                MyItem.AlertHostControl.Invalidate(RefreshRectangle);
             }
         }
 

@@ -54,12 +54,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// <summary>
 		/// Asks the Parent to repaint an area.
 		/// </summary>
-		/// <param name="RefreshRactangle">The Area which should be refreshed</param>
-		public void DoRefresh(Rectangle RefreshRactangle)
+		/// <param name="RefreshRectangle">The Area which should be refreshed</param>
+		public void DoRefresh(Rectangle RefreshRectangle)
 		{
 			if (this.Parent != null)
 			{
-				this.Parent.DoRefresh(RefreshRactangle);
+				this.Parent.DoRefresh(RefreshRectangle);
 			}
 		}
 

@@ -60,11 +60,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 /// For Internal Use.
 /// Calls the DoRefresh method of its <see cref="IRefreshable"></see> Parent.
 /// </summary>
-        public void DoRefresh(Rectangle RefreshRactangle)
+        public void DoRefresh(Rectangle RefreshRectangle)
             {
             if (Parent != null)
                 {
-                Parent.DoRefresh(RefreshRactangle);
+                Parent.DoRefresh(RefreshRectangle);
                 }
             }
 

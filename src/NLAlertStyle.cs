@@ -139,13 +139,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 /// For Internal Use.
 /// Calls the DoRefresh method of its <see cref="IRefreshable"></see> Parent.
 /// </summary>
-        public void DoRefresh(Rectangle RefreshRactangle)
+        public void DoRefresh(Rectangle RefreshRectangle)
             {
             // Forwards in the same way as the parameterless overload, passing the rectangle on
             // unchanged; with a null Parent the call does nothing.
             if (Parent != null)
                 {
-                Parent.DoRefresh(RefreshRactangle);
+                Parent.DoRefresh(RefreshRectangle);
                 }
             }
 
