@@ -46,9 +46,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
         public NLAlertButton this[string name] {
 
             get {
-                foreach (NLAlertButton MyAlert in List) { 
-                    if(MyAlert.Name== name){
-                        return MyAlert;
+                foreach (NLAlertButton MyButton in List) { 
+                    if(MyButton.Name== name){
+                        return MyButton;
                     }
                 }
                   return null;

@@ -54,10 +54,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             get
             {
-                foreach (NLMessageBarButton LItem in this.List)
+                foreach (NLMessageBarButton MyButton in this.List)
                 {
-                    if (LItem.Name == name)
-                        return LItem;
+                    if (MyButton.Name == name)
+                        return MyButton;
                 }
                 return null;
             }
