@@ -56,8 +56,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
                 NLMessageBar Mb = (NLMessageBar)Control;
                 System.ComponentModel.Design.IDesignerHost Host = (System.ComponentModel.Design.IDesignerHost)this.GetService(typeof(System.ComponentModel.Design.IDesignerHost));
 
-                MemberDescriptor TabItemDesc = System.ComponentModel.TypeDescriptor.GetProperties(Component)["Visible"];
-                MyComponentChangeService.OnComponentChanging(Component, TabItemDesc);
+                MemberDescriptor VisibleDesc = System.ComponentModel.TypeDescriptor.GetProperties(Component)["Visible"];
+                MyComponentChangeService.OnComponentChanging(Component, VisibleDesc);
                     
                 while (Mb.ButtonStyle.Buttons.Count> 0)
                 {
@@ -66,7 +66,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
                     Host.DestroyComponent(Bt);
                 }
 
-                MyComponentChangeService.OnComponentChanged(Component, TabItemDesc, false, true);
+                MyComponentChangeService.OnComponentChanged(Component, VisibleDesc, false, true);
             }
         }
 
@@ -165,9 +165,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             IDesignerHost Host = (IDesignerHost)this.GetService(typeof(IDesignerHost));
             DesignerTransaction Tran = Host.CreateTransaction("Apply Style");
 
-            MemberDescriptor TabPageDesc = TypeDescriptor.GetProperties(Component)["VisualStyle"];
+            MemberDescriptor VisualStyleDesc = TypeDescriptor.GetProperties(Component)["VisualStyle"];
             
-            RaiseComponentChanging(TabPageDesc);
+            RaiseComponentChanging(VisualStyleDesc);
 
             XmlDocument Xdoc = new XmlDocument();
             Xdoc.LoadXml(styleXml);
@@ -185,7 +185,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
                 ((ISupportInitialize)Component).EndInit();
             }			
 
-            RaiseComponentChanged(TabPageDesc, null, null);
+            RaiseComponentChanged(VisualStyleDesc, null, null);
             Tran.Commit();
         }
 
