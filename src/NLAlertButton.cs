@@ -181,9 +181,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         mylist = MyXmlDocument.SelectNodes("/Style/Class[@Type='" + this.GetType().FullName + "']");
       if (mylist.Count > 0)
       {
-        ((ISupportInitialize)this).BeginInit();
+        BeginInit();
         Common.XmlSerializer.DeSerializeObjectFromXML(this, (XmlElement)mylist[0]);
-        ((ISupportInitialize)this).EndInit();
+        EndInit();
       }
     }
     #endregion Serialization Functions

@@ -229,9 +229,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             if (nodeList.Count > 0)
             {
                 element = (XmlElement)(nodeList[0]);
-                ((System.ComponentModel.ISupportInitialize)this).BeginInit();
+                BeginInit();
                 XmlSerializer.DeSerializeObjectFromXML(this, element);
-                ((System.ComponentModel.ISupportInitialize)this).EndInit();
+                EndInit();
             }
         }
 
