@@ -90,7 +90,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         private List<NLAlertScreenCell> PCells;
 
         protected NLAlertItem PActiveItem = null;
-        Draterio.Windows.Forms.v1.Common.KStyleManager PStyleManager;
+        KStyleManager PStyleManager;
 
         #region "IStyleManager members implementation"
 
@@ -100,7 +100,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         [Description("Indicates the KStyleManager who manages the style of this control/component.")]
         [Category("Style Manager")]
         [DefaultValue(null)]
-        public Draterio.Windows.Forms.v1.Common.KStyleManager StyleManager
+        public KStyleManager StyleManager
         {
             get
             {

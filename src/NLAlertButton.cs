@@ -28,7 +28,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
       if (destType == typeof(InstanceDescriptor)) 
       {
         System.Reflection.ConstructorInfo ci = 
-           typeof(Draterio.Windows.Forms.v1.NavigationLib.NLAlertButton).GetConstructor(Type.EmptyTypes);
+           typeof(NLAlertButton).GetConstructor(Type.EmptyTypes);
 
         return new InstanceDescriptor(ci, null, false);
       }
@@ -40,12 +40,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
   }
 
   [Serializable()]
-  [Designer(typeof(Draterio.Windows.Forms.v1.NavigationLib.Design.NLAlertButtonDesigner))]
+  [Designer(typeof(NLAlertButtonDesigner))]
   [TypeConverter(typeof(NLAlertButtonConverter))]
   public class NLAlertButton : Common.EditorButtonBase, Common.IStyleManager, Common.IXMLSerializable
   {
     protected NLAlertButtonTypes PButtonType=NLAlertButtonTypes.Standard;
-    protected Color PForeColor=System.Drawing.SystemColors.ControlText;
+    protected Color PForeColor=SystemColors.ControlText;
     protected bool PEnabled = true;
     protected Control PDropDownControl=null;
     protected Draterio.Windows.Forms.v1.Common.DropDownShadowTypes PDropDownShadowType = Common.DropDownShadowTypes.None;
@@ -86,7 +86,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
       {
         return (base.IsDefault &&
           PButtonType == NLAlertButtonTypes.Standard &&
-         PForeColor.Equals(System.Drawing.SystemColors.ControlText) &&
+         PForeColor.Equals(SystemColors.ControlText) &&
          PEnabled == true &&
          PDropDownControl == null &&
          PDropDownContextMenuStrip == null &&
@@ -209,11 +209,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
     }
     public bool ShouldSerializeForeColor()
     {
-      return !PForeColor.Equals(System.Drawing.SystemColors.ControlText);
+      return !PForeColor.Equals(SystemColors.ControlText);
     }
     public void ResetForeColor()
     {
-      ForeColor = System.Drawing.SystemColors.ControlText;
+      ForeColor = SystemColors.ControlText;
     }
 
     [Category("Behavior"),
@@ -330,12 +330,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
       }
       else
       {
-        System.Windows.Forms.ButtonState MyState = System.Windows.Forms.ButtonState.Normal;
+        ButtonState MyState = ButtonState.Normal;
         switch (MyControlState)
         {
-          case Common.ControlStates.Disabled: MyState = System.Windows.Forms.ButtonState.Inactive; break;
-          case Common.ControlStates.Hover: MyState = System.Windows.Forms.ButtonState.Normal; break;
-          case Common.ControlStates.Pressed: MyState = System.Windows.Forms.ButtonState.Pushed; break;
+          case Common.ControlStates.Disabled: MyState = ButtonState.Inactive; break;
+          case Common.ControlStates.Hover: MyState = ButtonState.Normal; break;
+          case Common.ControlStates.Pressed: MyState = ButtonState.Pushed; break;
         }
         ControlPaint.DrawComboButton(MyGraphics, MyButtonRectangle, MyState);
       }      
@@ -418,12 +418,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
       }
       else
       {
-        System.Windows.Forms.ButtonState MyState = System.Windows.Forms.ButtonState.Normal;
+        ButtonState MyState = ButtonState.Normal;
         switch (MyControlState)
         {
-          case Common.ControlStates.Disabled: MyState = System.Windows.Forms.ButtonState.Inactive; break;
-          case Common.ControlStates.Hover: MyState = System.Windows.Forms.ButtonState.Normal; break;
-          case Common.ControlStates.Pressed: MyState = System.Windows.Forms.ButtonState.Pushed; break;
+          case Common.ControlStates.Disabled: MyState = ButtonState.Inactive; break;
+          case Common.ControlStates.Hover: MyState = ButtonState.Normal; break;
+          case Common.ControlStates.Pressed: MyState = ButtonState.Pushed; break;
         }
         ControlPaint.DrawButton(MyGraphics, MyButtonRectangle, MyState);
       }

@@ -5,7 +5,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
     using Draterio.Windows.Forms.v1.Common;
 
     [Serializable()]
-    public class NLAlertButtonCollection : System.Collections.CollectionBase, IRefreshable {
+    public class NLAlertButtonCollection : CollectionBase, IRefreshable {
 
         internal IRefreshable Parent;
 

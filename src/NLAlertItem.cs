@@ -67,7 +67,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
 
         private NLAlertItemHostControl PAlertHost = null;
-        protected System.Windows.Forms.Timer PTimer = null;
+        protected Timer PTimer = null;
         protected NLAlert PParent = null;
 
         protected string PTitleText = string.Empty;
@@ -199,7 +199,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         [Description("The title text associated with this Alert.")]
         [Category("Appearance")]
-        [Editor(typeof(System.ComponentModel.Design.MultilineStringEditor), typeof(UITypeEditor))]
+        [Editor(typeof(MultilineStringEditor), typeof(UITypeEditor))]
         public virtual string TitleText
         {
             get { return PTitleText; }
@@ -208,7 +208,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         [Description("The description text associated with this Alert.")]
         [Category("Appearance")]
-        [Editor(typeof(System.ComponentModel.Design.MultilineStringEditor), typeof(UITypeEditor))]
+        [Editor(typeof(MultilineStringEditor), typeof(UITypeEditor))]
         public virtual string DescriptionText
         {
             get { return PDescriptionText; }
@@ -400,7 +400,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             PRenderer = new NLAlertRenderer(this);
             PAlertHost = new NLAlertItemHostControl(this);
-            PTimer = new System.Windows.Forms.Timer();
+            PTimer = new Timer();
             PTimer.Interval = this.PAutoCloseInterval;
             PTimer.Tick += new EventHandler(HandleAutoCloseTimerTick);
         }

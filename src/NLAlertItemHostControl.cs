@@ -9,8 +9,8 @@ using Draterio.Windows.Forms.v1.Common;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib
 {
-  [System.ComponentModel.DesignTimeVisible(false)]
-  [System.ComponentModel.ToolboxItem(false)]
+  [DesignTimeVisible(false)]
+  [ToolboxItem(false)]
   internal class NLAlertItemHostControl : Control
   {
     #region > globals <
@@ -486,7 +486,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
       switch (alertButton.ButtonType)
       {
 
-        case Draterio.Windows.Forms.v1.NavigationLib.NLAlertButtonTypes.DropDown:
+        case NLAlertButtonTypes.DropDown:
 
           if (MyDropDownButton != null && MyDropDownButton == alertButton)
           {
@@ -508,7 +508,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
             if (MyDropDownButton.DropDownControl != null || MyDropDownButton.DropDownContextMenuStrip != null)
             {
-              Cursor = System.Windows.Forms.Cursors.Default;
+              Cursor = Cursors.Default;
               MyDropdownVisible = true;
 
               LeftRightAlignment MyAlignment = PAlert.Parent.AlertStyle.TitleButtonStyle.ButtonAlignment;
@@ -598,7 +598,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
           }
           break;
 
-        case Draterio.Windows.Forms.v1.NavigationLib.NLAlertButtonTypes.Close:
+        case NLAlertButtonTypes.Close:
           
           PAlert.Close();
           break;
@@ -617,7 +617,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
       if (MyDropDownButton != null)
       {
-        Point MyCursorPosition = PointToClient(System.Windows.Forms.Cursor.Position);
+        Point MyCursorPosition = PointToClient(Cursor.Position);
         if (MyDropDownButton.MyButtonRectangle.Contains(MyCursorPosition))
         {
           MyDropDownButton.MyControlState = ControlStates.Hover;
@@ -637,7 +637,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
       ((ToolStripDropDown)sender).Closed -= new ToolStripDropDownClosedEventHandler(MyDropDownContextMenuStrip_Closed);
       if (MyDropDownButton != null)
       {
-        Point MyCursorPosition = PointToClient(System.Windows.Forms.Cursor.Position);
+        Point MyCursorPosition = PointToClient(Cursor.Position);
         if (MyDropDownButton.MyButtonRectangle.Contains(MyCursorPosition))
         {
           MyDropDownButton.MyControlState = ControlStates.Hover;

@@ -45,7 +45,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
     #region NLAlertItemStateStyle Class
 
-    [System.ComponentModel.TypeConverter(typeof(NLAlertItemStateStyleConverter))] 
+    [TypeConverter(typeof(NLAlertItemStateStyleConverter))] 
     [Serializable()]
     public class NLAlertItemStateStyle : IRefreshable, IDisposable, IDefault
     {

@@ -136,7 +136,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 // Names the parameterless constructor with no arguments. Passing false for
                 // isComplete tells the serializer that the descriptor alone does not capture the
                 // object's state, so its properties are still written separately.
-                System.Reflection.ConstructorInfo CI = typeof(NLStepNavigatorItemStateStyle).GetConstructor(System.Type.EmptyTypes);
+                System.Reflection.ConstructorInfo CI = typeof(NLStepNavigatorItemStateStyle).GetConstructor(Type.EmptyTypes);
                 return new InstanceDescriptor(CI, null, false);
                 }
             else if (destType == typeof(string))
