@@ -10,7 +10,7 @@ using System.Drawing;
 namespace Draterio.Windows.Forms.v1.NavigationLib
 {
     [TypeConverter(typeof(NLMessageBarButtonConverter))]
-    [System.ComponentModel.Designer(typeof(Draterio.Windows.Forms.v1.NavigationLib.Design.NLMessageBarButtonDesigner))]
+    [Designer(typeof(Draterio.Windows.Forms.v1.NavigationLib.Design.NLMessageBarButtonDesigner))]
     [Serializable()]
     public class NLMessageBarButton : EditorButtonBase, IStyleManager, IXMLSerializable
     {
@@ -134,7 +134,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// Loads the object properties from a TextReader.
         /// </summary>
         /// <param name="textReader">A TextReader object from where the properties can be loaded.</param>
-        public void LoadStyle(System.IO.TextReader textReader)
+        public void LoadStyle(TextReader textReader)
         {
             try
             {
@@ -153,7 +153,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// Loads the object properties from a Stream.
         /// </summary>
         /// <param name="stream">A Stream object from where the properties can be loaded.</param>
-        public void LoadStyle(System.IO.Stream stream)
+        public void LoadStyle(Stream stream)
         {
             try
             {
@@ -195,7 +195,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// Saves the object properties in a TextWriter.
         /// </summary>
         /// <param name="textWriter">A TextWriter to where the properties can be saved.</param>
-        public void SaveStyle(System.IO.TextWriter textWriter)
+        public void SaveStyle(TextWriter textWriter)
         {
             XmlDocument MyXmlDoc = new XmlDocument();
             XmlSerializer.SerializeObjectToXml(this, MyXmlDoc, true);
@@ -207,7 +207,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// Saves the object properties in a Stream.
         /// </summary>
         /// <param name="stream">A Stream object to where the properties can be saved.</param>
-        public void SaveStyle(System.IO.Stream stream)
+        public void SaveStyle(Stream stream)
         {
             XmlDocument MyXmlDoc = new XmlDocument();
             XmlSerializer.SerializeObjectToXml(this, MyXmlDoc, true);
@@ -416,7 +416,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         private void DrawSystemDropDownButton(Graphics MyGraphics)
         {
-            if (PEnableThemes && System.Windows.Forms.ButtonRenderer.RenderMatchingApplicationState)
+            if (PEnableThemes && ButtonRenderer.RenderMatchingApplicationState)
             {
                 System.Windows.Forms.VisualStyles.PushButtonState MyButtonState = System.Windows.Forms.VisualStyles.PushButtonState.Normal;
                 switch (MyControlState)
@@ -431,25 +431,25 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                         MyButtonState = System.Windows.Forms.VisualStyles.PushButtonState.Pressed;
                         break;
                 }
-                System.Windows.Forms.ButtonRenderer.DrawButton(MyGraphics, MyButtonRectangle, MyButtonState);
+                ButtonRenderer.DrawButton(MyGraphics, MyButtonRectangle, MyButtonState);
                 DrawDownArrow(MyGraphics, MyButtonRectangle);
             }
             else
             {
-                System.Windows.Forms.ButtonState MyButtonState = System.Windows.Forms.ButtonState.Normal;
+                ButtonState MyButtonState = ButtonState.Normal;
                 switch (MyControlState)
                 {
                     case ControlStates.Disabled:
-                        MyButtonState = System.Windows.Forms.ButtonState.Inactive;
+                        MyButtonState = ButtonState.Inactive;
                         break;
                     case ControlStates.Hover:
-                        MyButtonState = System.Windows.Forms.ButtonState.Normal;
+                        MyButtonState = ButtonState.Normal;
                         break;
                     case ControlStates.Pressed:
-                        MyButtonState = System.Windows.Forms.ButtonState.Pushed;
+                        MyButtonState = ButtonState.Pushed;
                         break;
                 }
-                System.Windows.Forms.ControlPaint.DrawComboButton(MyGraphics, MyButtonRectangle, MyButtonState);
+                ControlPaint.DrawComboButton(MyGraphics, MyButtonRectangle, MyButtonState);
             }
 
 
@@ -507,7 +507,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             int midx = 0;
             int midy = 0;
-            Pen pn = new System.Drawing.Pen(this.PForeColor, 1.0F);
+            Pen pn = new Pen(this.PForeColor, 1.0F);
 
             midx = (MyRectangle.Width - 4) / 2 + MyRectangle.Left;
             midy = (MyRectangle.Height - 3) / 2 + MyRectangle.Top;
@@ -539,7 +539,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         private void DrawSystemCloseButton(Graphics MyGraphics)
         {
-            if (PEnableThemes && System.Windows.Forms.ButtonRenderer.RenderMatchingApplicationState)
+            if (PEnableThemes && ButtonRenderer.RenderMatchingApplicationState)
             {
                 System.Windows.Forms.VisualStyles.PushButtonState MyButtonState = System.Windows.Forms.VisualStyles.PushButtonState.Normal;
                 switch (MyControlState)
@@ -554,24 +554,24 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                         MyButtonState = System.Windows.Forms.VisualStyles.PushButtonState.Pressed;
                         break;
                 }
-                System.Windows.Forms.ButtonRenderer.DrawButton(MyGraphics, MyButtonRectangle, MyButtonState);
+                ButtonRenderer.DrawButton(MyGraphics, MyButtonRectangle, MyButtonState);
             }
             else
             {
-                System.Windows.Forms.ButtonState MyButtonState = System.Windows.Forms.ButtonState.Normal;
+                ButtonState MyButtonState = ButtonState.Normal;
                 switch (MyControlState)
                 {
                     case ControlStates.Disabled:
-                        MyButtonState = System.Windows.Forms.ButtonState.Inactive;
+                        MyButtonState = ButtonState.Inactive;
                         break;
                     case ControlStates.Hover:
-                        MyButtonState = System.Windows.Forms.ButtonState.Normal;
+                        MyButtonState = ButtonState.Normal;
                         break;
                     case ControlStates.Pressed:
-                        MyButtonState = System.Windows.Forms.ButtonState.Pushed;
+                        MyButtonState = ButtonState.Pushed;
                         break;
                 }
-                System.Windows.Forms.ControlPaint.DrawButton(MyGraphics, MyButtonRectangle, MyButtonState);
+                ControlPaint.DrawButton(MyGraphics, MyButtonRectangle, MyButtonState);
             }
 
             DrawCloseMark(MyGraphics, MyButtonRectangle);
@@ -628,7 +628,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             int midx = 0;
             int midy = 0;
-            Pen pn = new System.Drawing.Pen(this.PForeColor, 1.0F);
+            Pen pn = new Pen(this.PForeColor, 1.0F);
 
             midx = MyRectangle.Width / 2 + MyRectangle.Left;
             midy = MyRectangle.Height / 2 + MyRectangle.Top;

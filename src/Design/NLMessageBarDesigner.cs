@@ -24,7 +24,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
     /// </summary>
     public class NLMessageBarDesigner : KBaseParentControlDesigner
     {
-        private System.ComponentModel.Design.IComponentChangeService MyComponentChangeService;
+        private IComponentChangeService MyComponentChangeService;
 
         public override void Initialize(IComponent component)
         {
@@ -34,7 +34,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             
             MyQAMButton.MenuItemClicked += new ToolStripItemClickedEventHandler(MyQAMButton_MenuClicked);
                           
-            MyComponentChangeService = (System.ComponentModel.Design.IComponentChangeService) GetService(typeof(System.ComponentModel.Design.IComponentChangeService));
+            MyComponentChangeService = (IComponentChangeService) GetService(typeof(IComponentChangeService));
 
             MyComponentChangeService.ComponentRemoving += new ComponentEventHandler(MyComponentChangeService_ComponentRemoving);
         }
@@ -54,9 +54,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             if (e.Component == Component)
             {
                 NLMessageBar Mb = (NLMessageBar)Control;
-                System.ComponentModel.Design.IDesignerHost Host = (System.ComponentModel.Design.IDesignerHost)this.GetService(typeof(System.ComponentModel.Design.IDesignerHost));
+                IDesignerHost Host = (IDesignerHost)this.GetService(typeof(IDesignerHost));
 
-                MemberDescriptor VisibleDesc = System.ComponentModel.TypeDescriptor.GetProperties(Component)["Visible"];
+                MemberDescriptor VisibleDesc = TypeDescriptor.GetProperties(Component)["Visible"];
                 MyComponentChangeService.OnComponentChanging(Component, VisibleDesc);
                     
                 while (Mb.ButtonStyle.Buttons.Count> 0)
@@ -84,7 +84,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             {
                 case "MnEditButtons":
                     NLMessageBar Mb  = (NLMessageBar)Control;
-                    Common.Design.EditorServiceContext.EditValue(this, Mb.ButtonStyle, "Buttons");
+                    EditorServiceContext.EditValue(this, Mb.ButtonStyle, "Buttons");
                     break;
                 case "MnCoolBlueStyle":
                     ApplyItemStyle(NavigationLibResource.NLMessageBar_CoolBlue);
@@ -144,18 +144,18 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 
             mnStyle.DropDownItems.Add(new ToolStripSeparator());
 
-            mnStyle.DropDownItems.Add(new ToolStripMenuItem("Office 2003", NavigationLibResource.SingleStyle16, new System.EventHandler(QAMSubMenuHandler), "MnOffice2003Style"));
-            mnStyle.DropDownItems.Add(new ToolStripMenuItem("Cool Blue", NavigationLibResource.SingleStyle16, new System.EventHandler(QAMSubMenuHandler), "MnCoolBlueStyle"));
-            mnStyle.DropDownItems.Add(new ToolStripMenuItem("Soft XP", NavigationLibResource.SingleStyle16, new System.EventHandler(QAMSubMenuHandler), "MnSoftXPStyle"));
-            mnStyle.DropDownItems.Add(new ToolStripMenuItem("Burning Red", NavigationLibResource.SingleStyle16, new System.EventHandler(QAMSubMenuHandler), "MnBurningRedStyle"));
-            mnStyle.DropDownItems.Add(new ToolStripMenuItem("Ice Blue", NavigationLibResource.SingleStyle16, new System.EventHandler(QAMSubMenuHandler), "MnIceBlueStyle"));
-            mnStyle.DropDownItems.Add(new ToolStripMenuItem("Live Green", NavigationLibResource.SingleStyle16, new System.EventHandler(QAMSubMenuHandler), "MnLiveGreenStyle"));
+            mnStyle.DropDownItems.Add(new ToolStripMenuItem("Office 2003", NavigationLibResource.SingleStyle16, new EventHandler(QAMSubMenuHandler), "MnOffice2003Style"));
+            mnStyle.DropDownItems.Add(new ToolStripMenuItem("Cool Blue", NavigationLibResource.SingleStyle16, new EventHandler(QAMSubMenuHandler), "MnCoolBlueStyle"));
+            mnStyle.DropDownItems.Add(new ToolStripMenuItem("Soft XP", NavigationLibResource.SingleStyle16, new EventHandler(QAMSubMenuHandler), "MnSoftXPStyle"));
+            mnStyle.DropDownItems.Add(new ToolStripMenuItem("Burning Red", NavigationLibResource.SingleStyle16, new EventHandler(QAMSubMenuHandler), "MnBurningRedStyle"));
+            mnStyle.DropDownItems.Add(new ToolStripMenuItem("Ice Blue", NavigationLibResource.SingleStyle16, new EventHandler(QAMSubMenuHandler), "MnIceBlueStyle"));
+            mnStyle.DropDownItems.Add(new ToolStripMenuItem("Live Green", NavigationLibResource.SingleStyle16, new EventHandler(QAMSubMenuHandler), "MnLiveGreenStyle"));
                         
             MyQAMButton.MyQAMMenu.Items.Insert(1, new ToolStripSeparator());
             MyQAMButton.MyQAMMenu.Items.Insert(1, new ToolStripMenuItem("Edit Buttons", NavigationLibResource.Edit16, null, "MnEditButtons"));
         }
 
-        void QAMSubMenuHandler(object sender, System.EventArgs e)
+        void QAMSubMenuHandler(object sender, EventArgs e)
         {
             MyQAMButton_MenuClicked(sender, new ToolStripItemClickedEventArgs((ToolStripItem)sender));
         }
