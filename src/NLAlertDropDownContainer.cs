@@ -343,19 +343,18 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             }
             set
             {
-                Point p = value;
-                if (Location!=p)
+                if (Location!=value)
                 {
                     if (MyRealDropDown!=null)
                     {
-                        MyRealDropDown.Left=p.X;
-                        MyRealDropDown.Top=p.Y;
+                        MyRealDropDown.Left=value.X;
+                        MyRealDropDown.Top=value.Y;
                         if((ShadowType==DropDownShadowType.Path)||(ShadowType==DropDownShadowType.Rectangle))
                         {
                             if (MyShadowDropDown!=null)
                             {
-                                MyShadowDropDown.Left=p.X+PShadowOffset.X;
-                                MyShadowDropDown.Top=p.Y+PShadowOffset.Y;
+                                MyShadowDropDown.Left=value.X+PShadowOffset.X;
+                                MyShadowDropDown.Top=value.Y+PShadowOffset.Y;
                             }
                         }
                     }

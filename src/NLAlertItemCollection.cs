@@ -62,8 +62,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
             // List.Add runs OnInsertComplete, which applies the owner's alert size; the returned
             // index is the item's position, for example 0 in an empty collection.
-            int index = List.Add(value);
-            return index;
+            return List.Add(value);
         }
 
         /// <summary>

@@ -28,8 +28,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             if (destType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
             {
-                Type[] types = Type.EmptyTypes;
-                ConstructorInfo ctor = typeof(NLAlertItemStateStyles).GetConstructor(types);
+                ConstructorInfo ctor = typeof(NLAlertItemStateStyles).GetConstructor(Type.EmptyTypes);
                 return new System.ComponentModel.Design.Serialization.InstanceDescriptor(ctor, null, false);
             }
             else if (destType == typeof(string))

@@ -10,25 +10,22 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         public int Compare(NLAlertScreenCell x, NLAlertScreenCell y)
         {
-            NLAlertScreenCell objCell1 = x;
-            NLAlertScreenCell objCell2 = y;
-
-            if ((objCell1 != null) && (objCell2 != null))
+            if ((x != null) && (y != null))
             {
-                if (objCell1.Alerts.Count > objCell2.Alerts.Count)
+                if (x.Alerts.Count > y.Alerts.Count)
                 {
                     return -1;
                 }
                 else
                 {
-                    if (objCell1.Alerts.Count < objCell2.Alerts.Count)
+                    if (x.Alerts.Count < y.Alerts.Count)
                     {
                         return 1;
                     }
                     else
                     {
-                        Point objPoint1 = objCell1.Location;
-                        Point objPoint2 = objCell2.Location;
+                        Point objPoint1 = x.Location;
+                        Point objPoint2 = y.Location;
 
                         if (objPoint1.X > objPoint2.X) return 1;
                         if (objPoint1.X < objPoint2.X) return -1;
