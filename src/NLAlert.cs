@@ -389,7 +389,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// <param name="location"></param>
         public void Show(NLAlertItem item, Point location)
         {
-            if (PDisplayedAlerts.Contains(item) || CheckAlertShowing(item)) return;
+            if (PDisplayedAlerts.Contains(item) || IsOpeningCancelled(item)) return;
 
             item.Size = PAlertStyle.Size;
 
@@ -406,7 +406,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// <param name="item"></param>
         public void Show(NLAlertItem item)
         {
-            if (PDisplayedAlerts.Contains(item) || CheckAlertShowing(item)) return;
+            if (PDisplayedAlerts.Contains(item) || IsOpeningCancelled(item)) return;
 
             item.Size = PAlertStyle.Size;
 
@@ -489,11 +489,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             }
         }
         /// <summary>
-        /// Checks if the item can be showed.
+        /// Raises Opening; true when a handler cancels the showing of the item.
         /// </summary>
         /// <param name="item"></param>
         /// <returns></returns>
-        private bool CheckAlertShowing(NLAlertItem MyItem)
+        private bool IsOpeningCancelled(NLAlertItem MyItem)
         {
             NLAlertCancelEventArgs objArgs = new NLAlertCancelEventArgs(MyItem, false);
             if (Opening != null)
