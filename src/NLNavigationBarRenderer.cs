@@ -40,17 +40,17 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             int captionHeight = 0;
 
             if (listBar.NavigationModeCaption != null)
-                captionHeight = 30;
+                captionHeight = NavigationCaption.DEF_CAPTION_HEIGHT;
 
             int splitterHeight = 0;
 
             if (listBar.NavigationModeSplitter != null)
-                splitterHeight = 8;
+                splitterHeight = NavigationSplitter.DEF_SPLITTER_HEIGHT;
 
             int bottomPanelHeight = 0;
 
             if (listBar.NavigationModeBottomPanel != null)
-                bottomPanelHeight = 30;
+                bottomPanelHeight = NavigationBottomPanel.DEF_BOTTOM_HEIGHT;
 
             int displayableGroupCount = GetDisplayableCount();
             listBar.SelectedGroupHeight = Math.Max(0, listBar.ClientRectangle.Height - (displayableGroupCount * listBar.GroupStyle.CaptionHeight +
@@ -122,9 +122,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             {
                 int heightSplitter = groupsDisplayedCount * listBar.GroupStyle.CaptionHeight;
                 if (listBar.NavigationModeBottomPanel != null)
-                    heightSplitter += 30;
+                    heightSplitter += NavigationBottomPanel.DEF_BOTTOM_HEIGHT;
 
-                listBar.NavigationModeSplitter.Location = new Point(0, listBar.Height - (heightSplitter + 8));
+                listBar.NavigationModeSplitter.Location = new Point(0, listBar.Height - (heightSplitter + NavigationSplitter.DEF_SPLITTER_HEIGHT));
             }
 
             // The open group's items fill its client area from the top, moved up by its scroll offset

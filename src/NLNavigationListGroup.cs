@@ -51,7 +51,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 						topArea = CaptionRectangle.Bottom;
 					}
 					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
-						topArea = 30;
+						topArea = NavigationCaption.DEF_CAPTION_HEIGHT;
 					}
 					if (PItemsHeight <= OwnerListBar.SelectedGroupHeight && Items[Items.Count-1].Bounds.Bottom <= topArea + OwnerListBar.SelectedGroupHeight) {
 						return (Items[0].Bounds.Y < topArea);
@@ -83,7 +83,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 						topArea = CaptionRectangle.Bottom;
 					}
 					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
-						topArea = 30;
+						topArea = NavigationCaption.DEF_CAPTION_HEIGHT;
 					}
 					return Items[0].Bounds.Y < topArea;
 				}
@@ -228,7 +228,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 						}
 					}
 					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
-						topHeight = 30;
+						topHeight = NavigationCaption.DEF_CAPTION_HEIGHT;
 					}
 					int rectWidth = 15;
 					int rectHeight = (int) System.Math.Min(15, OwnerListBar.SelectedGroupHeight/2);
@@ -252,7 +252,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 					}
 					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
 						if (this.ContainerType == NavigationListContainerTypes.ItemList) {
-							topHeight = 30;
+							topHeight = NavigationCaption.DEF_CAPTION_HEIGHT;
 						}
 					}
 					int topFirstPoint = topHeight + OwnerListBar.SelectedGroupHeight - (rectHeight + 2);

@@ -77,7 +77,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 if (POwnerListBar != null && POwnerListBar.Collapsed == true)
                 {
                     int LLeft = 0;
-                    int LTop = 30;
+                    int LTop = NavigationCaption.DEF_CAPTION_HEIGHT;
                     int LWidth = POwnerListBar.NavigationModeCollapsedWidth;
                     int LHeight = POwnerListBar.SelectedGroupHeight;
                     LBounds = new Rectangle(LLeft, LTop, LWidth, LHeight );
