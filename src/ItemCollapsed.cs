@@ -297,7 +297,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         #endregion
 
-        protected internal virtual void OnPaint(System.Windows.Forms.PaintEventArgs e)
+        protected internal virtual void OnPaint(PaintEventArgs e)
         {
             if (OwnerContainer != null && OwnerContainer.Renderer != null)
             {
@@ -314,7 +314,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
             if (OwnerContainer != null)
             {
-                using (System.Drawing.Graphics g = OwnerContainer.CreateGraphics())
+                using (Graphics g = OwnerContainer.CreateGraphics())
                 using (Font font = new Font("Arial", 8))
                 {
                     Size textSz = g.MeasureString(PText, font).ToSize();

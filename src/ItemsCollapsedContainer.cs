@@ -220,7 +220,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 ratio = (double)this.PScrollValue / (double)this.Maximum;
 
             this.UpdateScrollInformation();
-            this.ScrollValue = (int)System.Math.Round(ratio * this.Maximum);
+            this.ScrollValue = (int)Math.Round(ratio * this.Maximum);
             if (this.PScrollValueChanged != null)
                 this.PScrollValueChanged(this, null);
         }
@@ -246,7 +246,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             int MaxBottom = 0;
             foreach (ItemCollapsed ITemObj in this.PItemsCollapsed)
-                MaxBottom = System.Math.Max(MaxBottom, ITemObj.Bottom);
+                MaxBottom = Math.Max(MaxBottom, ITemObj.Bottom);
 
             MaxBottom = MaxBottom + this.PDisplayRectangle.Y;
             return MaxBottom;
@@ -424,7 +424,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             if (Maximum != 0)
             {
                 int max = this.Maximum;
-                ratio = (int)System.Math.Round(((double)this.PScrollValue / (double)max) * (max - this.PLargeChange));
+                ratio = (int)Math.Round(((double)this.PScrollValue / (double)max) * (max - this.PLargeChange));
             }
 
             int delta = ratio - this.PDisplayRectangle.Y;

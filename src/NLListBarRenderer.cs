@@ -10,7 +10,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
         internal override void UpdateBarInfo() {
             NLNavigationList myNavigationList = POwnerNLNavigationList;
             if (myNavigationList != null) {
-                myNavigationList.SelectedGroupHeight = System.Math.Max(40, myNavigationList.ClientRectangle.Height - GetShownGroupCount() * myNavigationList.GroupStyle.CaptionHeight);
+                myNavigationList.SelectedGroupHeight = Math.Max(40, myNavigationList.ClientRectangle.Height - GetShownGroupCount() * myNavigationList.GroupStyle.CaptionHeight);
             }
         }
 

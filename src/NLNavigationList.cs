@@ -567,7 +567,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				if(this.NavigationListType == NavigationListTypes.NavigationBar)
 					maxGroups = (this.Height - (108)) / 
 						((NLNavigationBarRenderer)this.Renderer).OwnerListBar.GroupStyle.CaptionHeight;
-				return (int)Math.Max(0, maxGroups);
+				return Math.Max(0, maxGroups);
 			}
 		}
 		internal int NavigationModeOldWidth

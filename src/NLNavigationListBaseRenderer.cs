@@ -179,13 +179,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 // The item is clipped to its shape inside the caller's clip (the group's client area).
                 Region MyOuterClip = MyGraphics.Clip;
                 MyGraphics.SetClip(MyPath, CombineMode.Intersect);
-                if (OwnerListBar.VisualStyle == ControlVisualStyles.Office2007 && MyBackgroundStyle.PaintType != Common.PaintTypes.Empty)
+                if (OwnerListBar.VisualStyle == ControlVisualStyles.Office2007 && MyBackgroundStyle.PaintType != PaintTypes.Empty)
                 {
                     MyBackgroundStyle.PaintOffice2007BackgroundPath(MyGraphics, MyRectangle, MyPath, OwnerListBar.ItemStyle.ButtonItemStyle.Office2007Scheme, Office2007BackgroundItem.Item, MyState, MyBorderStyle.BorderType == BorderTypes.Rectangular);
                 }
                 else
                 {
-                    if (OwnerListBar.VisualStyle == ControlVisualStyles.Office2003 && MyBackgroundStyle.PaintType != Common.PaintTypes.Empty)
+                    if (OwnerListBar.VisualStyle == ControlVisualStyles.Office2003 && MyBackgroundStyle.PaintType != PaintTypes.Empty)
                     {
                         MyBackgroundStyle.PaintOffice2003Path(MyGraphics, MyRectangle, MyPath, OwnerListBar.ItemStyle.ButtonItemStyle.Office2003Scheme, MyState, MyBorderStyle.BorderType == BorderTypes.Rectangular);
                     }
@@ -220,7 +220,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 NLNavigationListSeparatorItem MySeparatorItem = (NLNavigationListSeparatorItem)MyItem;
 
                 BorderStyle MyBorderstyle = new BorderStyle();
-                if (OwnerListBar.ItemStyle.SeparatorItemStyle.SmoothingMode == Common.SmoothingModes.AntiAlias)
+                if (OwnerListBar.ItemStyle.SeparatorItemStyle.SmoothingMode == SmoothingModes.AntiAlias)
                 {
                     MyGraphics.SmoothingMode = SmoothingMode.AntiAlias;
                 }

@@ -231,7 +231,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 						topHeight = NavigationCaption.DEF_CAPTION_HEIGHT;
 					}
 					int rectWidth = 15;
-					int rectHeight = (int) System.Math.Min(15, OwnerListBar.SelectedGroupHeight/2);
+					int rectHeight = Math.Min(15, OwnerListBar.SelectedGroupHeight/2);
 					rect = new Rectangle (rightWidth, topHeight, rectWidth, rectHeight);
 				}
 				return rect;
@@ -242,7 +242,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 			get {
 				Rectangle rect = Rectangle.Empty;
 				if (NeedDownScrolling) {
-					int rectHeight = (int) System.Math.Min(15, OwnerListBar.SelectedGroupHeight/2);
+					int rectHeight = Math.Min(15, OwnerListBar.SelectedGroupHeight/2);
 					int rightWidth = this.OwnerListBar.Width - 17;
 					int topHeight = 0;
 					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Navigator) {
@@ -491,7 +491,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 				tmpValue = (double)this.PScrollValue / this.Maximum;
 			}
 			UpdateScrollInformation();
-			this.ScrollValue = (int) System.Math.Round(tmpValue*this.Maximum);
+			this.ScrollValue = (int) Math.Round(tmpValue*this.Maximum);
 			if (this.PScrollValueChanged != null) {
 				PScrollValueChanged (this,null);
 		}}
@@ -520,7 +520,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 		internal int GetMaxHeight () {
 			int maxHeight = 0;
 			foreach (NLNavigationListBaseItem item in this.Items) {
-				maxHeight = System.Math.Max(maxHeight, (item.Bounds.Bottom));
+				maxHeight = Math.Max(maxHeight, (item.Bounds.Bottom));
 			}
 			maxHeight += this.PDisplayRectangle.Y - this.PClientRectangle.Top;
 			return maxHeight;
@@ -625,7 +625,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 			int tmpPMaximum = 0;
 			if ( this.Maximum != 0) {
 				tmpPMaximum = this.Maximum;
-				tmpYDisplayRectangle = (int) System.Math.Round((double)(((double)this.PScrollValue / tmpPMaximum) * (tmpPMaximum - this.PLargeChange)));
+				tmpYDisplayRectangle = (int) Math.Round(((double)this.PScrollValue / tmpPMaximum) * (tmpPMaximum - this.PLargeChange));
 			}
 			int change = tmpYDisplayRectangle - this.PDisplayRectangle.Y;
 			if (change != 0) {

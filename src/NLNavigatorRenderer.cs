@@ -137,7 +137,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// Styles are cloned on each call so that state overrides never change the shared
 		/// GroupStyle. The clones and the border path are disposed before the client area is drawn.
 		/// </summary>
-		internal override void DrawGroup(System.Drawing.Graphics MyGraphics,NLNavigationListGroup group)
+		internal override void DrawGroup(Graphics MyGraphics,NLNavigationListGroup group)
 		{
 		NLNavigationList OwnerList=OwnerListBar;
 	
@@ -326,7 +326,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// Strokes the left, bottom and right edges of the group's items rectangle, leaving the top
 		/// edge open.
 		/// </summary>
-		private void	DrawGroupBorder(System.Drawing.Graphics MyGraphics,System.Drawing.Pen MyPen,NLNavigationListGroup MyGroup)
+		private void	DrawGroupBorder(Graphics MyGraphics,Pen MyPen,NLNavigationListGroup MyGroup)
 		{
 
 			MyGraphics.DrawLine(MyPen,new Point(MyGroup.ItemsRectangle.Left,MyGroup.ItemsRectangle.Top),new Point(MyGroup.ItemsRectangle.Left,MyGroup.ItemsRectangle.Bottom));
@@ -346,7 +346,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// Up and down arrows are independent: each is drawn only when the group reports scrolling
 		/// that way, so both, one or neither may appear.
 		/// </summary>
-		internal override void DrawArrowButtons(System.Drawing.Graphics graphic, NLNavigationListGroup group)
+		internal override void DrawArrowButtons(Graphics graphic, NLNavigationListGroup group)
 		{
 
 			if(group.NeedUpScrolling)
@@ -366,7 +366,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// truncating. For rect (10,20,18,18) the thirds are 6, so a down arrow is (16,26),
 		/// (22,26), (19,32). An up arrow has its base at y 32 and its tip at (19,26).
 		/// </summary>
-		private void DrawArrowButton(System.Drawing.Graphics graphic,Rectangle rect,bool downDirection)
+		private void DrawArrowButton(Graphics graphic,Rectangle rect,bool downDirection)
 		{
 			
 			int startX=rect.Left;

@@ -136,7 +136,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                         // The collapsed list hid the panel (its client area is empty): the drop-down shows it, from its top
                         LSelectedGroup.ItemsContainer.Visible = true;
                         PDropDownContainerOpened = true;
-                        PDropDownContainer.ShowDropDown((Control)LSelectedGroup.ItemsContainer, GetDropDownLocation(),255);
+                        PDropDownContainer.ShowDropDown(LSelectedGroup.ItemsContainer, GetDropDownLocation(),255);
                     }
                     else
                     {

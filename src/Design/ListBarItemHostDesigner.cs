@@ -34,8 +34,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			get { return PChangeService; }
 		}
 
-        public override System.Windows.Forms.Design.SelectionRules SelectionRules {
-            get { return (System.Windows.Forms.Design.SelectionRules.Visible | System.Windows.Forms.Design.SelectionRules.Locked); }
+        public override SelectionRules SelectionRules {
+            get { return (SelectionRules.Visible | SelectionRules.Locked); }
         }
 
 		/// <summary>
