@@ -176,7 +176,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 					MemberDescriptor mD = TypeDescriptor.GetProperties(group)["Items"];
 					cCS.OnComponentChanging(group, mD);
 					
-					IDesignerHost m_designerHost = 
+					IDesignerHost designerHost = 
 						(IDesignerHost)group.GetService(typeof(IDesignerHost));
 					DesignerTransaction t = null;
 
@@ -184,9 +184,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 					switch(item.Text)
 					{
 						case "Add ButtonItem":
-							t = m_designerHost.CreateTransaction("Add ButtonItem");
+							t = designerHost.CreateTransaction("Add ButtonItem");
 							NLNavigationListButtonItem buttonItem =
-								(NLNavigationListButtonItem)m_designerHost.CreateComponent(
+								(NLNavigationListButtonItem)designerHost.CreateComponent(
 								typeof(NLNavigationListButtonItem));
 							group.Items.Add(buttonItem);
 							t.Commit();		
@@ -882,26 +882,26 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				ClickItem(item);
 		}
 
-		internal void DeleteGroups(IDesignerHost m_designerHost)
+		internal void DeleteGroups(IDesignerHost designerHost)
 		{
 			NLNavigationListGroup group = null;
 			for(int i = this.PGroups.Count - 1; i >= 0; i--)
 			{
 				group = this.PGroups[i];
 				this.PGroups.Remove(group);
-				DeleteGroup(group, m_designerHost);
-				m_designerHost.DestroyComponent(group);
+				DeleteGroup(group, designerHost);
+				designerHost.DestroyComponent(group);
 			}
 		}
 
-		internal void DeleteGroup(NLNavigationListGroup group, IDesignerHost m_designerHost)
+		internal void DeleteGroup(NLNavigationListGroup group, IDesignerHost designerHost)
 		{
-			group.DeleteItems(m_designerHost);
+			group.DeleteItems(designerHost);
 			if(group.ItemsContainer != null && !group.ItemsContainer.Disposing)
 			{
 				if(base.Controls.Contains(group.ItemsContainer))
 					base.Controls.Remove(group.ItemsContainer);
-				m_designerHost.DestroyComponent(group.ItemsContainer);
+				designerHost.DestroyComponent(group.ItemsContainer);
 			}
 		}
 		

@@ -475,12 +475,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 
 		// Summary:
 		// Called when the Group is getting removed from the Collection
-		internal void DeleteItems (IDesignerHost m_designerHost) {
+		internal void DeleteItems (IDesignerHost designerHost) {
 			NLNavigationListBaseItem delItem = null;
 			for (int i=this.PItems.Count-1; i>=0; i--) {
 				delItem = this.PItems[i];
 				this.PItems.Remove (delItem);
-				m_designerHost.DestroyComponent (delItem);
+				designerHost.DestroyComponent (delItem);
 		}}
 
 		// Summary:
