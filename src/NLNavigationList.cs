@@ -1104,7 +1104,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				
 				NLNavigationListGroup selectedGroup = null;
 				NLNavigationListBaseItem itemAtThisPoint = null;
-				bool captionMouseDown = false, splitterMouseDown = false, buttonMouseDown = false, panelMouseDown = false;
+				bool overCaption = false, overSplitter = false, overButton = false, overPanel = false;
 				if(this.NavigationListType != NavigationListTypes.ExplorerBar)
 				{					
 					if(this.NavigationListType == NavigationListTypes.NavigationBar &&
@@ -1112,25 +1112,25 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 					{
 						if(this.PNavigationCaption.Bounds.Contains(e.Location))
 						{
-							captionMouseDown = true;
+							overCaption = true;
 							if(!this.DesignMode)
 								this.PNavigationCaption.OnMouseMove(e.Location);
 						}
 						else if(this.PNavigationCollapsedScreen.Bounds.Contains(e.Location))
 						{
-							buttonMouseDown = true;
+							overButton = true;
 							if(!this.DesignMode)
 								this.PNavigationCollapsedScreen.OnMouseMove(e.Location);
 						}
 						else if(this.PNavigationSplitter.Bounds.Contains(e.Location))
 						{
-							splitterMouseDown = true;
+							overSplitter = true;
 							this.PCursorChange = true;
 							this.PCustomCursor = Cursors.SizeNS;							
 						}
 						else if(this.PNavigationBottomPanel.Bounds.Contains(e.Location))
 						{
-							panelMouseDown = true;
+							overPanel = true;
 							if(!this.DesignMode)
 								this.PNavigationBottomPanel.OnMouseMove(e.Location);
 						}
@@ -1144,7 +1144,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 							selectedGroup = this.PGroups[this.PSelectedIndexGroup];
 						if(selectedGroup != null)
 						{
-							if(!captionMouseDown && !buttonMouseDown && !splitterMouseDown && !panelMouseDown)
+							if(!overCaption && !overButton && !overSplitter && !overPanel)
 							{
 								if(this.MouseMoveGroup == null) //Nothing is Moving except in the selected group
 								{
