@@ -220,19 +220,19 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 			get {
 				Rectangle rect = Rectangle.Empty;
 				if (NeedUpScrolling) {
-					int rightWidth = this.OwnerListBar.Width - 17;
-					int topHeight = 0;
+					int left = this.OwnerListBar.Width - 17;
+					int areaTop = 0;
 					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Navigator) {
 						if (this.ContainerType == NavigationListContainerTypes.ItemList) {
-							topHeight = CaptionRectangle.Bottom;
+							areaTop = CaptionRectangle.Bottom;
 						}
 					}
 					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
-						topHeight = NavigationCaption.DEF_CAPTION_HEIGHT;
+						areaTop = NavigationCaption.DEF_CAPTION_HEIGHT;
 					}
 					int rectWidth = 15;
 					int rectHeight = Math.Min(15, OwnerListBar.SelectedGroupHeight/2);
-					rect = new Rectangle (rightWidth, topHeight, rectWidth, rectHeight);
+					rect = new Rectangle (left, areaTop, rectWidth, rectHeight);
 				}
 				return rect;
 			}
@@ -243,21 +243,21 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 				Rectangle rect = Rectangle.Empty;
 				if (NeedDownScrolling) {
 					int rectHeight = Math.Min(15, OwnerListBar.SelectedGroupHeight/2);
-					int rightWidth = this.OwnerListBar.Width - 17;
-					int topHeight = 0;
+					int left = this.OwnerListBar.Width - 17;
+					int areaTop = 0;
 					if (OwnerListBar.NavigationListType == NavigationListTypes.ListBar || OwnerListBar.NavigationListType == NavigationListTypes.Navigator) {
 						if (this.ContainerType == NavigationListContainerTypes.ItemList) {
-							topHeight = CaptionRectangle.Bottom;
+							areaTop = CaptionRectangle.Bottom;
 						}
 					}
 					else if (OwnerListBar.NavigationListType == NavigationListTypes.NavigationBar) {
 						if (this.ContainerType == NavigationListContainerTypes.ItemList) {
-							topHeight = NavigationCaption.DEF_CAPTION_HEIGHT;
+							areaTop = NavigationCaption.DEF_CAPTION_HEIGHT;
 						}
 					}
-					int topFirstPoint = topHeight + OwnerListBar.SelectedGroupHeight - (rectHeight + 2);
+					int top = areaTop + OwnerListBar.SelectedGroupHeight - (rectHeight + 2);
 					int rectWidth = 15;
-					rect = new Rectangle (rightWidth, topFirstPoint, rectWidth, rectHeight);
+					rect = new Rectangle (left, top, rectWidth, rectHeight);
 				}
 				return rect;
 			}
@@ -486,12 +486,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 		// Summary:
 		// Called when the control is being resized
 		internal void UpdateWhenResizing () {
-			double tmpValue = 0d;
+			double ratio = 0d;
 			if (this.Maximum > 0) {
-				tmpValue = (double)this.PScrollValue / this.Maximum;
+				ratio = (double)this.PScrollValue / this.Maximum;
 			}
 			UpdateScrollInformation();
-			this.ScrollValue = (int) Math.Round(tmpValue*this.Maximum);
+			this.ScrollValue = (int) Math.Round(ratio*this.Maximum);
 			if (this.PScrollValueChanged != null) {
 				PScrollValueChanged (this,null);
 		}}
@@ -533,11 +533,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 				this.PLargeChange = OwnerListBar.SelectedGroupHeight;
 			}
 
-			int tmpValue = this.PScrollValue + this.PLargeChange;
-			if ( tmpValue > this.Maximum) {
-				tmpValue = this.Maximum;
+			int newValue = this.PScrollValue + this.PLargeChange;
+			if ( newValue > this.Maximum) {
+				newValue = this.Maximum;
 			}
-			this.ScrollValue = tmpValue;
+			this.ScrollValue = newValue;
 
 			if (PScrollValueChanged != null) {
 				PScrollValueChanged (this,null);
@@ -550,11 +550,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 				this.PLargeChange = OwnerListBar.SelectedGroupHeight;
 			}
 
-			int tmpValue = this.PScrollValue - this.PLargeChange;
-			if (tmpValue < 0) {
-				tmpValue = 0;
+			int newValue = this.PScrollValue - this.PLargeChange;
+			if (newValue < 0) {
+				newValue = 0;
 			}
-			this.ScrollValue = tmpValue;
+			this.ScrollValue = newValue;
 
 			if (PScrollValueChanged != null) {
 				PScrollValueChanged (this,null);
@@ -621,13 +621,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 		// Summary:
 		// Called when ScrollValue is changed
 		protected void OnScrollValueChanged (object sender, EventArgs e) {
-			int tmpYDisplayRectangle = 0;
-			int tmpPMaximum = 0;
+			int displayY = 0;
+			int maximum = 0;
 			if ( this.Maximum != 0) {
-				tmpPMaximum = this.Maximum;
-				tmpYDisplayRectangle = (int) Math.Round(((double)this.PScrollValue / tmpPMaximum) * (tmpPMaximum - this.PLargeChange));
+				maximum = this.Maximum;
+				displayY = (int) Math.Round(((double)this.PScrollValue / maximum) * (maximum - this.PLargeChange));
 			}
-			int change = tmpYDisplayRectangle - this.PDisplayRectangle.Y;
+			int change = displayY - this.PDisplayRectangle.Y;
 			if (change != 0) {
 				foreach (NLNavigationListBaseItem item in this.Items) {
 					item.Bounds = new Rectangle (item.Bounds.X, item.Bounds.Y - change, item.Bounds.Width, item.Bounds.Height);
@@ -635,7 +635,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 				if (this.OwnerListBar != null) {
 					this.OwnerListBar.Invalidate();
 				}
-				this.PDisplayRectangle.Y = tmpYDisplayRectangle;
+				this.PDisplayRectangle.Y = displayY;
 		}}
 
 		// Summary:
