@@ -165,11 +165,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
                     if (OwnerContainer != null)
                     {
-                        int  ImageLefOffset = Width/2;
+                        int  ImageLeftOffset = Width/2;
                         int  W = PLargeImageSize.Width;
                         int  middle = W / 2;
 
-                        retRect =  new Rectangle(X + ImageLefOffset - middle, Y + 5, PLargeImageSize.Width, PLargeImageSize.Height +1);
+                        retRect =  new Rectangle(X + ImageLeftOffset - middle, Y + 5, PLargeImageSize.Width, PLargeImageSize.Height +1);
                     }
 
                     return retRect;

@@ -59,8 +59,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             {
                 if ((this.PItemsCollapsed != null) && (this.PItemsCollapsed.Count > 0))
                 {
-                    int TotalExpectedHedting = this.PItemsCollapsed.Count * this.ItemHeight;
-                    return ((TotalExpectedHedting > Height) || (this.PItemsCollapsed[this.PItemsCollapsed.Count - 1].Bottom > Height) || (this.PItemsCollapsed[0].Y < 0));
+                    int TotalExpectedHeight = this.PItemsCollapsed.Count * this.ItemHeight;
+                    return ((TotalExpectedHeight > Height) || (this.PItemsCollapsed[this.PItemsCollapsed.Count - 1].Bottom > Height) || (this.PItemsCollapsed[0].Y < 0));
                 }
                 return false;
             }
@@ -146,22 +146,22 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 this.PItems = value;
 
                 this.PItemsCollapsed.Clear();
-                ItemCollapsed ITemObj = null;
+                ItemCollapsed ItemObj = null;
                 foreach (NLNavigationListBaseItem NLNavigationListItemObj in this.PItems)
                 {
                     // A separator comes as an item without button item, text or image
                     NLNavigationListButtonItem NLNavigationListButtonItemObj = NLNavigationListItemObj as NLNavigationListButtonItem;
                     if (NLNavigationListButtonItemObj != null && !NLNavigationListButtonItemObj.Visible)
                         continue;
-                    ITemObj = new ItemCollapsed(this);
+                    ItemObj = new ItemCollapsed(this);
                     if (NLNavigationListButtonItemObj != null)
                     {
-                        ITemObj.Item = NLNavigationListButtonItemObj;
-                        ITemObj.Text = NLNavigationListButtonItemObj.Text;
-                        ITemObj.Image = NLNavigationListButtonItemObj.Image;
-                        ITemObj.Enabled = NLNavigationListButtonItemObj.Enabled;
+                        ItemObj.Item = NLNavigationListButtonItemObj;
+                        ItemObj.Text = NLNavigationListButtonItemObj.Text;
+                        ItemObj.Image = NLNavigationListButtonItemObj.Image;
+                        ItemObj.Enabled = NLNavigationListButtonItemObj.Enabled;
                     }
-                    this.PItemsCollapsed.Add(ITemObj);
+                    this.PItemsCollapsed.Add(ItemObj);
                 }
                 this.ResetItemsBounds(null);
             }
@@ -245,8 +245,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         internal int GetMaxHeight()
         {
             int MaxBottom = 0;
-            foreach (ItemCollapsed ITemObj in this.PItemsCollapsed)
-                MaxBottom = Math.Max(MaxBottom, ITemObj.Bottom);
+            foreach (ItemCollapsed ItemObj in this.PItemsCollapsed)
+                MaxBottom = Math.Max(MaxBottom, ItemObj.Bottom);
 
             MaxBottom = MaxBottom + this.PDisplayRectangle.Y;
             return MaxBottom;
@@ -321,14 +321,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         internal ItemCollapsed GetItemAt(int x, int y)
         {
-            ItemCollapsed IItemObj = null;
+            ItemCollapsed ItemObj = null;
 
             int CountOfItem = this.PItemsCollapsed.Count;
             for (int i = 0; i < CountOfItem; i++)
             {
-                IItemObj = this.PItemsCollapsed[i];
-                if (IItemObj.Bounds.Contains(x, y))
-                    return IItemObj;
+                ItemObj = this.PItemsCollapsed[i];
+                if (ItemObj.Bounds.Contains(x, y))
+                    return ItemObj;
             }
 
             return null;
@@ -419,15 +419,15 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         #region ItemsCollapsedContainer Members - Methods, protected - Event Related
         protected void OnScrollValueChanged(object sender, EventArgs e)
         {
-            int ratio = 0;
+            int displayY = 0;
 
             if (Maximum != 0)
             {
                 int max = this.Maximum;
-                ratio = (int)Math.Round(((double)this.PScrollValue / (double)max) * (max - this.PLargeChange));
+                displayY = (int)Math.Round(((double)this.PScrollValue / (double)max) * (max - this.PLargeChange));
             }
 
-            int delta = ratio - this.PDisplayRectangle.Y;
+            int delta = displayY - this.PDisplayRectangle.Y;
 
             if (delta != 0)
             {
@@ -439,7 +439,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     ItemObj.ItemLocation = tLocation;
                 }
                 this.Invalidate();
-                this.PDisplayRectangle.Y = ratio;
+                this.PDisplayRectangle.Y = displayY;
             }
         }
         #endregion
