@@ -204,9 +204,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         
         BuildContextMenuItems();
 
-        bool isFirst = false;
+        bool separatorAdded = false;
         NLNavigationListGroup Group = null;
-        ToolStripMenuItem tmtpItem = null;
+        ToolStripMenuItem menuItem = null;
 
         for (int iGrpCtr = 0; iGrpCtr < this.POwnerListBar.Groups.Count; iGrpCtr++)
         {
@@ -216,15 +216,15 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
           {
             if (!Group.CanBeShown)
             {
-              if (!isFirst)
+              if (!separatorAdded)
               {
-                isFirst = !isFirst;
+                separatorAdded = !separatorAdded;
                 this.PContextMenuStrip.Items.Add(new ToolStripSeparator());
               }
 
-              tmtpItem = new ToolStripMenuItem(Group.Caption, Group.Image);
-              tmtpItem.Name = Group.GroupTagInfo.Index.ToString();
-              tmtpItem.Click += delegate(object sender, EventArgs e)
+              menuItem = new ToolStripMenuItem(Group.Caption, Group.Image);
+              menuItem.Name = Group.GroupTagInfo.Index.ToString();
+              menuItem.Click += delegate(object sender, EventArgs e)
                                 {
                                   if ((this.POwnerListBar != null) && (sender is ToolStripMenuItem))
                                   {
@@ -240,7 +240,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                                   }
                                 };
 
-              this.PContextMenuStrip.Items.Add(tmtpItem);
+              this.PContextMenuStrip.Items.Add(menuItem);
             }
           }
         }
@@ -345,12 +345,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
       this.PContextMenuStrip.Items.Add(this.PmnShowFewerGroup);
       this.PContextMenuStrip.Items.Add(this.PmnAddRemoveGroup);
 
-      ToolStripMenuItem tmtpItem = null;
+      ToolStripMenuItem menuItem = null;
 
       foreach (NLNavigationListGroup myGroup in this.POwnerListBar.Groups)
       {
-        tmtpItem = new ToolStripMenuItem(myGroup.Caption, myGroup.Image);
-        tmtpItem.Click += delegate(object sender, EventArgs e)
+        menuItem = new ToolStripMenuItem(myGroup.Caption, myGroup.Image);
+        menuItem.Click += delegate(object sender, EventArgs e)
                           {
                             // Lets check that the passed item is a ToolStripMenuItem
                             if( (this.POwnerListBar != null) && (sender is ToolStripMenuItem))
@@ -373,9 +373,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                             }
                           };
 
-        tmtpItem.CheckOnClick = true;
-        tmtpItem.CheckState = myGroup.Visible ? CheckState.Checked : CheckState.Unchecked;
-        this.PmnAddRemoveGroup.DropDownItems.Add(tmtpItem);
+        menuItem.CheckOnClick = true;
+        menuItem.CheckState = myGroup.Visible ? CheckState.Checked : CheckState.Unchecked;
+        this.PmnAddRemoveGroup.DropDownItems.Add(menuItem);
       }
     }
 

@@ -37,9 +37,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                     int LIndex = POwnerListBar.SelectedIndexGroup;
                     if (LIndex >= 0 && POwnerListBar.Groups.Count > LIndex)
                     {
-                        NLNavigationListGroup LItem = POwnerListBar.Groups[LIndex];
-                        if (LItem != null)
-                            return LItem.Caption;
+                        NLNavigationListGroup LGroup = POwnerListBar.Groups[LIndex];
+                        if (LGroup != null)
+                            return LGroup.Caption;
                     }
                 }
 
