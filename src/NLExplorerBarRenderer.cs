@@ -338,19 +338,19 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 		private void DrawArrowButton(Graphics graphic, Rectangle rect, Brush brush, bool downDirection, bool canFillBackground) {
 			int iX = rect.Left;
 			int iY = rect.Top;
-			int iHeigeht = rect.Height / 3;
-			int iWidth = rect.Width / 3;
+			int iThirdHeight = rect.Height / 3;
+			int iThirdWidth = rect.Width / 3;
 			Point[] points = new Point[3];
 
 			// Arrow orientation.
 			if (downDirection) {
-				points[0] = new Point(iX + iWidth, iY + iHeigeht);
-				points[1] = new Point(iX + 2 * iWidth, iY + iHeigeht);
-				points[2] = new Point(iX + iWidth * 3/2, iY + 2 * iHeigeht);
+				points[0] = new Point(iX + iThirdWidth, iY + iThirdHeight);
+				points[1] = new Point(iX + 2 * iThirdWidth, iY + iThirdHeight);
+				points[2] = new Point(iX + iThirdWidth * 3/2, iY + 2 * iThirdHeight);
 			} else {
-				points[0] = new Point(iX + iWidth, iY + 2 * iHeigeht);
-				points[1] = new Point(iX + 2 * iWidth, iY + 2 * iHeigeht);
-				points[2] = new Point(iX + iWidth * 3/2, iY + iHeigeht);
+				points[0] = new Point(iX + iThirdWidth, iY + 2 * iThirdHeight);
+				points[1] = new Point(iX + 2 * iThirdWidth, iY + 2 * iThirdHeight);
+				points[2] = new Point(iX + iThirdWidth * 3/2, iY + iThirdHeight);
 			}
 
 			// Fill background if needed.

@@ -154,17 +154,17 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
         private void DrawArrowButton(System.Drawing.Graphics graphic, System.Drawing.Rectangle rect, bool downDirection) {
             int myRectLeft = rect.Left;
             int myRectTop = rect.Top;
-            int myRffY = rect.Height / 3;
-            int myRffX = rect.Width / 3;
+            int myThirdHeight = rect.Height / 3;
+            int myThirdWidth = rect.Width / 3;
             System.Drawing.Point[] myPoints = new System.Drawing.Point[3];
             if (downDirection) {
-                myPoints[0] = new System.Drawing.Point(myRectLeft + myRffX, myRectTop + myRffY);
-                myPoints[1] = new System.Drawing.Point(myRectLeft + 2 * myRffX, myRectTop + myRffY);
-                myPoints[2] = new System.Drawing.Point(myRectLeft + myRffX * 3 / 2, myRectTop + 2 * myRffY);
+                myPoints[0] = new System.Drawing.Point(myRectLeft + myThirdWidth, myRectTop + myThirdHeight);
+                myPoints[1] = new System.Drawing.Point(myRectLeft + 2 * myThirdWidth, myRectTop + myThirdHeight);
+                myPoints[2] = new System.Drawing.Point(myRectLeft + myThirdWidth * 3 / 2, myRectTop + 2 * myThirdHeight);
             } else {
-                myPoints[0] = new System.Drawing.Point(myRectLeft + myRffX, myRectTop + 2 * myRffY);
-                myPoints[1] = new System.Drawing.Point(myRectLeft + 2 * myRffX, myRectTop + 2 * myRffY);
-                myPoints[2] = new System.Drawing.Point(myRectLeft + myRffX * 3 / 2, myRectTop + myRffY);
+                myPoints[0] = new System.Drawing.Point(myRectLeft + myThirdWidth, myRectTop + 2 * myThirdHeight);
+                myPoints[1] = new System.Drawing.Point(myRectLeft + 2 * myThirdWidth, myRectTop + 2 * myThirdHeight);
+                myPoints[2] = new System.Drawing.Point(myRectLeft + myThirdWidth * 3 / 2, myRectTop + myThirdHeight);
             }
 
             graphic.FillRectangle(System.Drawing.Brushes.Aqua, rect);

@@ -361,18 +361,18 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         internal int GetVisibleGroupCount()
         {
-            int cpt = 0;
+            int count = 0;
 
             if (POwnerNLNavigationList != null) 
             {
                 foreach (NLNavigationListGroup group in POwnerNLNavigationList.Groups)
                 {
                     if (group.Visible || POwnerNLNavigationList.DesignMode)
-                        ++cpt;
+                        ++count;
                 }
             }
 
-            return cpt;
+            return count;
         }
 
 
@@ -386,20 +386,20 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             int left = rect.Left;
             int top = rect.Top;
-            int height = rect.Height / 3;
-            int width = rect.Width / 3;
+            int thirdHeight = rect.Height / 3;
+            int thirdWidth = rect.Width / 3;
             Point[] points = new Point[3];
             if (downDirection)
             {
-                points[0] = new Point(left + width, top + height);
-                points[1] = new Point(left + 2 * width, top + height);
-                points[2] = new Point(left + (width * 3 / 2), top + 2 * height);
+                points[0] = new Point(left + thirdWidth, top + thirdHeight);
+                points[1] = new Point(left + 2 * thirdWidth, top + thirdHeight);
+                points[2] = new Point(left + (thirdWidth * 3 / 2), top + 2 * thirdHeight);
             }
             else
             {
-                points[0] = new Point(left + width, top + 2 * height);
-                points[1] = new Point(left + 2 * width, top + 2 * height);
-                points[2] = new Point(left + (width * 3 / 2), top + height);
+                points[0] = new Point(left + thirdWidth, top + 2 * thirdHeight);
+                points[1] = new Point(left + 2 * thirdWidth, top + 2 * thirdHeight);
+                points[2] = new Point(left + (thirdWidth * 3 / 2), top + thirdHeight);
             }
             graphic.FillRectangle(Brushes.Aqua, rect);
             graphic.DrawRectangle(Pens.Black, rect);

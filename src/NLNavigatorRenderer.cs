@@ -371,21 +371,21 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			
 			int startX=rect.Left;
 			int startY=rect.Top;
-			int rectHeight=rect.Height/3;
-			int rectWidth=rect.Width/3;
+			int thirdHeight=rect.Height/3;
+			int thirdWidth=rect.Width/3;
 
 			Point[] apt = new Point[3];
 			if (downDirection) 
 			{
-				apt[0] = new Point(startX+rectWidth,startY+rectHeight);	
-				apt[1] = new Point(startX+2*rectWidth,startY+rectHeight);	
-				apt[2] = new Point(startX+rectWidth*3/2,startY+2*rectHeight);	
+				apt[0] = new Point(startX+thirdWidth,startY+thirdHeight);	
+				apt[1] = new Point(startX+2*thirdWidth,startY+thirdHeight);	
+				apt[2] = new Point(startX+thirdWidth*3/2,startY+2*thirdHeight);	
 			} 
 			else 
 			{
-				apt[0] = new Point(startX+rectWidth,startY+2*rectHeight);
-				apt[1] = new Point(startX+2*rectWidth,startY+2*rectHeight);
-				apt[2] = new Point(startX+rectWidth*3/2,startY+rectHeight);
+				apt[0] = new Point(startX+thirdWidth,startY+2*thirdHeight);
+				apt[1] = new Point(startX+2*thirdWidth,startY+2*thirdHeight);
+				apt[2] = new Point(startX+thirdWidth*3/2,startY+thirdHeight);
 			}
 
 			// The fill and outline cover the whole rectangle before the arrow is filled on top;
