@@ -114,10 +114,10 @@ public class NLNavigationListGroupStateStyle : IRefreshable, IDisposable, IDefau
     {
       if (MyForegroundImageStyle.Image != null)
       {
-        Bitmap imageEnabled = new Bitmap(MyForegroundImageStyle.Image.Width,
+        Bitmap imageDisabled = new Bitmap(MyForegroundImageStyle.Image.Width,
           MyForegroundImageStyle.Image.Height);
 
-        Graphics g = Graphics.FromImage(imageEnabled);
+        Graphics g = Graphics.FromImage(imageDisabled);
 
         System.Windows.Forms.ControlPaint.DrawImageDisabled(
           g, MyForegroundImageStyle.Image, 0, 0,
@@ -125,7 +125,7 @@ public class NLNavigationListGroupStateStyle : IRefreshable, IDisposable, IDefau
 
         g.Dispose();
 
-        MyForegroundImageStyle.Image = imageEnabled;
+        MyForegroundImageStyle.Image = imageDisabled;
       }
     }
   }
