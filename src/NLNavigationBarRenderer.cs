@@ -156,13 +156,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// <param name="group"></param>
         internal override void DrawGroup(Graphics MyGraphics, NLNavigationListGroup group)
         {
-            Rectangle Bounds = group.Bounds;
-
-            Rectangle gbounds = new Rectangle(Bounds.Left,
-                                             group.Bounds.Top,
-                                             group.Bounds.Width,
-                                             group.Bounds.Height);
-
             NLNavigationList listbar = this.OwnerListBar;
             if (listbar != null)
             {
@@ -727,7 +720,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         internal void DrawCollapsedContainer(Graphics graphic, ItemsCollapsedContainer itemsCollapsedContainer)
         {
             Rectangle rect = new Rectangle(0, 0, itemsCollapsedContainer.Width, itemsCollapsedContainer.Height);
-            NLNavigationList listBar = this.OwnerListBar;
 
             graphic.FillRectangle(Brushes.WhiteSmoke, rect);
         }

@@ -194,7 +194,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         internal protected virtual void OnPaintBackground(PaintEventArgs e)
         {
-            bool blnCancel = CanBePainted;
         }
         internal protected virtual void OnPaint(PaintEventArgs e)
         {

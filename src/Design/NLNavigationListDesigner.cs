@@ -113,7 +113,6 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
       {
         if (PListBar.SelectedGroup != null)
         {
-          NLNavigationListGroup group = PListBar.SelectedGroup;
           Rectangle rect = PListBar.SelectedGroup.CaptionRectangle;
           SolidBrush brush = new SolidBrush(Color.FromArgb(128, Color.DarkGray));
           pe.Graphics.FillRectangle(brush, rect);
