@@ -761,14 +761,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 Invalidate(true);
             }
 		}
-		public override void DoRefresh(Rectangle RefreshRactangle)
+		public override void DoRefresh(Rectangle RefreshRectangle)
 		{
             if(!Initializing)
 		    {
                 PRecalcBlocked = true;
                 UpdateGroupsBounds();
                 PRecalcBlocked = false;
-                Invalidate(RefreshRactangle, true);
+                Invalidate(RefreshRectangle, true);
             }
 		}
 		#endregion		

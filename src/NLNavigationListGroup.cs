@@ -676,9 +676,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 		}}
 		// Summary:
 		// Call this method to notify the control that it have to refresh some of its region
-		public void DoRefresh (Rectangle RefreshRactangle) {
+		public void DoRefresh (Rectangle RefreshRectangle) {
 			if (this.PGroupTagInfo != null) {
-				this.PGroupTagInfo.ListBar.Invalidate (RefreshRactangle,true);
+				this.PGroupTagInfo.ListBar.Invalidate (RefreshRectangle,true);
 		}}
 	}
 

@@ -630,10 +630,10 @@ public class NLNavigationListGroupStateStyle : IRefreshable, IDisposable, IDefau
   /// <summary>
   /// The DoRefresh method provoces a refresh of the parent control.
   /// </summary>
-  public void DoRefresh(Rectangle RefreshRactangle)
+  public void DoRefresh(Rectangle RefreshRectangle)
   {
     if (this.Parent != null)
-      this.Parent.DoRefresh(RefreshRactangle);
+      this.Parent.DoRefresh(RefreshRectangle);
   }
 
   #endregion

@@ -85,10 +85,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
       if (Parent != null)
         Parent.DoRefresh();
     }
-    public void DoRefresh(System.Drawing.Rectangle RefreshRactangle)
+    public void DoRefresh(System.Drawing.Rectangle RefreshRectangle)
     {
       if (Parent != null)
-        Parent.DoRefresh(RefreshRactangle);
+        Parent.DoRefresh(RefreshRectangle);
     }
     #endregion
     #region IDefault Members
