@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using System.Drawing.Design;
+using Draterio.Windows.Forms.v1.Common;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib
 {
@@ -14,7 +15,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
     /// </summary>
     [Serializable]
     [TypeConverter(typeof(NLNavigationListButtonItemStateStyleConverter))]
-    public class NLNavigationListButtonItemStateStyle : Draterio.Windows.Forms.v1.Common.IRefreshable, IDisposable, Draterio.Windows.Forms.v1.Common.IDefault
+    public class NLNavigationListButtonItemStateStyle : IRefreshable, IDisposable, IDefault
     {
         #region Data Members And Constructor
 
@@ -24,11 +25,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         private Color PBackgroundSolidColor = Color.Empty;
 
-        private Draterio.Windows.Forms.v1.Common.GradientBlendCollection PBackgroundGradientBlend = new Draterio.Windows.Forms.v1.Common.GradientBlendCollection();
+        private GradientBlendCollection PBackgroundGradientBlend = new GradientBlendCollection();
 
         private float PBackgroundGradientAngle = -1;
 
-        private Draterio.Windows.Forms.v1.Common.PaintTypes PBackgroundPaintType = Draterio.Windows.Forms.v1.Common.PaintTypes.LinearGradient;
+        private PaintTypes PBackgroundPaintType = PaintTypes.LinearGradient;
 
         private Image PImage = null;
 
@@ -38,13 +39,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
         private Color PBorderSolidColor = Color.Empty;
 
-        private Draterio.Windows.Forms.v1.Common.GradientBlendCollection PBorderGradientBlend = new Draterio.Windows.Forms.v1.Common.GradientBlendCollection();
+        private GradientBlendCollection PBorderGradientBlend = new GradientBlendCollection();
 
         private float PBorderGradientAngle = -1;
 
-        private Draterio.Windows.Forms.v1.Common.BorderPaintTypes PBorderPaintType = Draterio.Windows.Forms.v1.Common.BorderPaintTypes.LinearGradient;
+        private BorderPaintTypes PBorderPaintType = BorderPaintTypes.LinearGradient;
 
-        private Draterio.Windows.Forms.v1.Common.BorderTypes PBorderBorderType = Draterio.Windows.Forms.v1.Common.BorderTypes.Rectangular;
+        private BorderTypes PBorderBorderType = BorderTypes.Rectangular;
 
         private Font PTextFont = null;
 
@@ -53,7 +54,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         private Color PTextBackColor = Color.Empty;
 
 
-        internal Draterio.Windows.Forms.v1.Common.IRefreshable Parent;
+        internal IRefreshable Parent;
 
         /// <summary>
         /// Initialize and instance of NLNavigationListButtonItemStateStyle class.
@@ -109,9 +110,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             get
             {
                 return (this.PBackgroundGradientStartColor == Color.Empty && this.PBackgroundGradientEndColor == Color.Empty && this.PBackgroundSolidColor == Color.Empty &&
-                    this.PBackgroundGradientBlend.Count == 0 && this.PBackgroundGradientAngle == -1 && this.PBackgroundPaintType == Draterio.Windows.Forms.v1.Common.PaintTypes.LinearGradient && this.PImage == null &&
+                    this.PBackgroundGradientBlend.Count == 0 && this.PBackgroundGradientAngle == -1 && this.PBackgroundPaintType == PaintTypes.LinearGradient && this.PImage == null &&
                     this.PBorderGradientStartColor == Color.Empty && this.PBorderGradientEndColor == Color.Empty && this.PBorderSolidColor == Color.Empty &&
-                    this.PBorderGradientBlend.Count == 0 && this.PBorderGradientAngle == -1 && this.PBorderPaintType == Draterio.Windows.Forms.v1.Common.BorderPaintTypes.LinearGradient && this.PBorderSolidColor == Color.Empty && this.PBorderBorderType == Draterio.Windows.Forms.v1.Common.BorderTypes.Rectangular &&
+                    this.PBorderGradientBlend.Count == 0 && this.PBorderGradientAngle == -1 && this.PBorderPaintType == BorderPaintTypes.LinearGradient && this.PBorderSolidColor == Color.Empty && this.PBorderBorderType == BorderTypes.Rectangular &&
                     this.PTextFont == null && this.PTextForeColor == Color.Empty && this.PTextBackColor == Color.Empty);
             }
         }
@@ -224,7 +225,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// </summary>
         [Description("Indicates the Blend Factor and Positions for Gradient drawing.")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public Draterio.Windows.Forms.v1.Common.GradientBlendCollection BackgroundGradientBlend
+        public GradientBlendCollection BackgroundGradientBlend
         {
             get
             {
@@ -250,7 +251,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// </summary>
         public void ResetBackgroundGradientBlend()
         {
-            this.BackgroundGradientBlend = new Draterio.Windows.Forms.v1.Common.GradientBlendCollection();
+            this.BackgroundGradientBlend = new GradientBlendCollection();
         }
         
         /// <summary>
@@ -258,7 +259,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// </summary>
         [Description("Indicates the Angle for the Gradient drawing.")]
         [DefaultValue((float)(-1))]
-        [Editor(typeof(Draterio.Windows.Forms.v1.Common.GradientAngleUITypeEditor), typeof(UITypeEditor))]
+        [Editor(typeof(GradientAngleUITypeEditor), typeof(UITypeEditor))]
         public float BackgroundGradientAngle
         {
             get
@@ -276,8 +277,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// Indicates the type of painting whether it should be LinearGradient or Solid.
         /// </summary>
         [Description("Indicates the type of painting whether it should be LinearGradient or Solid.")]
-        [DefaultValue(Draterio.Windows.Forms.v1.Common.PaintTypes.LinearGradient)]
-        public Draterio.Windows.Forms.v1.Common.PaintTypes BackgroundPaintType
+        [DefaultValue(PaintTypes.LinearGradient)]
+        public PaintTypes BackgroundPaintType
         {
             get
             {
@@ -414,7 +415,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// </summary>
         [Description("Indicates the Blend Factor and Positions for Gradient drawing.")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-        public Draterio.Windows.Forms.v1.Common.GradientBlendCollection BorderGradientBlend
+        public GradientBlendCollection BorderGradientBlend
         {
             get
             {
@@ -440,7 +441,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// </summary>
         public void ResetBorderGradientBlend()
         {
-            this.BorderGradientBlend = new Draterio.Windows.Forms.v1.Common.GradientBlendCollection();
+            this.BorderGradientBlend = new GradientBlendCollection();
         }
 
         /// <summary>
@@ -448,7 +449,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// </summary>
         [Description("Indicates the Angle for the Gradient drawing.")]
         [DefaultValue((float)(-1))]
-        [Editor(typeof(Draterio.Windows.Forms.v1.Common.GradientAngleUITypeEditor), typeof(UITypeEditor))]
+        [Editor(typeof(GradientAngleUITypeEditor), typeof(UITypeEditor))]
         public float BorderGradientAngle
         {
             get
@@ -466,8 +467,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// Indicates the type of painting whether it should be LinearGradient or Solid.
         /// </summary>
         [Description("Indicates the type of painting whether it should be LinearGradient or Solid.")]
-        [DefaultValue(Draterio.Windows.Forms.v1.Common.BorderPaintTypes.LinearGradient)]
-        public Draterio.Windows.Forms.v1.Common.BorderPaintTypes BorderPaintType
+        [DefaultValue(BorderPaintTypes.LinearGradient)]
+        public BorderPaintTypes BorderPaintType
         {
             get
             {
@@ -485,8 +486,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// Indicates the BorderType of the Border to be drawn.
         /// </summary>
         [Description("Indicates the BorderType of the Border to be drawn.")]
-        [DefaultValue(Draterio.Windows.Forms.v1.Common.BorderTypes.Rectangular)]
-        public Draterio.Windows.Forms.v1.Common.BorderTypes BorderBorderType
+        [DefaultValue(BorderTypes.Rectangular)]
+        public BorderTypes BorderBorderType
         {
             get
             {
@@ -589,7 +590,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         
         #region Internal Methods
 
-        internal void UpdatePaintStyle(Draterio.Windows.Forms.v1.Common.PaintStyle MyPaintStyle)
+        internal void UpdatePaintStyle(PaintStyle MyPaintStyle)
         {
             if (this.PBackgroundGradientStartColor != Color.Empty)
             {
@@ -606,10 +607,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             if (this.PBackgroundGradientBlend.Count > 0)
             {
                 MyPaintStyle.GradientBlend.Clear();
-                Draterio.Windows.Forms.v1.Common.GradientBlend CurBlend;
-                foreach (Draterio.Windows.Forms.v1.Common.GradientBlend MyBlend in this.PBackgroundGradientBlend)
+                GradientBlend CurBlend;
+                foreach (GradientBlend MyBlend in this.PBackgroundGradientBlend)
                 {
-                    CurBlend = new Draterio.Windows.Forms.v1.Common.GradientBlend();
+                    CurBlend = new GradientBlend();
                     CurBlend.Factor = MyBlend.Factor;
                     CurBlend.Position = MyBlend.Position;
                     MyPaintStyle.GradientBlend.Add(CurBlend);
@@ -619,18 +620,18 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             {
                 MyPaintStyle.GradientAngle = this.PBackgroundGradientAngle;
             }
-            if (this.PBackgroundPaintType != Draterio.Windows.Forms.v1.Common.PaintTypes.LinearGradient)
+            if (this.PBackgroundPaintType != PaintTypes.LinearGradient)
             {
                 MyPaintStyle.PaintType = this.PBackgroundPaintType;
             }
         }
         
-        internal void UpdateForegroundImageStyle(Draterio.Windows.Forms.v1.Common.ForegroundImageStyle MyForegroundImageStyle)
+        internal void UpdateForegroundImageStyle(ForegroundImageStyle MyForegroundImageStyle)
         {
             this.UpdateForegroundImageStyle(MyForegroundImageStyle, false);
         }
 
-        internal void UpdateForegroundImageStyle(Draterio.Windows.Forms.v1.Common.ForegroundImageStyle MyForegroundImageStyle, bool Disabled)
+        internal void UpdateForegroundImageStyle(ForegroundImageStyle MyForegroundImageStyle, bool Disabled)
         {
             if (this.PImage != null)
             {
@@ -666,10 +667,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             if (this.PBorderGradientBlend.Count > 0)
             {
                 MyBorderStyle.GradientBlend.Clear();
-                Draterio.Windows.Forms.v1.Common.GradientBlend CurBlend;
-                foreach (Draterio.Windows.Forms.v1.Common.GradientBlend MyBlend in this.PBorderGradientBlend)
+                GradientBlend CurBlend;
+                foreach (GradientBlend MyBlend in this.PBorderGradientBlend)
                 {
-                    CurBlend = new Draterio.Windows.Forms.v1.Common.GradientBlend();
+                    CurBlend = new GradientBlend();
                     CurBlend.Factor = MyBlend.Factor;
                     CurBlend.Position = MyBlend.Position;
                     MyBorderStyle.GradientBlend.Add(CurBlend);
@@ -679,22 +680,22 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             {
                 MyBorderStyle.GradientAngle = this.PBorderGradientAngle;
             }
-            if (this.PBorderPaintType != Draterio.Windows.Forms.v1.Common.BorderPaintTypes.LinearGradient)
+            if (this.PBorderPaintType != BorderPaintTypes.LinearGradient)
             {
                 MyBorderStyle.PaintType = this.PBorderPaintType;
             }
-            if (this.PBorderBorderType != Draterio.Windows.Forms.v1.Common.BorderTypes.Rectangular)
+            if (this.PBorderBorderType != BorderTypes.Rectangular)
             {
                 MyBorderStyle.BorderType = this.PBorderBorderType;
             }
         }
 
-        internal void UpdateTextStyle(Draterio.Windows.Forms.v1.Common.TextStyle MyTextStyle)
+        internal void UpdateTextStyle(TextStyle MyTextStyle)
         {
             this.UpdateTextStyle(MyTextStyle,false);
         }
 
-        internal void UpdateTextStyle(Draterio.Windows.Forms.v1.Common.TextStyle MyTextStyle, bool Disabled)
+        internal void UpdateTextStyle(TextStyle MyTextStyle, bool Disabled)
         {
             if (this.PTextFont != null)
             {

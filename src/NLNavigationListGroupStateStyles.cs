@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using Draterio.Windows.Forms.v1.Common;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib
 {
@@ -11,11 +12,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
     /// </summary>
     [Serializable]
     [TypeConverter(typeof(NLNavigationListGroupStateStylesConverter))]
-    public class NLNavigationListGroupStateStyles : Draterio.Windows.Forms.v1.Common.IRefreshable, Draterio.Windows.Forms.v1.Common.IDefault
+    public class NLNavigationListGroupStateStyles : IRefreshable, IDefault
     {
         #region Data Members And Constructor
 
-        internal Draterio.Windows.Forms.v1.Common.IRefreshable Parent;
+        internal IRefreshable Parent;
 
         private NLNavigationListGroupStateStyle PHoverStyle = new NLNavigationListGroupStateStyle();
 
