@@ -93,7 +93,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				| ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint | ControlStyles.DoubleBuffer, true);
 
 			this.AllowDrop = true;
-			base.Size = new System.Drawing.Size(200, 60);
+			base.Size = new Size(200, 60);
 			this.PContextMenuStrip = new ContextMenuStrip();
 			this.PContextMenuStrip.DropShadowEnabled = false;
 

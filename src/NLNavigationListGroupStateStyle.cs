@@ -243,7 +243,7 @@ public class NLNavigationListGroupStateStyle : IRefreshable, IDisposable, IDefau
   #region CaptionBackgroundGradientStartColor
 
   [Description("Indicates the Start color of Gradient drawing.")]
-  public System.Drawing.Color CaptionBackgroundGradientStartColor
+  public Color CaptionBackgroundGradientStartColor
   {
     get { return this.PCaptionBackgroundGradientStartColor; }
     set
@@ -268,7 +268,7 @@ public class NLNavigationListGroupStateStyle : IRefreshable, IDisposable, IDefau
   #region CaptionBackgroundGradientEndColor
 
   [Description("Indicates the End color of Gradient drawing.")]
-  public System.Drawing.Color CaptionBackgroundGradientEndColor
+  public Color CaptionBackgroundGradientEndColor
   {
     get { return this.PCaptionBackgroundGradientEndColor; }
     set
@@ -293,7 +293,7 @@ public class NLNavigationListGroupStateStyle : IRefreshable, IDisposable, IDefau
   #region CaptionBackgroundSolidColor
 
   [Description("Indicates the Solid color of drawing.")]
-  public System.Drawing.Color CaptionBackgroundSolidColor
+  public Color CaptionBackgroundSolidColor
   {
     get { return this.PCaptionBackgroundSolidColor; }
     set
@@ -395,7 +395,7 @@ public class NLNavigationListGroupStateStyle : IRefreshable, IDisposable, IDefau
   #region CaptionBorderGradientStartColor
 
   [Description("Indicates the Start color of Gradient drawing.")]
-  public System.Drawing.Color CaptionBorderGradientStartColor
+  public Color CaptionBorderGradientStartColor
   {
     get { return this.PCaptionBorderGradientStartColor; }
     set
@@ -420,7 +420,7 @@ public class NLNavigationListGroupStateStyle : IRefreshable, IDisposable, IDefau
   #region CaptionBorderGradientEndColor
 
   [Description("Indicates the End color of Gradient drawing.")]
-  public System.Drawing.Color CaptionBorderGradientEndColor
+  public Color CaptionBorderGradientEndColor
   {
     get { return this.PCaptionBorderGradientEndColor; }
     set
@@ -445,7 +445,7 @@ public class NLNavigationListGroupStateStyle : IRefreshable, IDisposable, IDefau
   #region CaptionBorderSolidColor
 
   [Description("Indicates the Solid color of drawing.")]
-  public System.Drawing.Color CaptionBorderSolidColor
+  public Color CaptionBorderSolidColor
   {
     get { return this.PCaptionBorderSolidColor; }
     set

@@ -67,7 +67,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
   public class NLNavigationListSeparatorItemStyle : Common.IRefreshable,Common.IDefault
   {
     internal Common.IRefreshable Parent = null;
-    protected Color PLineColor=System.Drawing.SystemColors.Highlight;
+    protected Color PLineColor=SystemColors.Highlight;
     protected Color PFadeColor=Color.Transparent;
     protected int PLineSize=1;
     protected Draterio.Windows.Forms.v1.Common.SmoothingModes PSmoothingMode=Common.SmoothingModes.AntiAlias;
@@ -85,7 +85,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
       if (Parent != null)
         Parent.DoRefresh();
     }
-    public void DoRefresh(System.Drawing.Rectangle RefreshRectangle)
+    public void DoRefresh(Rectangle RefreshRectangle)
     {
       if (Parent != null)
         Parent.DoRefresh(RefreshRectangle);
@@ -97,7 +97,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
     {
       get
       {
-        return (PLineColor == System.Drawing.SystemColors.Highlight &&
+        return (PLineColor == SystemColors.Highlight &&
           PFadeColor == Color.Transparent &&
           PLineSize == 1 &&
           PSmoothingMode == Common.SmoothingModes.AntiAlias &&
@@ -123,11 +123,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
     }
     public bool ShouldSerializeLineColor()
     {
-      return !PLineColor.Equals(System.Drawing.SystemColors.Highlight);
+      return !PLineColor.Equals(SystemColors.Highlight);
     }
     public void ResetLineColor()
     {
-      LineColor = System.Drawing.SystemColors.Highlight;
+      LineColor = SystemColors.Highlight;
     }
     #region FadeColor
     [Description("Indicates the Color of the DropDownArrow to be drawn."),
