@@ -254,7 +254,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         }
         internal void ScrollIncrement()
         {
-            this.PLargeChange = this.Height; ;
+            this.PLargeChange = this.Height;
             // Increment the info value by the height.
             int newValue = this.PScrollValue + this.PLargeChange;
 
@@ -268,7 +268,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         }
         internal void ScrollDecrement()
         {
-            this.PLargeChange = this.Height; ;
+            this.PLargeChange = this.Height;
             // Decrement the info value by the height.
             int newValue = this.PScrollValue - this.PLargeChange;
             if (newValue < 0)
