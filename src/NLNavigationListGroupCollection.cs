@@ -79,8 +79,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				IDesignerHost host = (IDesignerHost)group.GetService(typeof(IDesignerHost));
 				if(host != null)
 				{
-					ListBarItemHost items = (ListBarItemHost)host.CreateComponent(typeof(ListBarItemHost));
-					group.ItemsContainer = items;
+					ListBarItemHost itemHost = (ListBarItemHost)host.CreateComponent(typeof(ListBarItemHost));
+					group.ItemsContainer = itemHost;
 				}
 				else
 				{
