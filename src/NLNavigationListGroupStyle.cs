@@ -15,11 +15,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         internal IRefreshable Parent;
 
         protected PaintStyle PTitleBackgroundStyle = new PaintStyle();
-        protected Draterio.Windows.Forms.v1.Common.TextStyle PTitleTextStyle = new Draterio.Windows.Forms.v1.Common.TextStyle();
+        protected TextStyle PTitleTextStyle = new TextStyle();
         protected BorderStyle PTitleBorderStyle = new BorderStyle();
 
         protected PaintStyle PCaptionBackgroundStyle = new PaintStyle();
-        protected Draterio.Windows.Forms.v1.Common.TextStyle PCaptionTextStyle = new Draterio.Windows.Forms.v1.Common.TextStyle();
+        protected TextStyle PCaptionTextStyle = new TextStyle();
         protected BorderStyle PCaptionBorderStyle = new BorderStyle();
         protected ForegroundImageStyle PCaptionImageStyle = new ForegroundImageStyle();
         protected Office2003Schemes POffice2003Scheme = Office2003Schemes.Blue;
@@ -161,7 +161,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         [Category("Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Description("Indicates the TextStyle of the Header part.")]
-        public Draterio.Windows.Forms.v1.Common.TextStyle TitleTextStyle
+        public TextStyle TitleTextStyle
         {
             get { return PTitleTextStyle; }
             set
@@ -197,7 +197,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         [Category("Appearance")]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         [Description("Indicates the TextStyle of the Caption part.")]
-        public Draterio.Windows.Forms.v1.Common.TextStyle CaptionTextStyle
+        public TextStyle CaptionTextStyle
         {
             get { return PCaptionTextStyle; }
             set
