@@ -899,7 +899,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						// Each item paints with clones of the shared item styles. The state
 						// overrides below change only the clones, which are disposed at the end of
 						// the iteration.
-						BorderStyle MyBoraderStyle = (BorderStyle)PItemStyle.SignBorderStyle.Clone();
+						BorderStyle MyBorderStyle = (BorderStyle)PItemStyle.SignBorderStyle.Clone();
 						PaintStyle MyPaintStyle = (PaintStyle)PItemStyle.SignBackgroundStyle.Clone();
 						TextStyle MyTextStyle = (TextStyle)PItemStyle.TextStyle.Clone();
 						ForegroundImageStyle MyCoordinatedImageStyle = (ForegroundImageStyle)PItemStyle.ImageStyle.Clone();
@@ -916,19 +916,19 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						switch (MyControlState)
 						{
 							case ControlStates.Hover:
-								PItemStyle.StateStyles.HoverStyle.UpdateBorderStyle(MyBoraderStyle);
+								PItemStyle.StateStyles.HoverStyle.UpdateBorderStyle(MyBorderStyle);
 								PItemStyle.StateStyles.HoverStyle.UpdateForegroundImageStyle(MyCoordinatedImageStyle);
 								PItemStyle.StateStyles.HoverStyle.UpdatePaintStyle(MyPaintStyle);
 								PItemStyle.StateStyles.HoverStyle.UpdateTextStyle(MyTextStyle);
 								break;
 							case ControlStates.Selected:
-								PItemStyle.StateStyles.SelectedStyle.UpdateBorderStyle(MyBoraderStyle);
+								PItemStyle.StateStyles.SelectedStyle.UpdateBorderStyle(MyBorderStyle);
 								PItemStyle.StateStyles.SelectedStyle.UpdateForegroundImageStyle(MyCoordinatedImageStyle);
 								PItemStyle.StateStyles.SelectedStyle.UpdatePaintStyle(MyPaintStyle);
 								PItemStyle.StateStyles.SelectedStyle.UpdateTextStyle(MyTextStyle);
 								break;
 							case ControlStates.Pressed:
-								PItemStyle.StateStyles.PressedStyle.UpdateBorderStyle(MyBoraderStyle);
+								PItemStyle.StateStyles.PressedStyle.UpdateBorderStyle(MyBorderStyle);
 								PItemStyle.StateStyles.PressedStyle.UpdateForegroundImageStyle(MyCoordinatedImageStyle);
 								PItemStyle.StateStyles.PressedStyle.UpdatePaintStyle(MyPaintStyle);
 								PItemStyle.StateStyles.PressedStyle.UpdateTextStyle(MyTextStyle);
@@ -990,7 +990,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 								Office2007BackgroundItem.ItemCheck, 
 								MyControlState,
 								(PItemStyle.SignBorderStyle.BorderType == BorderTypes.Flat));
-							MyBoraderStyle.PaintOffice2007WithGraphicsPath(e.Graphics, MySignGraphicsPath, PItemStyle.Office2007Scheme, MyControlState);
+							MyBorderStyle.PaintOffice2007WithGraphicsPath(e.Graphics, MySignGraphicsPath, PItemStyle.Office2007Scheme, MyControlState);
 						}
 						else
 						{
@@ -1010,7 +1010,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 									MySignRectangle, 
 									(PItemStyle.SignBorderStyle.BorderType == BorderTypes.Flat));
 							}
-							MyBoraderStyle.PaintWithGraphicsPath(e.Graphics, 
+							MyBorderStyle.PaintWithGraphicsPath(e.Graphics, 
 								MySignGraphicsPath, 
 								null, 
 								(PVisualStyle == ControlVisualStyles.Office2003), 
@@ -1129,7 +1129,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						// The per-item clones are disposed here. The sign path was disposed right
 						// after the sign was drawn.
 						MyPaintStyle.Dispose();
-						MyBoraderStyle.Dispose();
+						MyBorderStyle.Dispose();
 						MyTextStyle.Dispose();
 						MyCoordinatedImageStyle.Dispose();
 					}
