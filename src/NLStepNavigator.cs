@@ -1018,31 +1018,31 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						}
 						MySignGraphicsPath.Dispose();
 
-						// Despite the name, true places text below the sign (horizontal) or left
+						// True, the Before order, places text below the sign (horizontal) or left
 						// of it (vertical), and false places it above or to the right. After
 						// therefore puts text above or to the right.
-						Boolean MyBlnTextAfter = true;
+						Boolean MyBlnOrderBefore = true;
 						switch (PItemOrder)
 						{
 							case StepNavigatorItemLineOrders.After:
-								MyBlnTextAfter = false;
+								MyBlnOrderBefore = false;
 								break;
 							case StepNavigatorItemLineOrders.Before:
-								MyBlnTextAfter = true;
+								MyBlnOrderBefore = true;
 								break;
 							case StepNavigatorItemLineOrders.CrossStartingAfter:
 								// The cross orders alternate by index parity: CrossStartingAfter
 								// gives false for index 0 and true for index 1, and
 								// CrossStartingBefore the reverse.
-								MyBlnTextAfter = Convert.ToBoolean(MyIntI % 2);
+								MyBlnOrderBefore = Convert.ToBoolean(MyIntI % 2);
 								break;
 							case StepNavigatorItemLineOrders.CrossStartingBefore:
-								MyBlnTextAfter = !Convert.ToBoolean(MyIntI % 2);
+								MyBlnOrderBefore = !Convert.ToBoolean(MyIntI % 2);
 								break;
 						}
 
 						Rectangle MyTextImageRectangle = Rectangle.Empty;
-						if (MyBlnTextAfter)
+						if (MyBlnOrderBefore)
 						{
 							if (POrientation == StepNavigatorOrientations.Horizontal)
 							{
@@ -1092,7 +1092,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						// The hit rectangle covers the sign and the text side, and leaves out the
 						// empty part of the cell on the other side. Example: text below a sign at
 						// y 22 in a cell of height 60 gives a hit area from y 22 to 60.
-						if (MyBlnTextAfter)
+						if (MyBlnOrderBefore)
 						{
 							if (POrientation == StepNavigatorOrientations.Horizontal)
 							{
