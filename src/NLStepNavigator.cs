@@ -902,8 +902,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						BorderStyle MyBorderStyle = (BorderStyle)PItemStyle.SignBorderStyle.Clone();
 						PaintStyle MyPaintStyle = (PaintStyle)PItemStyle.SignBackgroundStyle.Clone();
 						TextStyle MyTextStyle = (TextStyle)PItemStyle.TextStyle.Clone();
-						ForegroundImageStyle MyCoordinatedImageStyle = (ForegroundImageStyle)PItemStyle.ImageStyle.Clone();
-						MyCoordinatedImageStyle.Image = PItems[MyIntI].Image.GetImage();
+						ForegroundImageStyle MyImageStyle = (ForegroundImageStyle)PItemStyle.ImageStyle.Clone();
+						MyImageStyle.Image = PItems[MyIntI].Image.GetImage();
 						ControlStates MyControlState = PItems[MyIntI].MyControlState;
 						// Selected appearance is used only while the item is Normal, so hover and
 						// pressed looks take precedence over selection.
@@ -917,19 +917,19 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						{
 							case ControlStates.Hover:
 								PItemStyle.StateStyles.HoverStyle.UpdateBorderStyle(MyBorderStyle);
-								PItemStyle.StateStyles.HoverStyle.UpdateForegroundImageStyle(MyCoordinatedImageStyle);
+								PItemStyle.StateStyles.HoverStyle.UpdateForegroundImageStyle(MyImageStyle);
 								PItemStyle.StateStyles.HoverStyle.UpdatePaintStyle(MyPaintStyle);
 								PItemStyle.StateStyles.HoverStyle.UpdateTextStyle(MyTextStyle);
 								break;
 							case ControlStates.Selected:
 								PItemStyle.StateStyles.SelectedStyle.UpdateBorderStyle(MyBorderStyle);
-								PItemStyle.StateStyles.SelectedStyle.UpdateForegroundImageStyle(MyCoordinatedImageStyle);
+								PItemStyle.StateStyles.SelectedStyle.UpdateForegroundImageStyle(MyImageStyle);
 								PItemStyle.StateStyles.SelectedStyle.UpdatePaintStyle(MyPaintStyle);
 								PItemStyle.StateStyles.SelectedStyle.UpdateTextStyle(MyTextStyle);
 								break;
 							case ControlStates.Pressed:
 								PItemStyle.StateStyles.PressedStyle.UpdateBorderStyle(MyBorderStyle);
-								PItemStyle.StateStyles.PressedStyle.UpdateForegroundImageStyle(MyCoordinatedImageStyle);
+								PItemStyle.StateStyles.PressedStyle.UpdateForegroundImageStyle(MyImageStyle);
 								PItemStyle.StateStyles.PressedStyle.UpdatePaintStyle(MyPaintStyle);
 								PItemStyle.StateStyles.PressedStyle.UpdateTextStyle(MyTextStyle);
 								break;
@@ -1082,12 +1082,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						// placement.
 						RelationItemsRectangles MyItemRectangles = PItemStyle.TextStyle.CalculateTextImageItemRectangle(e.Graphics,
 																					PItems[MyIntI].Text, 
-																					MyCoordinatedImageStyle.RealImageSize, 
+																					MyImageStyle.RealImageSize, 
 																					MyTextImageRectangle, 
 																					RightToLeft, 
-																					MyCoordinatedImageStyle.ImageAlign);
+																					MyImageStyle.ImageAlign);
 						MyTextStyle.PaintWithText(e.Graphics, MyItemRectangles.TextRectangle, RightToLeft, PItems[MyIntI].Text);
-						MyCoordinatedImageStyle.Paint(e.Graphics, MyItemRectangles.ImageRectangle, RightToLeft);
+						MyImageStyle.Paint(e.Graphics, MyItemRectangles.ImageRectangle, RightToLeft);
 
 						// The hit rectangle covers the sign and the text side, and leaves out the
 						// empty part of the cell on the other side. Example: text below a sign at
@@ -1131,7 +1131,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						MyPaintStyle.Dispose();
 						MyBorderStyle.Dispose();
 						MyTextStyle.Dispose();
-						MyCoordinatedImageStyle.Dispose();
+						MyImageStyle.Dispose();
 					}
 				}
 			}
