@@ -162,7 +162,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// </summary>
 		[Browsable(false),
 		DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public override System.Windows.Forms.ImageLayout BackgroundImageLayout
+		public override ImageLayout BackgroundImageLayout
 		{
 
 			get
@@ -297,7 +297,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// Get or set the cursor that is displayed when the mouse pointer is over the control.
 		/// </summary>		
 		[Browsable(true),DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-		public System.Windows.Forms.Cursor Cursor
+		public Cursor Cursor
 		{
 			get
 			{
@@ -623,7 +623,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		}
 
 
-		protected override void OnPaintBackground(System.Windows.Forms.PaintEventArgs e)
+		protected override void OnPaintBackground(PaintEventArgs e)
 		{
 
 			// The base background is painted only for image backgrounds or when any corner is not

@@ -13,7 +13,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 	/// Represents a collection of NLGeoItems.
 	/// </summary>
     [Serializable]
-    public class NLGeoItemCollection : System.Collections.CollectionBase, IRefreshable {
+    public class NLGeoItemCollection : CollectionBase, IRefreshable {
         /// <summary>
         /// Represents the parent of NLGeoItemCollection.
         /// </summary>

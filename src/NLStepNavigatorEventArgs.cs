@@ -13,7 +13,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 {
 	#region NLStepNavigatorEventArgs class.
 
-	public class NLStepNavigatorEventArgs : System.EventArgs
+	public class NLStepNavigatorEventArgs : EventArgs
 	{
 		protected NLStepNavigatorItem PItem;
 
