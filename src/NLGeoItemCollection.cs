@@ -58,9 +58,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 		/// <summary>
 		/// Indicates whether the NLGeoItemCollection contains the specified NLGeoItem.
 		/// </summary>
-		/// <param name="NLGeoItem">Specifies the NLGeoItem to locate in the NLGeoItemCollection.</param>
-		public bool Contains(NLGeoItem NLGeoItem) {
-			return List.Contains(NLGeoItem);
+		/// <param name="nLGeoItem">Specifies the NLGeoItem to locate in the NLGeoItemCollection.</param>
+		public bool Contains(NLGeoItem nLGeoItem) {
+			return List.Contains(nLGeoItem);
 		}
 
 
