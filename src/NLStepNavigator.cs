@@ -110,7 +110,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		public event NLStepNavigatorEventHandler SelectedItemChanged;
 		#endregion
 
-		#region MyContructor
+		#region MyConstructor
 		public NLStepNavigator()
 		{
 			InitializeComponent();

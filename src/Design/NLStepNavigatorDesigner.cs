@@ -20,10 +20,10 @@ using Draterio.Windows.Forms.v1.Common.Design;
 
 namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 {
-    #region " DESIGNER: SNDAVIGATOR "
-    #region " DESIGNER: SNDAVIGATOR "
+    #region " DESIGNER: STEP NAVIGATOR "
+    #region " DESIGNER: STEP NAVIGATOR "
     public class NLStepNavigatorDesigner : KBaseControlDesigner
-    #endregion " DESIGNER: SNDAVIGATOR "
+    #endregion " DESIGNER: STEP NAVIGATOR "
     {
 
 
@@ -233,5 +233,5 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 
     }
 
-    #endregion " DESIGNER: SNAVIGATOR "
+    #endregion " DESIGNER: STEP NAVIGATOR "
 }
