@@ -78,61 +78,61 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 
             protected override string GetItemStyleXML(string ItemName)
             {
-                string nlsss = string.Empty;
+                string MyXML = string.Empty;
 
                 switch (ItemName)
                 {
 
                     case "Office2007ModernBlue":
-                        nlsss = Resources.NLTreeView_Office2007ModernBlue;
+                        MyXML = Resources.NLTreeView_Office2007ModernBlue;
                         break;
 
                     case "Office2007ClassicBlue":
-                        nlsss = Resources.NLTreeView_Office2007ClassicBlue;
+                        MyXML = Resources.NLTreeView_Office2007ClassicBlue;
                         break;
 
                     case "Office2007ModernSilver":
-                        nlsss = Resources.NLTreeView_Office2007ModernSilver;
+                        MyXML = Resources.NLTreeView_Office2007ModernSilver;
                         break;
 
                     case "Office2007ClassicSilver":
-                        nlsss = Resources.NLTreeView_Office2007ClassicSilver;
+                        MyXML = Resources.NLTreeView_Office2007ClassicSilver;
                         break;
 
                     case "Office2007ModernBlack":
-                        nlsss = Resources.NLTreeView_Office2007ModernBlack;
+                        MyXML = Resources.NLTreeView_Office2007ModernBlack;
                         break;
 
                     case "Office2007ClassicBlack":
-                        nlsss = Resources.NLTreeView_Office2007ClassicBlack;
+                        MyXML = Resources.NLTreeView_Office2007ClassicBlack;
                         break;                                    
 
                     case "Office2003":
-                        nlsss = Resources.NLTreeView_Office2003;
+                        MyXML = Resources.NLTreeView_Office2003;
                         break;
 
                     case "CoolBlue":
-                        nlsss = Resources.NLTreeView_CoolBlue;
+                        MyXML = Resources.NLTreeView_CoolBlue;
                         break;
 
                     case "SoftXP":
-                        nlsss = Resources.NLTreeView_SoftXP;
+                        MyXML = Resources.NLTreeView_SoftXP;
                         break;
 
                     case "BurningRed":
-                        nlsss = Resources.NLTreeView_BurningRed;
+                        MyXML = Resources.NLTreeView_BurningRed;
                         break;
 
                     case "IceBlue":
-                        nlsss = Resources.NLTreeView_IceBlue;
+                        MyXML = Resources.NLTreeView_IceBlue;
                         break;
 
                     case "LiveGreen":
-                        nlsss = Resources.NLTreeView_LiveGreen;
+                        MyXML = Resources.NLTreeView_LiveGreen;
                         break;
                 }
 
-                return nlsss;
+                return MyXML;
             }            
         #endregion        
         
