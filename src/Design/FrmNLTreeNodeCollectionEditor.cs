@@ -293,13 +293,13 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 		private void InitializeComponent()
 		{
 			this.components = new System.ComponentModel.Container();
-			KRichToolTipItem nrtpFormStart = new KRichToolTipItem();
-			KRichToolTipItem nrtpFormClose = new KRichToolTipItem();
-			KRichToolTipItem nrtpFormHide = new KRichToolTipItem();
-			KRichToolTipItem nrtpMath = new KRichToolTipItem();
-			KRichToolTipItem nrtpLCodeSc = new KRichToolTipItem();
-			KRichToolTipItem nrtpVBCode = new KRichToolTipItem();
-			KRichToolTipItem nrtpHtmlCode = new KRichToolTipItem();
+			KRichToolTipItem nrtpMoveRight = new KRichToolTipItem();
+			KRichToolTipItem nrtpMoveUp = new KRichToolTipItem();
+			KRichToolTipItem nrtpMoveDown = new KRichToolTipItem();
+			KRichToolTipItem nrtpAddChildNode = new KRichToolTipItem();
+			KRichToolTipItem nrtpMoveLeft = new KRichToolTipItem();
+			KRichToolTipItem nrtpRemoveNode = new KRichToolTipItem();
+			KRichToolTipItem nrtpAddRootNode = new KRichToolTipItem();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmNLTreeNodeCollectionEditor));
 			this.KFManager = new Draterio.Windows.Forms.v1.Common.KFormManager(this.components);
 			this.MyNLTreeView = new Draterio.Windows.Forms.v1.NavigationLib.NLTreeView();
@@ -422,8 +422,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.BtnMoveRight.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.RightArrow;
 			this.BtnMoveRight.Location = new System.Drawing.Point(177, 266);
 			this.BtnMoveRight.Name = "BtnMoveRight";
-			nrtpFormStart.MiddleText = "Move To Right";
-			this.KRToolTip.SetRichToolTip(this.BtnMoveRight, nrtpFormStart);
+			nrtpMoveRight.MiddleText = "Move To Right";
+			this.KRToolTip.SetRichToolTip(this.BtnMoveRight, nrtpMoveRight);
 			this.BtnMoveRight.Size = new System.Drawing.Size(25, 25);
 			this.BtnMoveRight.TabIndex = 21;
 			this.BtnMoveRight.UseVisualStyleBackColor = true;
@@ -436,8 +436,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.BtnMovePrevious.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.TopArrow;
 			this.BtnMovePrevious.Location = new System.Drawing.Point(152, 266);
 			this.BtnMovePrevious.Name = "BtnMovePrevious";
-			nrtpFormClose.MiddleText = "Move Up";
-			this.KRToolTip.SetRichToolTip(this.BtnMovePrevious, nrtpFormClose);
+			nrtpMoveUp.MiddleText = "Move Up";
+			this.KRToolTip.SetRichToolTip(this.BtnMovePrevious, nrtpMoveUp);
 			this.BtnMovePrevious.Size = new System.Drawing.Size(25, 25);
 			this.BtnMovePrevious.TabIndex = 20;
 			this.BtnMovePrevious.UseVisualStyleBackColor = true;
@@ -450,8 +450,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.BtnMoveNext.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.BottomArrow;
 			this.BtnMoveNext.Location = new System.Drawing.Point(127, 266);
 			this.BtnMoveNext.Name = "BtnMoveNext";
-			nrtpFormHide.MiddleText = "Move Down";
-			this.KRToolTip.SetRichToolTip(this.BtnMoveNext, nrtpFormHide);
+			nrtpMoveDown.MiddleText = "Move Down";
+			this.KRToolTip.SetRichToolTip(this.BtnMoveNext, nrtpMoveDown);
 			this.BtnMoveNext.Size = new System.Drawing.Size(25, 25);
 			this.BtnMoveNext.TabIndex = 19;
 			this.BtnMoveNext.UseVisualStyleBackColor = true;
@@ -496,8 +496,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.BtnMoveLeft.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.LeftArrow;
 			this.BtnMoveLeft.Location = new System.Drawing.Point(102, 266);
 			this.BtnMoveLeft.Name = "BtnMoveLeft";
-			nrtpLCodeSc.MiddleText = "Move To Left";
-			this.KRToolTip.SetRichToolTip(this.BtnMoveLeft, nrtpLCodeSc);
+			nrtpMoveLeft.MiddleText = "Move To Left";
+			this.KRToolTip.SetRichToolTip(this.BtnMoveLeft, nrtpMoveLeft);
 			this.BtnMoveLeft.Size = new System.Drawing.Size(25, 25);
 			this.BtnMoveLeft.TabIndex = 4;
 			this.BtnMoveLeft.UseVisualStyleBackColor = true;
@@ -522,8 +522,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.BtnRemoveNode.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.Remove16;
 			this.BtnRemoveNode.Location = new System.Drawing.Point(60, 266);
 			this.BtnRemoveNode.Name = "BtnRemoveNode";
-			nrtpVBCode.MiddleText = "Remove Node";
-			this.KRToolTip.SetRichToolTip(this.BtnRemoveNode, nrtpVBCode);
+			nrtpRemoveNode.MiddleText = "Remove Node";
+			this.KRToolTip.SetRichToolTip(this.BtnRemoveNode, nrtpRemoveNode);
 			this.BtnRemoveNode.Size = new System.Drawing.Size(25, 25);
 			this.BtnRemoveNode.TabIndex = 3;
 			this.BtnRemoveNode.UseVisualStyleBackColor = true;
@@ -535,8 +535,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.BtnAddRootNode.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.Add16;
 			this.BtnAddRootNode.Location = new System.Drawing.Point(12, 266);
 			this.BtnAddRootNode.Name = "BtnAddRootNode";
-			nrtpHtmlCode.MiddleText = "Add Root Node";
-			this.KRToolTip.SetRichToolTip(this.BtnAddRootNode, nrtpHtmlCode);
+			nrtpAddRootNode.MiddleText = "Add Root Node";
+			this.KRToolTip.SetRichToolTip(this.BtnAddRootNode, nrtpAddRootNode);
 			this.BtnAddRootNode.Size = new System.Drawing.Size(25, 25);
 			this.BtnAddRootNode.TabIndex = 1;
 			this.BtnAddRootNode.UseVisualStyleBackColor = true;
@@ -549,8 +549,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.BtnAddChildNode.Image = global::Draterio.Windows.Forms.v1.NavigationLib.Properties.Resources.AddChild;
 			this.BtnAddChildNode.Location = new System.Drawing.Point(36, 266);
 			this.BtnAddChildNode.Name = "BtnAddChildNode";
-			nrtpMath.MiddleText = "Add Child Node";
-			this.KRToolTip.SetRichToolTip(this.BtnAddChildNode, nrtpMath);
+			nrtpAddChildNode.MiddleText = "Add Child Node";
+			this.KRToolTip.SetRichToolTip(this.BtnAddChildNode, nrtpAddChildNode);
 			this.BtnAddChildNode.Size = new System.Drawing.Size(25, 25);
 			this.BtnAddChildNode.TabIndex = 2;
 			this.BtnAddChildNode.UseVisualStyleBackColor = true;
