@@ -42,12 +42,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 		/// hands back its collection.
 		/// </summary>
 		private NLTreeView MyNLTreeView;
-		protected KSimplePanel kSimplePanel1;
+		protected KSimplePanel PnlMain;
 		private Label LblTop;
 		protected KPropertyGrid PGrid;
 		protected Label LblClasses;
 		protected Button BtnMoveLeft;
-		protected Label label1;
+		protected Label LblProperties;
 		protected Button BtnRemoveNode;
 		protected Button BtnAddRootNode;
 		protected Button BtnAddChildNode;
@@ -200,7 +200,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 		#region Controls Event Handling Methods
 
 		//When a node is selected this method will take the control....
-		private void nlTreeView1_NodeSelectionChanged(object sender, NLTreeViewEventArgs e)
+		private void MyNLTreeView_NodeSelectionChanged(object sender, NLTreeViewEventArgs e)
 		{
 			// e.Node may be null, which disables the node buttons.
 			CheckButtonStates(e.Node);
@@ -303,7 +303,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmNLTreeNodeCollectionEditor));
 			this.KFManager = new Draterio.Windows.Forms.v1.Common.KFormManager(this.components);
 			this.MyNLTreeView = new Draterio.Windows.Forms.v1.NavigationLib.NLTreeView();
-			this.kSimplePanel1 = new Draterio.Windows.Forms.v1.Common.Design.KSimplePanel();
+			this.PnlMain = new Draterio.Windows.Forms.v1.Common.Design.KSimplePanel();
 			this.BtnMoveRight = new System.Windows.Forms.Button();
 			this.BtnMovePrevious = new System.Windows.Forms.Button();
 			this.BtnMoveNext = new System.Windows.Forms.Button();
@@ -311,7 +311,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.PGrid = new Draterio.Windows.Forms.v1.Common.Design.KPropertyGrid();
 			this.LblClasses = new System.Windows.Forms.Label();
 			this.BtnMoveLeft = new System.Windows.Forms.Button();
-			this.label1 = new System.Windows.Forms.Label();
+			this.LblProperties = new System.Windows.Forms.Label();
 			this.BtnRemoveNode = new System.Windows.Forms.Button();
 			this.BtnAddRootNode = new System.Windows.Forms.Button();
 			this.BtnAddChildNode = new System.Windows.Forms.Button();
@@ -320,7 +320,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.KRToolTip = new Draterio.Windows.Forms.v1.Common.KRichToolTip(this.components);
 			((System.ComponentModel.ISupportInitialize)(this.KFManager)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.MyNLTreeView)).BeginInit();
-			this.kSimplePanel1.SuspendLayout();
+			this.PnlMain.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.KRToolTip)).BeginInit();
 			this.SuspendLayout();
 			// 
@@ -390,30 +390,30 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.MyNLTreeView.NodeStyle.SelectionStyle.SelectedStyle.BorderStyle.EdgeRadius = 4;
 			this.MyNLTreeView.Size = new System.Drawing.Size(187, 209);
 			this.MyNLTreeView.TabIndex = 0;
-			this.MyNLTreeView.NodeSelectionChanged += new Draterio.Windows.Forms.v1.NavigationLib.NLTreeViewEventHandler(this.nlTreeView1_NodeSelectionChanged);
+			this.MyNLTreeView.NodeSelectionChanged += new Draterio.Windows.Forms.v1.NavigationLib.NLTreeViewEventHandler(this.MyNLTreeView_NodeSelectionChanged);
 			// 
-			// kSimplePanel1
+			// PnlMain
 			// 
-			this.kSimplePanel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			this.PnlMain.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 						| System.Windows.Forms.AnchorStyles.Left)
 						| System.Windows.Forms.AnchorStyles.Right)));
-			this.kSimplePanel1.BackColor = System.Drawing.Color.Transparent;
-			this.kSimplePanel1.Controls.Add(this.BtnMoveRight);
-			this.kSimplePanel1.Controls.Add(this.BtnMovePrevious);
-			this.kSimplePanel1.Controls.Add(this.BtnMoveNext);
-			this.kSimplePanel1.Controls.Add(this.LblTop);
-			this.kSimplePanel1.Controls.Add(this.MyNLTreeView);
-			this.kSimplePanel1.Controls.Add(this.PGrid);
-			this.kSimplePanel1.Controls.Add(this.LblClasses);
-			this.kSimplePanel1.Controls.Add(this.BtnMoveLeft);
-			this.kSimplePanel1.Controls.Add(this.label1);
-			this.kSimplePanel1.Controls.Add(this.BtnRemoveNode);
-			this.kSimplePanel1.Controls.Add(this.BtnAddRootNode);
-			this.kSimplePanel1.Controls.Add(this.BtnAddChildNode);
-			this.kSimplePanel1.Location = new System.Drawing.Point(12, 12);
-			this.kSimplePanel1.Name = "kSimplePanel1";
-			this.kSimplePanel1.Size = new System.Drawing.Size(446, 305);
-			this.kSimplePanel1.TabIndex = 10;
+			this.PnlMain.BackColor = System.Drawing.Color.Transparent;
+			this.PnlMain.Controls.Add(this.BtnMoveRight);
+			this.PnlMain.Controls.Add(this.BtnMovePrevious);
+			this.PnlMain.Controls.Add(this.BtnMoveNext);
+			this.PnlMain.Controls.Add(this.LblTop);
+			this.PnlMain.Controls.Add(this.MyNLTreeView);
+			this.PnlMain.Controls.Add(this.PGrid);
+			this.PnlMain.Controls.Add(this.LblClasses);
+			this.PnlMain.Controls.Add(this.BtnMoveLeft);
+			this.PnlMain.Controls.Add(this.LblProperties);
+			this.PnlMain.Controls.Add(this.BtnRemoveNode);
+			this.PnlMain.Controls.Add(this.BtnAddRootNode);
+			this.PnlMain.Controls.Add(this.BtnAddChildNode);
+			this.PnlMain.Location = new System.Drawing.Point(12, 12);
+			this.PnlMain.Name = "PnlMain";
+			this.PnlMain.Size = new System.Drawing.Size(446, 305);
+			this.PnlMain.TabIndex = 10;
 			// 
 			// BtnMoveRight
 			// 
@@ -503,17 +503,17 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.BtnMoveLeft.UseVisualStyleBackColor = true;
 			this.BtnMoveLeft.Click += new System.EventHandler(this.btnMoveLeft_Click);
 			// 
-			// label1
+			// LblProperties
 			// 
-			this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-			this.label1.AutoSize = true;
-			this.label1.BackColor = System.Drawing.Color.Transparent;
-			this.label1.ForeColor = System.Drawing.Color.Navy;
-			this.label1.Location = new System.Drawing.Point(208, 35);
-			this.label1.Name = "label1";
-			this.label1.Size = new System.Drawing.Size(125, 13);
-			this.label1.TabIndex = 8;
-			this.label1.Text = "NLTreeNode Properties :";
+			this.LblProperties.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.LblProperties.AutoSize = true;
+			this.LblProperties.BackColor = System.Drawing.Color.Transparent;
+			this.LblProperties.ForeColor = System.Drawing.Color.Navy;
+			this.LblProperties.Location = new System.Drawing.Point(208, 35);
+			this.LblProperties.Name = "LblProperties";
+			this.LblProperties.Size = new System.Drawing.Size(125, 13);
+			this.LblProperties.TabIndex = 8;
+			this.LblProperties.Text = "NLTreeNode Properties :";
 			// 
 			// BtnRemoveNode
 			// 
@@ -595,7 +595,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.CancelButton = this.BtnCancel;
 			this.ClientSize = new System.Drawing.Size(596, 354);
 			this.Controls.Add(this.BtnCancel);
-			this.Controls.Add(this.kSimplePanel1);
+			this.Controls.Add(this.PnlMain);
 			this.Controls.Add(this.BtnOk);
 			this.DoubleBuffered = true;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -605,8 +605,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
 			this.Text = "NLTreeView Nodes Editor";
 			((System.ComponentModel.ISupportInitialize)(this.KFManager)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.MyNLTreeView)).EndInit();
-			this.kSimplePanel1.ResumeLayout(false);
-			this.kSimplePanel1.PerformLayout();
+			this.PnlMain.ResumeLayout(false);
+			this.PnlMain.PerformLayout();
 			((System.ComponentModel.ISupportInitialize)(this.KRToolTip)).EndInit();
 			this.ResumeLayout(false);
 
