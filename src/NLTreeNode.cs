@@ -252,11 +252,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			{
 				TreeView.BeginUpdate();
 			}
-			NLTreeNode ParentNode=this;
-			while(ParentNode.ParentNode!=null)
+			NLTreeNode MyNode=this;
+			while(MyNode.ParentNode!=null)
 			{
-				ParentNode.ParentNode.Expand();
-				ParentNode=ParentNode.ParentNode;
+				MyNode.ParentNode.Expand();
+				MyNode=MyNode.ParentNode;
 			}
 			if(TreeView!=null)
 			{
