@@ -34,22 +34,22 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		protected object PKey;
 		protected bool PExpanded=false;
 		protected bool PChecked=false;
-		protected System.Windows.Forms.CheckState PCheckState=System.Windows.Forms.CheckState.Unchecked;
+		protected CheckState PCheckState=CheckState.Unchecked;
 		protected NLTreeNodeCheckTypes PCheckType=NLTreeNodeCheckTypes.CheckBox;
-		protected System.Drawing.Image PImage=null;
-		protected System.Drawing.Image PExpandedImage=null;
+		protected Image PImage=null;
+		protected Image PExpandedImage=null;
 		internal NLTreeNodeCollection PCollection=null;
 		protected int PExpandedImageIndex=-1;
 		protected string PExpandedImageKey=String.Empty;
 		protected ContextMenuStrip PContextMenuStrip=null;
 		protected bool PVirtualNode=false;
-		internal System.Drawing.Rectangle PBoundsNode=new System.Drawing.Rectangle(0,0,0,0);
-		internal System.Drawing.Rectangle PBoundsSignImage=new System.Drawing.Rectangle(0,0,0,0);
-		internal System.Drawing.Rectangle PBoundsPlusMinus=new System.Drawing.Rectangle(0,0,0,0);
-		internal System.Drawing.Rectangle PLabelBounds=new System.Drawing.Rectangle(0,0,0,0);
-		internal System.Drawing.Rectangle PCheckBoxBounds=new System.Drawing.Rectangle(0,0,0,0);
-		internal System.Drawing.Rectangle PSelectedBounds=new System.Drawing.Rectangle(0,0,0,0);
-		internal System.Drawing.Rectangle PImageBounds=new System.Drawing.Rectangle(0,0,0,0);
+		internal Rectangle PBoundsNode=new Rectangle(0,0,0,0);
+		internal Rectangle PBoundsSignImage=new Rectangle(0,0,0,0);
+		internal Rectangle PBoundsPlusMinus=new Rectangle(0,0,0,0);
+		internal Rectangle PLabelBounds=new Rectangle(0,0,0,0);
+		internal Rectangle PCheckBoxBounds=new Rectangle(0,0,0,0);
+		internal Rectangle PSelectedBounds=new Rectangle(0,0,0,0);
+		internal Rectangle PImageBounds=new Rectangle(0,0,0,0);
 		internal Size MyTextSize=Size.Empty;
 		internal Size MyDescriptionTextSize=Size.Empty;
 		protected object PTag;
@@ -1112,11 +1112,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				{
 					if(value)
 					{
-						CheckState=System.Windows.Forms.CheckState.Checked;
+						CheckState=CheckState.Checked;
 					}
 					else
 					{
-						CheckState=System.Windows.Forms.CheckState.Unchecked;
+						CheckState=CheckState.Unchecked;
 					}
 				}
 			}
@@ -1640,7 +1640,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				return this.PLabelBounds;
 			}
 		}
-		internal System.Drawing.Rectangle CheckBoxBounds
+		internal Rectangle CheckBoxBounds
 		{
 			get
 			{
@@ -1654,7 +1654,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				return this.PSelectedBounds;
 			}
 		}
-		internal System.Drawing.Rectangle ImageBounds
+		internal Rectangle ImageBounds
 		{
 			get
 			{

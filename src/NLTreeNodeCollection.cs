@@ -96,7 +96,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// <summary>
         /// Returns an enumerator that can iterate through the NLTreeNodeCollection
         /// </summary>
-        public new System.Collections.IEnumerator GetEnumerator()
+        public new IEnumerator GetEnumerator()
         {
             return InnerList.GetEnumerator();
         }

@@ -66,7 +66,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
     public class NLTreeViewCancelDragEventArgs : NLTreeViewDragEventArgs {
         protected bool PCancel;
 
-        public NLTreeViewCancelDragEventArgs(NLTreeNode node, NodeDragDropLocations dragDropLocation, System.Windows.Forms.DragDropEffects allowedEffect, System.Windows.Forms.IDataObject data, int keyState, bool cancel) {
+        public NLTreeViewCancelDragEventArgs(NLTreeNode node, NodeDragDropLocations dragDropLocation, DragDropEffects allowedEffect, IDataObject data, int keyState, bool cancel) {
             PNode = node;
             PDragDropLocation = dragDropLocation;
             PEffect = allowedEffect;

@@ -15,7 +15,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
     /// <summary>
     /// NLTreeViewItemStyle class.
     /// </summary>
-    [Serializable, TypeConverter(typeof(Draterio.Windows.Forms.v1.NavigationLib.NLTreeViewItemStyleConverter))]
+    [Serializable, TypeConverter(typeof(NLTreeViewItemStyleConverter))]
     public class NLTreeViewItemStyle : IRefreshable, IDisposable, IDefault
     {
         #region ' Fields '

@@ -38,10 +38,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
                 MyTreeView.NodeStyle.CheckBoxStyle.BackgroundStyle.GradientStartColor = Color.White;
                 MyTreeView.NodeStyle.CheckBoxStyle.BackgroundStyle.GradientEndColor = Color.LightSteelBlue;
                 MyTreeView.NodeStyle.CheckBoxStyle.BorderStyle.BorderShape = 
-                    new BorderShape(global::Draterio.Windows.Forms.v1.Common.BorderShapes.None,
-                    global::Draterio.Windows.Forms.v1.Common.BorderShapes.None,
-                    global::Draterio.Windows.Forms.v1.Common.BorderShapes.None,
-                    global::Draterio.Windows.Forms.v1.Common.BorderShapes.None);
+                    new BorderShape(BorderShapes.None,
+                    BorderShapes.None,
+                    BorderShapes.None,
+                    BorderShapes.None);
                 MyTreeView.NodeStyle.CheckBoxStyle.BorderStyle.SolidColor = Color.SteelBlue;
                 
                 MyTreeView.NodeStyle.PlusMinusStyle.ForeColor = Color.SteelBlue;
@@ -56,12 +56,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
                 MyTreeView.NodeStyle.RadioButtonStyle.BackgroundStyle.GradientStartColor = Color.White;
                 MyTreeView.NodeStyle.RadioButtonStyle.BackgroundStyle.GradientEndColor = Color.LightSteelBlue;
                 MyTreeView.NodeStyle.RadioButtonStyle.BorderStyle.BorderShape =
-                    new BorderShape(global::Draterio.Windows.Forms.v1.Common.BorderShapes.Normal,
-                    global::Draterio.Windows.Forms.v1.Common.BorderShapes.Normal,
-                    global::Draterio.Windows.Forms.v1.Common.BorderShapes.Normal,
-                    global::Draterio.Windows.Forms.v1.Common.BorderShapes.Normal);
+                    new BorderShape(BorderShapes.Normal,
+                    BorderShapes.Normal,
+                    BorderShapes.Normal,
+                    BorderShapes.Normal);
                 MyTreeView.NodeStyle.RadioButtonStyle.BorderStyle.SmoothingMode =
-                     global::Draterio.Windows.Forms.v1.Common.SmoothingModes.AntiAlias;
+                     SmoothingModes.AntiAlias;
                 MyTreeView.NodeStyle.RadioButtonStyle.BorderStyle.SolidColor = Color.SteelBlue;
                 MyTreeView.NodeStyle.RadioButtonStyle.ForeIndent = new Point(3, 3);
             
