@@ -346,7 +346,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			ReCalculateNodeBounds();
 		}
 
-		public override void DoRefresh(Rectangle RefreshRactangle)
+		public override void DoRefresh(Rectangle RefreshRectangle)
 		{
 			ReCalculateNodeBounds();
 		}

@@ -70,7 +70,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// <summary>
 		/// Overloaded Refresh Method
 		/// </summary>
-		public void DoRefresh(Rectangle RefreshRactangle)
+		public void DoRefresh(Rectangle RefreshRectangle)
 		{
 			if(TreeView!=null)
 			{

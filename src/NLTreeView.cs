@@ -484,7 +484,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			Invalidate(true);
 		}
 
-		public override void DoRefresh(Rectangle RefreshRactangle)
+		public override void DoRefresh(Rectangle RefreshRectangle)
 		{
 			DoRefresh();
 		}

@@ -455,12 +455,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// <summary>
         /// Invalidates part of itself to refresh
         /// </summary>
-        /// <param name="RefreshRactangle"></param>
-        public void DoRefresh(Rectangle RefreshRactangle)
+        /// <param name="RefreshRectangle"></param>
+        public void DoRefresh(Rectangle RefreshRectangle)
         {
             if (Parent != null)
             {
-                Parent.DoRefresh(RefreshRactangle);
+                Parent.DoRefresh(RefreshRectangle);
             }
         }
 

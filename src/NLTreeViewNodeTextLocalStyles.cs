@@ -48,14 +48,14 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				Parent.DoRefresh();
 			}
 		}
-		public void DoRefresh(Rectangle RefreshRactangle)
+		public void DoRefresh(Rectangle RefreshRectangle)
 		{
 			// Ok, we are associated with a control.
 			//
 			if(Parent != null)
 			{
 				// We just want to re-draw this.
-				Parent.DoRefresh(RefreshRactangle);
+				Parent.DoRefresh(RefreshRectangle);
 			}
 		}
 

@@ -59,10 +59,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib {
 		/// <summary>
 		/// Performs a redraw on specified rectangle of the control.
 		/// </summary>
-		/// <param name="RefreshRactangle">The rectangle specifying the area of the control to be redrawn.</param>
-		public void DoRefresh(Rectangle RefreshRactangle) {
+		/// <param name="RefreshRectangle">The rectangle specifying the area of the control to be redrawn.</param>
+		public void DoRefresh(Rectangle RefreshRectangle) {
 			if (Parent != null)
-				Parent.DoRefresh(RefreshRactangle);
+				Parent.DoRefresh(RefreshRectangle);
 		}
 
 		/// <summary>
