@@ -28,8 +28,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             if (destType == typeof(InstanceDescriptor))
             {
-                ConstructorInfo pattern = typeof(NLTreeViewNodeTextLocalStyles).GetConstructor(Type.EmptyTypes);
-                return new InstanceDescriptor(pattern, null, false);
+                ConstructorInfo constructor = typeof(NLTreeViewNodeTextLocalStyles).GetConstructor(Type.EmptyTypes);
+                return new InstanceDescriptor(constructor, null, false);
             }
             else if (destType == typeof(string))
             {
