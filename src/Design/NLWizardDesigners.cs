@@ -193,8 +193,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             if (Control is NLWizardPage)
             {
                 NLWizardBasePage pg = (NLWizardBasePage)Control;
-                int previousIndex = pg.OwnerCollection.IndexOf(pg);
-                if (previousIndex == 1)
+                int pageIndex = pg.OwnerCollection.IndexOf(pg);
+                if (pageIndex == 1)
                 {
                     ((ToolStripMenuItem)MyQAMButton.MyQAMMenu.Items["MnMoveTo"]).DropDownItems["MnMoveToPrevious"].Enabled = false;
                 }
@@ -203,7 +203,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
                     ((ToolStripMenuItem)MyQAMButton.MyQAMMenu.Items["MnMoveTo"]).DropDownItems["MnMoveToPrevious"].Enabled = true;
                 }
 
-                if (previousIndex > 0 && previousIndex == pg.OwnerCollection.Count - 2)
+                if (pageIndex > 0 && pageIndex == pg.OwnerCollection.Count - 2)
                 {
                     ((ToolStripMenuItem)MyQAMButton.MyQAMMenu.Items["MnMoveTo"]).DropDownItems["MnMoveToNext"].Enabled = false;
                 }
@@ -460,9 +460,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             }
 
             NLWizardBasePage currentPage = tempWizard.ActivePage;
-            int previousIndex = tempWizard.Pages.IndexOf(currentPage);
+            int currentPageIndex = tempWizard.Pages.IndexOf(currentPage);
 
-            if (previousIndex == 0)
+            if (currentPageIndex == 0)
             {
                 ((ToolStripMenuItem)MyQAMButton.MyQAMMenu.Items["MnAddPage"]).DropDownItems["MnAddPageBeforeCurrent"].Enabled = false;
             }
@@ -471,7 +471,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
                 ((ToolStripMenuItem)MyQAMButton.MyQAMMenu.Items["MnAddPage"]).DropDownItems["MnAddPageBeforeCurrent"].Enabled = true;
             }
 
-            if (previousIndex == tempWizard.Pages.Count - 1)
+            if (currentPageIndex == tempWizard.Pages.Count - 1)
             {
                 ((ToolStripMenuItem)MyQAMButton.MyQAMMenu.Items["MnAddPage"]).DropDownItems["MnAddPageAfterCurrent"].Enabled = false;
             }
