@@ -45,11 +45,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// <summary>
 		/// Forces a repaint of the specified rectangle on the associated control.
 		/// </summary>
-		/// <param name="refreshRactangle">The rectangle to repaint.</param>
-		public void DoRefresh(Rectangle RefreshRactangle)
+		/// <param name="RefreshRectangle">The rectangle to repaint.</param>
+		public void DoRefresh(Rectangle RefreshRectangle)
 		{
 			if (this.Parent != null)
-				this.Parent.DoRefresh(RefreshRactangle);
+				this.Parent.DoRefresh(RefreshRectangle);
 		}
 
 		/// <summary>

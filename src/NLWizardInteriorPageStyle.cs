@@ -63,11 +63,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             }
         }
 
-        public void DoRefresh(Rectangle RefreshRactangle)
+        public void DoRefresh(Rectangle RefreshRectangle)
         {
             if (this.Parent != null)
             {
-                this.Parent.DoRefresh(RefreshRactangle);
+                this.Parent.DoRefresh(RefreshRectangle);
             }
         }
         #endregion

@@ -49,10 +49,10 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			{ Parent.DoRefresh(); }
 		}
 
-		public void DoRefresh(Rectangle RefreshRactangle)
+		public void DoRefresh(Rectangle RefreshRectangle)
 		{
 			if (Parent != null)
-			{ Parent.DoRefresh(RefreshRactangle); }
+			{ Parent.DoRefresh(RefreshRectangle); }
 		}
 
 		#endregion

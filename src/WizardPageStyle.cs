@@ -51,11 +51,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
             }
         }
 
-        public void DoRefresh(Rectangle RefreshRactangle)
+        public void DoRefresh(Rectangle RefreshRectangle)
         {
             if (Parent != null)
             {
-                Parent.DoRefresh(RefreshRactangle);
+                Parent.DoRefresh(RefreshRectangle);
             }
         }
 
@@ -390,11 +390,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 Parent.DoRefresh();
             }
         }
-        public void DoRefresh(Rectangle RefreshRactangle)
+        public void DoRefresh(Rectangle RefreshRectangle)
         {
             if (Parent != null)
             {
-                Parent.DoRefresh(RefreshRactangle);
+                Parent.DoRefresh(RefreshRectangle);
             }
         }
         #region Internal Methods Region
