@@ -206,7 +206,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 
 		[Browsable(true)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		[Editor(typeof(System.ComponentModel.Design.MultilineStringEditor), typeof(UITypeEditor))]
+		[Editor(typeof(MultilineStringEditor), typeof(UITypeEditor))]
 		public new string Text
 		{
 			get { return base.Text; }
@@ -595,17 +595,17 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			}
 		}
 
-		internal void btnNext_Click(object sender, System.EventArgs e)
+		internal void btnNext_Click(object sender, EventArgs e)
 		{ ChangeToNextPage(); }
 
-		internal void btnBack_Click(object sender, System.EventArgs e)
+		internal void btnBack_Click(object sender, EventArgs e)
 		{ ChangeToPreviousPage(); }
 
 		/// <summary>
 		/// Canceling may veto. Otherwise the host form, if found and AllowFinishCancelFormClose is
 		/// set, gets DialogResult.Cancel and is closed before Canceled is raised.
 		/// </summary>
-		internal void btnCancel_Click(object sender, System.EventArgs e)
+		internal void btnCancel_Click(object sender, EventArgs e)
 		{
 			NLWizardCancelEventArgs tmpCancelingEventArgs = new NLWizardCancelEventArgs(this.PActivePage, false);
 			if (this.PCancelingEvent != null)
@@ -782,7 +782,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// whenever the reading direction flips; not between BeginInit and EndInit, where designer code
 		/// gives them their saved, already mirrored places and EndInit repaints.
 		/// </summary>
-		protected override void OnRightToLeftChanged(System.EventArgs e)
+		protected override void OnRightToLeftChanged(EventArgs e)
 		{
 			base.OnRightToLeftChanged(e);
 

@@ -12,7 +12,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 {
 	#region NLWizardEventArgs class.
 
-	public class NLWizardEventArgs : System.EventArgs
+	public class NLWizardEventArgs : EventArgs
 	{
 		protected NLWizardBasePage PPage;
 

@@ -13,9 +13,9 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 {
     internal class NLWizardExteriorPageStyleConverter : ExpandableObjectConverter
     {
-        public override bool CanConvertTo(System.ComponentModel.ITypeDescriptorContext context, System.Type destType)
+        public override bool CanConvertTo(ITypeDescriptorContext context, Type destType)
         {
-            if (destType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
+            if (destType == typeof(InstanceDescriptor))
             {
                 return true;
             }
@@ -23,8 +23,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         }
 
         public override object ConvertTo(
-            System.ComponentModel.ITypeDescriptorContext context, System.Globalization.CultureInfo culture, 
-            object value, System.Type destType)
+            ITypeDescriptorContext context, System.Globalization.CultureInfo culture, 
+            object value, Type destType)
         {
             // First, check if we're being asked to convert 
             // to an InstanceDescriptor

@@ -10,7 +10,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
     using Draterio.Windows.Forms.v1.Common;
 
 
-    [Serializable, TypeConverter(typeof(Draterio.Windows.Forms.v1.NavigationLib.NLWizardInteriorPageStyleConverter))]
+    [Serializable, TypeConverter(typeof(NLWizardInteriorPageStyleConverter))]
     public class NLWizardInteriorPageStyle : IRefreshable, IDefault
     {
         #region ' Fields '

@@ -5,7 +5,7 @@ using System.ComponentModel.Design.Serialization;
 
 
 
-	internal class NLWizardInteriorPageStyleConverter : System.ComponentModel.ExpandableObjectConverter
+	internal class NLWizardInteriorPageStyleConverter : ExpandableObjectConverter
 	{
 		public override bool CanConvertTo(ITypeDescriptorContext context, Type destType) 
 		{
@@ -22,7 +22,7 @@ using System.ComponentModel.Design.Serialization;
 		
 			if (destType == typeof(InstanceDescriptor))
 			{
-				System.Reflection.ConstructorInfo myConstructorInfo = typeof(NLWizardInteriorPageStyle).GetConstructor(System.Type.EmptyTypes);
+				System.Reflection.ConstructorInfo myConstructorInfo = typeof(NLWizardInteriorPageStyle).GetConstructor(Type.EmptyTypes);
 				return new InstanceDescriptor(myConstructorInfo,null,false);
 			}
 			else if (destType == typeof(string))

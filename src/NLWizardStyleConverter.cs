@@ -15,7 +15,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         {
             // DesignerSerialization needs the sourcecode to generate
             // We use descriptor objects
-            if (destType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))
+            if (destType == typeof(InstanceDescriptor))
             {
                 return true;
             }
