@@ -529,9 +529,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				return;
 			}
 
-			NLWizardBasePage tmpWizardBasePage = PPages[index];
-
-			ActivatePage(tmpWizardBasePage);
+			ActivatePage(PPages[index]);
 		}
 
 		/// <summary>
@@ -698,8 +696,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 		/// </summary>
 		public void ChangeToPage(NLWizardBasePage page)
 		{
-			NLWizardBasePage tmpWizardPage = page;
-			NLWizardChangeEventArgs tmpPageChangingEventArgs = new NLWizardChangeEventArgs(this.ActivePage, tmpWizardPage, WizardPageChangeTypes.Unknown, false);
+			NLWizardChangeEventArgs tmpPageChangingEventArgs = new NLWizardChangeEventArgs(this.ActivePage, page, WizardPageChangeTypes.Unknown, false);
 
 			if (this.PPageChangingEvent != null)
 			{ this.PPageChangingEvent(this, tmpPageChangingEventArgs); }
