@@ -44,8 +44,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 				Rectangle	RV = Rectangle.Empty;
 				if (this.PWizard != null)
 				{
-					Rectangle	BR = this.BottomPanelRectangle;
-					RV = new Rectangle(BR.Left + 15, BR.Top + ((BR.Height-13)/2), 50, 13);
+					Rectangle	BottomPanel = this.BottomPanelRectangle;
+					RV = new Rectangle(BottomPanel.Left + 15, BottomPanel.Top + ((BottomPanel.Height-13)/2), 50, 13);
 				}
 				return RV;
 			}
@@ -472,23 +472,23 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 						g.FillRectangle(ControlBrush, CenterPanel);
 
 				// Top Line
-				Pen	LntPen = new Pen(PWizard.WizardStyle.DividerColor);
+				Pen	DividerPen = new Pen(PWizard.WizardStyle.DividerColor);
 				switch (PWizard.WizardStyle.VisualStyle)
 				{
 					case ControlVisualStyles.Office2007:
 						Draterio.Windows.Forms.v1.Common.BorderStyle	Style = new Draterio.Windows.Forms.v1.Common.BorderStyle();
-						LntPen.Color = Style.GetOffice2007BorderColor(PWizard.WizardStyle.Office2007Scheme, ControlStates.Normal);
+						DividerPen.Color = Style.GetOffice2007BorderColor(PWizard.WizardStyle.Office2007Scheme, ControlStates.Normal);
 						Style.Dispose();
 						break;
 					case ControlVisualStyles.Office2003:
-						LntPen.Color = Office2003Colors.MenuBorder;
+						DividerPen.Color = Office2003Colors.MenuBorder;
 						break;
 				}
-				e.Graphics.DrawLine(LntPen, BottomPanel.Left, BottomPanel.Top, BottomPanel.Right, BottomPanel.Top);
+				e.Graphics.DrawLine(DividerPen, BottomPanel.Left, BottomPanel.Top, BottomPanel.Right, BottomPanel.Top);
 				
 				if (this.PWizard.ActivePage is NLWizardPage)
-					e.Graphics.DrawLine(LntPen, TopPanel.Left, TopPanel.Bottom, TopPanel.Right, TopPanel.Bottom);
-				LntPen.Dispose();
+					e.Graphics.DrawLine(DividerPen, TopPanel.Left, TopPanel.Bottom, TopPanel.Right, TopPanel.Bottom);
+				DividerPen.Dispose();
 			}
 		}
 
