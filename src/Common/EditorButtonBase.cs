@@ -130,10 +130,10 @@ namespace Draterio.Windows.Forms.v1.Common
 		}
 
 		/// <summary>Asks the owner to repaint the given area.</summary>
-		public void DoRefresh(Rectangle RefreshRactangle)
+		public void DoRefresh(Rectangle RefreshRectangle)
 		{
 			if (this.PInitCount == 0 && this.PParent != null)
-				this.PParent.DoRefresh(RefreshRactangle);
+				this.PParent.DoRefresh(RefreshRectangle);
 		}
 
 		#endregion
@@ -612,10 +612,10 @@ namespace Draterio.Windows.Forms.v1.Common
 				this.Parent.DoRefresh();
 		}
 
-		public void DoRefresh(Rectangle RefreshRactangle)
+		public void DoRefresh(Rectangle RefreshRectangle)
 		{
 			if (this.Parent != null)
-				this.Parent.DoRefresh(RefreshRactangle);
+				this.Parent.DoRefresh(RefreshRectangle);
 		}
 
 		#endregion
@@ -727,10 +727,10 @@ namespace Draterio.Windows.Forms.v1.Common
 				this.Parent.DoRefresh();
 		}
 
-		public void DoRefresh(Rectangle RefreshRactangle)
+		public void DoRefresh(Rectangle RefreshRectangle)
 		{
 			if (this.Parent != null)
-				this.Parent.DoRefresh(RefreshRactangle);
+				this.Parent.DoRefresh(RefreshRectangle);
 		}
 
 		#endregion

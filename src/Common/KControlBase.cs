@@ -102,9 +102,9 @@ namespace Draterio.Windows.Forms.v1.Common
 		/// <summary>
 		/// Repaints the given area of the control (client coordinates).
 		/// </summary>
-		public virtual void DoRefresh(Rectangle RefreshRactangle)
+		public virtual void DoRefresh(Rectangle RefreshRectangle)
 		{
-			this.Invalidate(RefreshRactangle);
+			this.Invalidate(RefreshRectangle);
 		}
 
 		#endregion

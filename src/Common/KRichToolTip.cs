@@ -182,7 +182,7 @@ namespace Draterio.Windows.Forms.v1.Common
 			}
 		}
 
-		public void DoRefresh(Rectangle RefreshRactangle)
+		public void DoRefresh(Rectangle RefreshRectangle)
 		{
 			this.DoRefresh();
 		}
@@ -639,10 +639,10 @@ namespace Draterio.Windows.Forms.v1.Common
 				this.Parent.DoRefresh();
 		}
 
-		public void DoRefresh(Rectangle RefreshRactangle)
+		public void DoRefresh(Rectangle RefreshRectangle)
 		{
 			if (this.Parent != null)
-				this.Parent.DoRefresh(RefreshRactangle);
+				this.Parent.DoRefresh(RefreshRectangle);
 		}
 
 		#endregion
