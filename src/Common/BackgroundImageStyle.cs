@@ -40,7 +40,7 @@ namespace Draterio.Windows.Forms.v1.Common
 
 		// The Image with Alpha applied, built on the first paint after a change.
 		[NonSerialized]
-		private Bitmap MyBitmap;
+		private Bitmap PTranslucentBitmap;
 
 		#endregion
 
@@ -150,10 +150,10 @@ namespace Draterio.Windows.Forms.v1.Common
 
 		private void ReleaseBitmap()
 		{
-			if (MyBitmap != null)
+			if (PTranslucentBitmap != null)
 			{
-				MyBitmap.Dispose();
-				MyBitmap = null;
+				PTranslucentBitmap.Dispose();
+				PTranslucentBitmap = null;
 			}
 		}
 
@@ -185,7 +185,7 @@ namespace Draterio.Windows.Forms.v1.Common
 				MyAttributes.SetColorMatrix(MyMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 				MyGraphics.DrawImage(PImage, new Rectangle(Point.Empty, MySize), 0, 0, MySize.Width, MySize.Height, GraphicsUnit.Pixel, MyAttributes);
 			}
-			MyBitmap = MyNewBitmap;
+			PTranslucentBitmap = MyNewBitmap;
 		}
 
 		/// <summary>
@@ -207,12 +207,12 @@ namespace Draterio.Windows.Forms.v1.Common
 				return;
 			}
 
-			if (MyBitmap == null)
+			if (PTranslucentBitmap == null)
 			{
 				RefreshBitmap();
 			}
-			int MyWidth = MyBitmap.Width;
-			int MyHeight = MyBitmap.Height;
+			int MyWidth = PTranslucentBitmap.Width;
+			int MyHeight = PTranslucentBitmap.Height;
 			bool MyRtl = (MyRightToLeft == RightToLeft.Yes);
 
 			switch (PImageEffect)
@@ -224,14 +224,14 @@ namespace Draterio.Windows.Forms.v1.Common
 						{
 							GraphicsState MyState = MyGraphics.Save();
 							MyGraphics.SetClip(MyPaintRectangle, CombineMode.Intersect);
-							MyGraphics.DrawImage(MyBitmap, MyImageRectangle);
+							MyGraphics.DrawImage(PTranslucentBitmap, MyImageRectangle);
 							MyGraphics.Restore(MyState);
 						}
 						break;
 					}
 				default:
 					{
-						using (TextureBrush MyBrush = new TextureBrush(MyBitmap, WrapMode.Tile))
+						using (TextureBrush MyBrush = new TextureBrush(PTranslucentBitmap, WrapMode.Tile))
 						{
 							// A tile starts at the rectangle's left edge, or ends at its right edge for right to left.
 							MyBrush.TranslateTransform(MyRtl ? MyRectangle.Right : MyRectangle.Left, MyRectangle.Top);
