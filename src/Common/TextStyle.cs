@@ -246,13 +246,13 @@ namespace Draterio.Windows.Forms.v1.Common
 
 		// The StringFormat of the last paint or measure, kept while its settings do not change.
 		[NonSerialized]
-		private StringFormat MyStringFormat;
+		private StringFormat PStringFormat;
 		[NonSerialized]
-		private ContentAlignment MyStringFormatAlign;
+		private ContentAlignment PStringFormatAlign;
 		[NonSerialized]
-		private bool MyStringFormatRightToLeft;
+		private bool PStringFormatRightToLeft;
 		[NonSerialized]
-		private bool MyStringFormatLineLimit;
+		private bool PStringFormatLineLimit;
 
 		#endregion
 
@@ -270,10 +270,10 @@ namespace Draterio.Windows.Forms.v1.Common
 		/// </summary>
 		public void Dispose()
 		{
-			if (MyStringFormat != null)
+			if (PStringFormat != null)
 			{
-				MyStringFormat.Dispose();
-				MyStringFormat = null;
+				PStringFormat.Dispose();
+				PStringFormat = null;
 			}
 			PParent = null;
 		}
@@ -696,17 +696,17 @@ namespace Draterio.Windows.Forms.v1.Common
 		private StringFormat GetStringFormat(RightToLeft MyRightToLeft, bool MyLineLimit)
 		{
 			bool MyRtl = (MyRightToLeft == RightToLeft.Yes);
-			if (MyStringFormat != null &&
-				MyStringFormatAlign == PTextAlign &&
-				MyStringFormatRightToLeft == MyRtl &&
-				MyStringFormatLineLimit == MyLineLimit)
+			if (PStringFormat != null &&
+				PStringFormatAlign == PTextAlign &&
+				PStringFormatRightToLeft == MyRtl &&
+				PStringFormatLineLimit == MyLineLimit)
 			{
-				return MyStringFormat;
+				return PStringFormat;
 			}
 
-			if (MyStringFormat != null)
+			if (PStringFormat != null)
 			{
-				MyStringFormat.Dispose();
+				PStringFormat.Dispose();
 			}
 
 			StringFormat MyFormat = new StringFormat(StringFormat.GenericDefault);
@@ -728,10 +728,10 @@ namespace Draterio.Windows.Forms.v1.Common
 			}
 			MyFormat.FormatFlags = MyFlags;
 
-			MyStringFormat = MyFormat;
-			MyStringFormatAlign = PTextAlign;
-			MyStringFormatRightToLeft = MyRtl;
-			MyStringFormatLineLimit = MyLineLimit;
+			PStringFormat = MyFormat;
+			PStringFormatAlign = PTextAlign;
+			PStringFormatRightToLeft = MyRtl;
+			PStringFormatLineLimit = MyLineLimit;
 			return MyFormat;
 		}
 
