@@ -464,7 +464,7 @@ namespace Draterio.Windows.Forms.v1.Common
 			if (MySize.Width > MaxPartWidth && MyText.Length > 0)
 			{
 				// Too long for one line: wrap the text in what the image leaves of the width.
-				int MyTextWidth = Math.Max(20, MaxPartWidth - (MyImageSize.Width > 0 ? MyImageSize.Width + 2 : 0)
+				int MyTextWidth = Math.Max(20, MaxPartWidth - (MyImageSize.Width > 0 ? MyImageSize.Width + TextStyle.ImageTextGap : 0)
 					- MyTextStyle.TextIndent.Left - MyTextStyle.TextIndent.Right);
 				SizeF MyWrapped = MyGraphics.MeasureString(MyText, MyTextStyle.Font, MyTextWidth);
 				int MyTextHeight = (int)Math.Ceiling(MyWrapped.Height) + MyTextStyle.TextIndent.Top + MyTextStyle.TextIndent.Bottom;
