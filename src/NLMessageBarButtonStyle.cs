@@ -49,12 +49,12 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         /// <summary>
         /// Raises the Refresh Event.
         /// </summary>
-        /// <param name="RefreshRactangle">The Area which should be refreshed</param>
-        public void DoRefresh(Rectangle RefreshRactangle)
+        /// <param name="RefreshRectangle">The Area which should be refreshed</param>
+        public void DoRefresh(Rectangle RefreshRectangle)
         {
             if (this.Parent != null)
             {
-                this.Parent.DoRefresh(RefreshRactangle);
+                this.Parent.DoRefresh(RefreshRectangle);
             }
         }
 
