@@ -170,11 +170,11 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			}
 		}
 
-		public void DoRefresh(Rectangle RefreshRactangle)
+		public void DoRefresh(Rectangle RefreshRectangle)
 		{
 			if (Parent != null)
 			{
-				Parent.DoRefresh(RefreshRactangle);
+				Parent.DoRefresh(RefreshRectangle);
 			}
 		}
 
@@ -364,19 +364,19 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 			int Vertical = Size.Height / 2;
 			int Horizontal = Size.Width / 2;
 
-			Rectangle GeoRactangle = new Rectangle(Pos.X - Horizontal, Pos.Y - Vertical, 
+			Rectangle GeoRectangle = new Rectangle(Pos.X - Horizontal, Pos.Y - Vertical, 
 				Size.Width, Size.Height);
 
-			if (MyClipRectangle.IntersectsWith(GeoRactangle)) 
+			if (MyClipRectangle.IntersectsWith(GeoRectangle)) 
 			{
 				GraphicsPath Path = new GraphicsPath();
 				switch (PGeometryType)
 				{
 					case GeometryTypes.Ellipse:
-						Path.AddEllipse(GeoRactangle);
+						Path.AddEllipse(GeoRectangle);
 						break;
 					case GeometryTypes.Rectangle:
-						Path.AddRectangle(GeoRactangle);
+						Path.AddRectangle(GeoRectangle);
 						break;
 				}
 
@@ -386,7 +386,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
 					MyGraphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 				}
 
-				Brush GeoBrush = PPaintStyle.GetPaintBrush(GeoRactangle);
+				Brush GeoBrush = PPaintStyle.GetPaintBrush(GeoRectangle);
 
 				if (PStroke == 0) 
 				{
