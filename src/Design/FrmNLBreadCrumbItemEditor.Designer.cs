@@ -55,7 +55,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             this.BtnCancel = new System.Windows.Forms.Button();
             this.MyNLTreeView = new NLTreeView();
             this.PGrid = new Draterio.Windows.Forms.v1.Common.Design.KPropertyGrid();
-            this.kSimplePanel1 = new Draterio.Windows.Forms.v1.Common.Design.KSimplePanel();
+            this.PnlMain = new Draterio.Windows.Forms.v1.Common.Design.KSimplePanel();
             this.LblItems = new System.Windows.Forms.Label();
             this.BtnMoveLeft = new System.Windows.Forms.Button();
             this.LblProperties = new System.Windows.Forms.Label();
@@ -64,7 +64,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             this.KRToolTip = new Draterio.Windows.Forms.v1.Common.KRichToolTip(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.KFManager)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.MyNLTreeView)).BeginInit();
-            this.kSimplePanel1.SuspendLayout();
+            this.PnlMain.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.KRToolTip)).BeginInit();
             this.SuspendLayout(); 
             // 
@@ -222,27 +222,27 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             this.PGrid.TabIndex = 5;
             this.PGrid.PropertyValueChanged += new System.Windows.Forms.PropertyValueChangedEventHandler(this.PGrid_PropertyValueChanged);
             // 
-            // kSimplePanel1
+            // PnlMain
             // 
-            this.kSimplePanel1.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.PnlMain.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.kSimplePanel1.BackColor = System.Drawing.Color.Transparent;
-            this.kSimplePanel1.Controls.Add(this.BtnMoveRight);
-            this.kSimplePanel1.Controls.Add(this.BtnMovePrevious);
-            this.kSimplePanel1.Controls.Add(this.BtnMoveNext);
-            this.kSimplePanel1.Controls.Add(this.LblTop);
-            this.kSimplePanel1.Controls.Add(this.MyNLTreeView);
-            this.kSimplePanel1.Controls.Add(this.PGrid);
-            this.kSimplePanel1.Controls.Add(this.LblItems);
-            this.kSimplePanel1.Controls.Add(this.BtnMoveLeft);
-            this.kSimplePanel1.Controls.Add(this.LblProperties);
-            this.kSimplePanel1.Controls.Add(this.BtnRemoveItem);
-            this.kSimplePanel1.Controls.Add(this.BtnAddChildItem);
-            this.kSimplePanel1.Location = new System.Drawing.Point(12, 12);
-            this.kSimplePanel1.Name = "kSimplePanel1";
-            this.kSimplePanel1.Size = new System.Drawing.Size(446, 305);
-            this.kSimplePanel1.TabIndex = 20;
+            this.PnlMain.BackColor = System.Drawing.Color.Transparent;
+            this.PnlMain.Controls.Add(this.BtnMoveRight);
+            this.PnlMain.Controls.Add(this.BtnMovePrevious);
+            this.PnlMain.Controls.Add(this.BtnMoveNext);
+            this.PnlMain.Controls.Add(this.LblTop);
+            this.PnlMain.Controls.Add(this.MyNLTreeView);
+            this.PnlMain.Controls.Add(this.PGrid);
+            this.PnlMain.Controls.Add(this.LblItems);
+            this.PnlMain.Controls.Add(this.BtnMoveLeft);
+            this.PnlMain.Controls.Add(this.LblProperties);
+            this.PnlMain.Controls.Add(this.BtnRemoveItem);
+            this.PnlMain.Controls.Add(this.BtnAddChildItem);
+            this.PnlMain.Location = new System.Drawing.Point(12, 12);
+            this.PnlMain.Name = "PnlMain";
+            this.PnlMain.Size = new System.Drawing.Size(446, 305);
+            this.PnlMain.TabIndex = 20;
             
             // 
             // LblItems
@@ -328,7 +328,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             this.ClientSize = new System.Drawing.Size(596, 354);
             this.Controls.Add(this.BtnOk);
             this.Controls.Add(this.BtnCancel);
-            this.Controls.Add(this.kSimplePanel1);
+            this.Controls.Add(this.PnlMain);
             this.DoubleBuffered = true;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.MinimumSize = new System.Drawing.Size(612, 390);
@@ -337,8 +337,8 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
             this.Text = "NLBreadCrumb Items Editor";
             ((System.ComponentModel.ISupportInitialize)(this.KFManager)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.MyNLTreeView)).EndInit();
-            this.kSimplePanel1.ResumeLayout(false);
-            this.kSimplePanel1.PerformLayout();
+            this.PnlMain.ResumeLayout(false);
+            this.PnlMain.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.KRToolTip)).EndInit();
             this.ResumeLayout(false);
         }
@@ -352,7 +352,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib.Design
         private Draterio.Windows.Forms.v1.Common.KFormManager KFManager;
         protected Button BtnOk;
         protected Button BtnCancel;
-        protected Draterio.Windows.Forms.v1.Common.Design.KSimplePanel kSimplePanel1;
+        protected Draterio.Windows.Forms.v1.Common.Design.KSimplePanel PnlMain;
         protected Button BtnMoveRight;
         private Draterio.Windows.Forms.v1.Common.KRichToolTip KRToolTip;
         protected Button BtnMovePrevious;
