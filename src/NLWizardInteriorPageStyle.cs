@@ -135,7 +135,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         }
         public bool ShouldSerializeHeaderBackgroundStyle()
         {
-            return this.PHeaderBackgroundStyle.IsDefault ? false : true;
+            return !this.PHeaderBackgroundStyle.IsDefault;
         }
 
         [Description("Indicates the BackgroundImageStyle of the Header part."),
@@ -153,7 +153,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         }
         public bool ShouldSerializeHeaderBackgroundImageStyle()
         {
-            return this.PHeaderBackgroundImageStyle.IsDefault ? false : true;
+            return !this.PHeaderBackgroundImageStyle.IsDefault;
         }
 
         [Description("Indicates the ForegroundImageStyle of the Page."),
@@ -171,7 +171,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         }
         public bool ShouldSerializeHeaderForegroundImageStyle()
         {
-            return this.PHeaderForegroundImageStyle.IsDefault ? false : true;
+            return !this.PHeaderForegroundImageStyle.IsDefault;
         }
 
         [Description("Indicates the BackgroundStyle of the Page."),
@@ -189,7 +189,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         }
         public bool ShouldSerializeBackgroundStyle()
         {
-            return this.PBackgroundStyle.IsDefault ? false : true;
+            return !this.PBackgroundStyle.IsDefault;
         }
 
         [Description("Indicates the BackgroundImageStyle of the Page."),
@@ -207,7 +207,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         }
         public bool ShouldSerializeBackgroundImageStyle()
         {
-            return this.PBackgroundImageStyle.IsDefault ? false : true;
+            return !this.PBackgroundImageStyle.IsDefault;
         }
 
         [Category("Appearance"),
@@ -225,7 +225,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         }
         public bool ShouldSerializeHeaderTitleTextStyle()
         {
-            return this.PHeaderTitleTextStyle.IsDefault ? false : true;
+            return !this.PHeaderTitleTextStyle.IsDefault;
         }
 
         [Description("Indicates the TextStyle of the Header part."),
@@ -243,7 +243,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
         }
         public bool ShouldSerializeHeaderDescriptionTextStyle()
         {
-            return this.PHeaderDescriptionTextStyle.IsDefault ? false : true;
+            return !this.PHeaderDescriptionTextStyle.IsDefault;
         }
 
         [Description("Indicates the Office2003 Color Scheme to be used by the control if VisualStyle is Office2003."),
