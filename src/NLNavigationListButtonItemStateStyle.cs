@@ -112,7 +112,7 @@ namespace Draterio.Windows.Forms.v1.NavigationLib
                 return (this.PBackgroundGradientStartColor == Color.Empty && this.PBackgroundGradientEndColor == Color.Empty && this.PBackgroundSolidColor == Color.Empty &&
                     this.PBackgroundGradientBlend.Count == 0 && this.PBackgroundGradientAngle == -1 && this.PBackgroundPaintType == PaintTypes.LinearGradient && this.PImage == null &&
                     this.PBorderGradientStartColor == Color.Empty && this.PBorderGradientEndColor == Color.Empty && this.PBorderSolidColor == Color.Empty &&
-                    this.PBorderGradientBlend.Count == 0 && this.PBorderGradientAngle == -1 && this.PBorderPaintType == BorderPaintTypes.LinearGradient && this.PBorderSolidColor == Color.Empty && this.PBorderBorderType == BorderTypes.Rectangular &&
+                    this.PBorderGradientBlend.Count == 0 && this.PBorderGradientAngle == -1 && this.PBorderPaintType == BorderPaintTypes.LinearGradient && this.PBorderBorderType == BorderTypes.Rectangular &&
                     this.PTextFont == null && this.PTextForeColor == Color.Empty && this.PTextBackColor == Color.Empty);
             }
         }
